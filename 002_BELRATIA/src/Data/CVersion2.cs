@@ -1,0 +1,428 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Xml;
+using System.Collections.Generic;
+
+namespace BELRATIA.Data
+{
+    /// <summary>
+    /// Applies a schema described in XML with a root "database" element. All of it runs in one
+    /// transaction, so any failure rolls back every change.
+    /// </summary>
+    public abstract class CVersion2
+    {
+        protected CVersion2()
+        {
+        }
+
+        public void CheckFromXml(IDbConnection Connection, string Data)
+        {
+            using (XmlTextReader XmlTextReader = new XmlTextReader(new StringReader(Data)))
+            {
+                // A null resolver keeps DTDs and external entities from being fetched while the
+                // XML is read.
+                XmlTextReader.XmlResolver = null;
+                Check(Connection, XmlTextReader);
+            }
+        }
+
+        public void CheckFromFile(IDbConnection Connection, string FileName)
+        {
+            using (XmlTextReader XmlTextReader = new XmlTextReader(FileName))
+            {
+                XmlTextReader.XmlResolver = null;
+                Check(Connection, XmlTextReader);
+            }
+        }
+
+        public void CheckFromStream(IDbConnection Connection, Stream Stream)
+        {
+            using (XmlTextReader XmlTextReader = new XmlTextReader(Stream))
+            {
+                XmlTextReader.XmlResolver = null;
+                Check(Connection, XmlTextReader);
+            }
+        }
+
+        private void Check(IDbConnection Connection, XmlReader Reader)
+        {
+            XmlDocument XmlDocument = new XmlDocument();
+
+            XmlDocument.Load(Reader);
+
+            // Only the document element is matched, and it must be named exactly "database", lower
+            // case.
+            XmlElement DatabaseNode = XmlDocument.SelectSingleNode("database") as XmlElement;
+
+            if (DatabaseNode == null)
+                throw new Exception("No database version root node exists!");
+
+            using (IDbTransaction Transaction = Connection.BeginTransaction())
+                try
+                {
+                    CDatabase Database = new CDatabase();
+
+                    ParseDatabase(
+                        Transaction,
+                        DatabaseNode,
+                        Database);
+
+                    Transaction.Commit();
+                }
+                catch
+                {
+                    Transaction.Rollback();
+                    throw;
+                }
+        }
+
+        private void ParseDatabase(IDbTransaction Transaction, XmlElement Node, CDatabase Database)
+        {
+            Dictionary<string, Action<XmlElement>> ActionMap = new Dictionary<string, Action<XmlElement>>();
+
+            ActionMap["table"] = (ChildNode) =>
+            {
+                string TableName = StringValue(ChildNode.GetAttribute("name"));
+
+                // A table that already exists goes to UpdateTable; a missing one is created. The
+                // child elements of a "table" node are not visited here.
+                if (TableExists(Transaction, TableName))
+                    UpdateTable(Transaction, TableName);
+                else
+                    CreateTable(Transaction, TableName);
+            };
+
+            ActionMap["rename_table"] = (ChildNode) =>
+            {
+                string TableName = StringValue(ChildNode.GetAttribute("name"));
+                string NewTableName = StringValue(ChildNode.GetAttribute("new_name"));
+
+                // Renaming is skipped when the source table is absent, so running the same XML
+                // again after a rename does nothing.
+                if (TableExists(Transaction, TableName))
+                {
+                    if (TableExists(Transaction, NewTableName))
+                        throw new Exception("Unable to rename table \"" + TableName + "\" into \"" + NewTableName + "\", table already exists!");
+                    else
+                        RenameTable(Transaction, TableName, NewTableName);
+                }
+            };
+
+            // Removing a table that does not exist is skipped instead of failing.
+            ActionMap["remove_table"] = (ChildNode) =>
+            {
+                string TableName = StringValue(ChildNode.GetAttribute("name"));
+
+                if (TableExists(Transaction, TableName))
+                    RemoveTable(Transaction, TableName);
+            };
+
+            ActionMap["reference"] = (ChildNode) =>
+            {
+                string FromTableName = StringValue(ChildNode.GetAttribute("from_table"));
+                string FromColumnName = StringValue(ChildNode.GetAttribute("from_column"));
+                string ToTableName = StringValue(ChildNode.GetAttribute("to_table"));
+                string ToColumnName = StringValue(ChildNode.GetAttribute("to_column"));
+                string OnUpdate = StringValue(ChildNode.GetAttribute("on_update"));
+                string OnDelete = StringValue(ChildNode.GetAttribute("on_delete"));
+
+                if (ReferenceExists(Transaction, FromTableName, FromColumnName, ToTableName, ToColumnName))
+                    UpdateReference(Transaction, FromTableName, FromColumnName, ToTableName, ToColumnName, OnUpdate, OnDelete);
+                else
+                    CreateReference(Transaction, FromTableName, FromColumnName, ToTableName, ToColumnName, OnUpdate, OnDelete);
+            };
+
+            ActionMap["remove_reference"] = (ChildNode) =>
+            {
+                string FromTableName = StringValue(ChildNode.GetAttribute("from_table"));
+                string FromColumnName = StringValue(ChildNode.GetAttribute("from_column"));
+                string ToTableName = StringValue(ChildNode.GetAttribute("to_table"));
+                string ToColumnName = StringValue(ChildNode.GetAttribute("to_column"));
+
+                if (ReferenceExists(Transaction, FromTableName, FromColumnName, ToTableName, ToColumnName))
+                    RemoveReference(Transaction, FromTableName, FromColumnName, ToTableName, ToColumnName);
+            };
+
+            HandleNode(Node, ActionMap);
+        }
+
+        private void ParseTable(IDbTransaction Transaction, XmlElement Node, CTable Table)
+        {
+            Dictionary<string, Action<XmlElement>> ActionMap = new Dictionary<string, Action<XmlElement>>();
+
+            ActionMap["column"] = (ChildNode) =>
+            {
+                string ColumnName = StringValue(ChildNode.GetAttribute("name"));
+                string ColumnType = StringValue(ChildNode.GetAttribute("type"));
+                // A missing attribute gives an empty string, which reads as false.
+                bool PrimaryKey = BoolValue(ChildNode.GetAttribute("primary_key"));
+                bool NotNull = BoolValue(ChildNode.GetAttribute("not_null"));
+
+                // An existing column gets ALTER COLUMN with the given type, so each run re-applies
+                // the type and nullability.
+                if (ColumnExists(Transaction, Table.Name, ColumnName))
+                    UpdateColumn(Transaction, Table.Name, ColumnName, ColumnType, PrimaryKey, NotNull);
+                else
+                    CreateColumn(Transaction, Table.Name, ColumnName, ColumnType, PrimaryKey, NotNull);
+            };
+
+            ActionMap["rename_column"] = (ChildNode) =>
+            {
+                string ColumnName = StringValue(ChildNode.GetAttribute("name"));
+                string NewColumnName = StringValue(ChildNode.GetAttribute("new_name"));
+
+                if (ColumnExists(Transaction, Table.Name, ColumnName))
+                {
+                    if (ColumnExists(Transaction, Table.Name, NewColumnName))
+                        throw new Exception("Unable to rename column \"" + ColumnName + "\" into \"" + NewColumnName + "\" in table \"" + Table.Name + "\", column already exists!");
+                    else
+                        RenameColumn(Transaction, Table.Name, ColumnName, NewColumnName);
+                }
+            };
+
+            ActionMap["remove_column"] = (ChildNode) =>
+            {
+                string ColumnName = StringValue(ChildNode.GetAttribute("name"));
+
+                if (ColumnExists(Transaction, Table.Name, ColumnName))
+                    RemoveColumn(Transaction, Table.Name, ColumnName);
+            };
+
+            HandleNode(Node, ActionMap);
+        }
+
+        /// <summary>
+        /// Elements are handled in document order; comments and text are skipped. Element names are
+        /// matched in lower case, so "Table" and "TABLE" both work, and an unknown name aborts the
+        /// whole run.
+        /// </summary>
+        private void HandleNode(XmlElement Node, Dictionary<string, Action<XmlElement>> Actions)
+        {
+            foreach (XmlNode ChildNode in Node.ChildNodes)
+                if (ChildNode.NodeType == XmlNodeType.Element)
+                {
+                    Action<XmlElement> Action = null;
+                    Action = Actions.TryGetValue(ChildNode.Name.ToLower(), out Action) ? Action : null;
+
+                    if (Action == null)
+                        throw new Exception("Unknown database version object \"" + ChildNode.Name + "\"!");
+
+                    Action(ChildNode as XmlElement);
+                }
+        }
+
+        private void CreateTable(IDbTransaction Transaction, string TableName)
+        {
+            using (IDbCommand Command = Transaction.Connection.CreateCommand())
+            {
+                Command.Transaction = Transaction;
+
+                // SQL Server refuses a table with no columns, so a placeholder column "XXX" is
+                // created with the table.
+                Command.CommandText = "CREATE TABLE " + SafeName(TableName) + " (XXX INT)";
+
+                Command.ExecuteNonQuery();
+            }
+        }
+
+        private void UpdateTable(IDbTransaction Transaction, string TableName)
+        {
+
+        }
+
+        private void RenameTable(IDbTransaction Transaction, string TableName, string NewTableName)
+        {
+            using (IDbCommand Command = Transaction.Connection.CreateCommand())
+            {
+                Command.Transaction = Transaction;
+
+                Command.CommandText = "ALTER TABLE " + SafeName(TableName) + " RENAME TO " + SafeName(NewTableName);
+
+                Command.ExecuteNonQuery();
+            }
+        }
+
+        private void RemoveTable(IDbTransaction Transaction, string TableName)
+        {
+            using (IDbCommand Command = Transaction.Connection.CreateCommand())
+            {
+                Command.Transaction = Transaction;
+
+                Command.CommandText = "DROP TABLE " + SafeName(TableName);
+
+                Command.ExecuteNonQuery();
+            }
+        }
+
+        private void CreateColumn(IDbTransaction Transaction, string TableName, string ColumnName, string Type, bool PrimaryKey, bool NotNull)
+        {
+            using (IDbCommand Command = Transaction.Connection.CreateCommand())
+            {
+                Command.Transaction = Transaction;
+
+                Command.CommandText = "ALTER TABLE " + SafeName(TableName) + " ADD " + SafeName(ColumnName) + " " + BuildType(Type, PrimaryKey, NotNull);
+
+                Command.ExecuteNonQuery();
+            }
+        }
+
+        private void UpdateColumn(IDbTransaction Transaction, string TableName, string ColumnName, string Type, bool PrimaryKey, bool NotNull)
+        {
+            using (IDbCommand Command = Transaction.Connection.CreateCommand())
+            {
+                Command.Transaction = Transaction;
+
+                Command.CommandText = "ALTER TABLE " + SafeName(TableName) + " ALTER COLUMN " + SafeName(ColumnName) + " " + BuildType(Type, PrimaryKey, NotNull);
+
+                Command.ExecuteNonQuery();
+            }
+        }
+
+        private void RenameColumn(IDbTransaction Transaction, string TableName, string ColumnName, string NewColumnName)
+        {
+            using (IDbCommand Command = Transaction.Connection.CreateCommand())
+            {
+                Command.Transaction = Transaction;
+
+                Command.CommandText = "ALTER TABLE " + SafeName(TableName) + " RENAME COLUMN " + SafeName(ColumnName) + " TO " + SafeName(NewColumnName);
+
+                Command.ExecuteNonQuery();
+            }
+        }
+
+        private void RemoveColumn(IDbTransaction Transaction, string TableName, string ColumnName)
+        {
+            using (IDbCommand Command = Transaction.Connection.CreateCommand())
+            {
+                Command.Transaction = Transaction;
+
+                Command.CommandText = "ALTER TABLE " + SafeName(TableName) + " DROP COLUMN " + SafeName(ColumnName);
+
+                Command.ExecuteNonQuery();
+            }
+        }
+
+        private void CreateReference(IDbTransaction Transaction, string FromTableName, string FromColumnName, string ToTableName, string ToColumnName, string OnUpdate, string OnDelete)
+        {
+            
+        }
+
+        private void UpdateReference(IDbTransaction Transaction, string FromTableName, string FromColumnName, string ToTableName, string ToColumnName, string OnUpdate, string OnDelete)
+        {
+
+        }
+
+        private void RemoveReference(IDbTransaction Transaction, string FromTableName, string FromColumnName, string ToTableName, string ToColumnName)
+        {
+
+        }
+
+        private bool TableExists(IDbTransaction Transaction, string TableName)
+        {
+            using (IDbCommand Command = Transaction.Connection.CreateCommand())
+            {
+                Command.Transaction = Transaction;
+
+                Command.CommandText = "SELECT COUNT(*) FROM sys.tables AS T WHERE T.name = " + SafeString(TableName);
+
+                // COUNT(*) comes back as an int on SQL Server, which the cast needs. The match is
+                // on the table name alone, in any schema.
+                return (int)Command.ExecuteScalar() > 0;
+            }
+        }
+
+        private bool ColumnExists(IDbTransaction Transaction, string TableName, string ColumnName)
+        {
+            using (IDbCommand Command = Transaction.Connection.CreateCommand())
+            {
+                Command.Transaction = Transaction;
+
+                Command.CommandText = "SELECT COUNT(*) FROM sys.columns AS C INNER JOIN sys.tables AS T ON C.object_id = T.object_id WHERE C.name = " + SafeString(ColumnName) + " AND T.name = " + SafeString(TableName);
+
+                return (int)Command.ExecuteScalar() > 0;
+            }
+        }
+
+        private bool ReferenceExists(IDbTransaction Transaction, string FromTableName, string FromColumnName, string ToTableName, string ToColumnName)
+        {
+            return false;
+        }
+
+        private string BuildType(string Type, bool PrimaryKey, bool NotNull)
+        {
+            // For example "INT", true, true gives "INT PRIMARY KEY NOT NULL".
+            return Type + (PrimaryKey ? " PRIMARY KEY" : "") + (NotNull ? " NOT NULL" : "");
+        }
+
+        private string SafeName(string Name)
+        {
+            // Closing brackets are doubled so the name cannot end the bracketed identifier; single
+            // quotes are dropped. "a]b" becomes "[a]]b]".
+            return "[" + Name.Replace("'", "").Replace("]", "]]") + "]";
+        }
+
+        private string SafeName(string Name, string Alias)
+        {
+            return "[" + Name.Replace("'", "").Replace("]", "]]") + "] AS " + Alias;
+        }
+
+        private string SafeString(string String)
+        {
+            // Single quotes are doubled, so "O'Brien" becomes 'O''Brien'.
+            return "'" + String.Replace("'", "''") + "'";
+        }
+
+        private static string StringValue(string String)
+        {
+            return String;
+        }
+
+        private static bool BoolValue(string String)
+        {
+            // Case-insensitive: only "true" in any case gives true; anything else gives false.
+            return String.ToLower() == "true";
+        }
+
+        private static int IntValue(string String, int DefaultValue)
+        {
+            int Value = 0;
+
+            if (!int.TryParse(String, out Value))
+                return DefaultValue;
+
+            return Value;
+        }
+
+        private class CDatabase
+        {
+            public CDatabase()
+            {
+            }
+        }
+
+        private class CTable
+        {
+            public CTable(CDatabase Database, string Name)
+            {
+                this.Database = Database;
+                this.Name = Name;
+            }
+
+            public CDatabase Database { get; private set; }
+            public string Name { get; private set; }
+        }
+
+        private class CType
+        {
+            public CType()
+            {
+            }
+
+            public string Type { get; private set; }
+            public int Size { get; private set; }
+            public int Precision { get; private set; }
+            public int Scale { get; private set; }
+        }
+    }
+}

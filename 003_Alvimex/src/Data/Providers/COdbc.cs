@@ -1,0 +1,13 @@
+using System.Data;
+using System.Data.Odbc;
+
+namespace Alvimex.Data.Providers {
+	public class COdbc : CProvider {
+		/// <summary>
+		/// Returns a connection that is not yet opened; the caller opens and disposes it.
+		/// </summary>
+		public override IDbConnection CreateConnection(string ConnectionString) {
+			return new OdbcConnection(ConnectionString);
+		}
+	}
+}

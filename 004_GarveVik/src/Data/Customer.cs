@@ -1,0 +1,1525 @@
+namespace GarveVik.Data {
+	using System.Data.Linq;
+	using System.Data.Linq.Mapping;
+	using System.Data;
+	using System.Linq.Expressions;
+	using System.ComponentModel;
+	using System;
+	
+	
+	/// <summary>
+	/// Maps the regForetag table. Every column except tfNotering uses the default update check, so
+	/// an update puts the original values of those columns in its WHERE clause. If the row was
+	/// changed elsewhere after loading, SubmitChanges raises a ChangeConflictException. The two
+	/// notify interfaces let the data context track edits without keeping a copy of every loaded
+	/// object.
+	/// </summary>
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="regForetag")]
+	internal class Customer : INotifyPropertyChanging, INotifyPropertyChanged {
+		
+		/// <summary>
+		/// This single shared instance is passed with every changing notice, so a listener cannot
+		/// tell from it which property is about to change; only the changed event names the
+		/// property. The data context needs no name at this point, and sharing the instance avoids
+		/// an allocation on every edit.
+		/// </summary>
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+		
+		private int _tfID;
+		
+		private System.Nullable<int> _tfFtgID;
+		
+		private string _tfNr;
+		
+		private System.Nullable<short> _tfPostTyp;
+		
+		private string _tfGammaltNr;
+		
+		private string _tfNamn;
+		
+		private string _tfNamn2;
+		
+		private string _tfAvdelning;
+		
+		private System.Nullable<int> _tfKontaktpersonKod;
+		
+		private string _tfOrgNr;
+		
+		private string _tfAdress1A;
+		
+		private string _tfAdress1B;
+		
+		private string _tfPostNr1;
+		
+		private string _tfOrt1;
+		
+		private string _tfAdress2A;
+		
+		private string _tfAdress2B;
+		
+		private string _tfPostNr2;
+		
+		private string _tfOrt2;
+		
+		private string _tfTelefon;
+		
+		private string _tfFax;
+		
+		private string _tfMobil;
+		
+		private string _tfEpost;
+		
+		private string _tfHemsida;
+		
+		private System.Nullable<System.DateTime> _tfUpplDatum;
+		
+		private string _tfUpplAv;
+		
+		private System.Nullable<System.DateTime> _tfRedDatum;
+		
+		private string _tfRedAv;
+		
+		private System.Nullable<short> _tfAntalAnstallda;
+		
+		private System.Nullable<short> _tfAntalKvinnor;
+		
+		private string _tfKommun;
+		
+		private string _tfLan;
+		
+		private string _tfLand;
+		
+		private bool _tfAtgardas;
+		
+		private string _tfPostgiro;
+		
+		private string _tfBankgiro;
+		
+		private string _tfBankkonto;
+		
+		private string _tfSRUKod;
+		
+		private string _tfMvsNr;
+		
+		private string _tfSate;
+		
+		private System.Nullable<decimal> _tfForskottBet;
+		
+		private string _tfNotering;
+		
+		private string _tfUpplysning;
+		
+		private string _tfAnmarkning;
+		
+		private System.Nullable<int> _tfStatusKod;
+		
+		private System.Nullable<int> _tfRakenskapsKod;
+		
+		private string _tfBetalningsvillkor;
+		
+		private string _tfBetalSatt;
+		
+		private string _tfLevSatt;
+		
+		private string _tfLevVillkor;
+		
+		private string _tfLeveransMottagare;
+		
+		private string _tfRabattKod;
+		
+		private System.Nullable<float> _tfRabattProc;
+		
+		private string _tfPrislisteKod;
+		
+		private bool _tfEfterKrav;
+		
+		private bool _tfFakturaAvg;
+		
+		private bool _tfPaminnelseAvg;
+		
+		private bool _tfRanteFaktureras;
+		
+		private System.Nullable<decimal> _tfKreditGrans;
+		
+		private System.Nullable<decimal> _tfKoptFor;
+		
+		private System.Nullable<decimal> _tfAktuellFodran;
+		
+		private System.Nullable<short> _tfAntalOrder;
+		
+		private string _tfVarReferens;
+		
+		private string _tfVartNr;
+		
+		private System.Nullable<decimal> _tfOmsattning;
+		
+		private string _tfBild;
+		
+		private string _tfMapp;
+		
+		private System.Nullable<System.DateTime> _tfRinglistaSortering;
+		
+		private bool _tfRinglistaBehandlad;
+		
+		private System.Nullable<decimal> _tfSaldo;
+		
+		private bool _tfSaljbar;
+		
+		private System.Nullable<System.DateTime> _tfSaljbarEfter;
+		
+		private System.Nullable<System.DateTime> _tfKonkursdatum;
+		
+		private System.Nullable<System.DateTime> _tfNySaljbarStatus;
+		
+		private System.Nullable<short> _tfFaktTyp;
+		
+		private System.Nullable<short> _tfLandTyp;
+		
+		private string _tfLosenord;
+		
+		private System.Nullable<int> _tfFaktMetod;
+		
+		private System.Nullable<int> _tfImportID;
+		
+		private string _tfLandkod;
+		
+		private bool _tfAutogiro;
+		
+		private string _tfKommunID;
+		
+		private string _tfLanID;
+		
+		private System.Nullable<int> _tfOmradeID;
+		
+		private short _tfSamfakturering;
+		
+		private short _tfExpedAvg;
+		
+		private System.Nullable<int> _tfFaktInterv;
+		
+		private System.Nullable<int> _tfArbetssortering;
+		
+		/// <summary>
+		/// The data context creates rows through this parameterless constructor and writes the
+		/// backing fields named by Storage directly. Loading a row therefore raises no
+		/// notifications and does not mark the object as changed.
+		/// </summary>
+		public Customer() {
+		}
+		
+		/// <summary>
+		/// Identity key generated by the database. On a new object it stays 0 until SubmitChanges
+		/// inserts the row, and AutoSync then reads the generated value back into the field. Do not
+		/// assign it on a tracked object, because the data context rejects any change to a member
+		/// that defines identity.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int tfID {
+			get {
+				return this._tfID;
+			}
+			set {
+				// This equality test stops a repeated assignment of the same value from raising
+				// events or marking the object changed.
+				if ((this._tfID != value)) {
+					// The changing event is raised before the field is written because the data
+					// context copies the object's original values on the first changing notice it
+					// receives. If the assignment came first, that copy would already hold the new
+					// value, and the edit would not be detected at submit. Every setter below
+					// keeps this same order.
+					this.SendPropertyChanging();
+					this._tfID = value;
+					// Raised after the field is written so that handlers and bound controls
+					// reading the property see the new value. The string must match the property
+					// name exactly, or bindings listening for it miss the update; renaming the
+					// property means changing this string too.
+					this.SendPropertyChanged("tfID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfFtgID", DbType="Int")]
+		public System.Nullable<int> tfFtgID {
+			get {
+				return this._tfFtgID;
+			}
+			set {
+				// The nullable comparison is lifted: null compared with null counts as equal and
+				// raises nothing, while moving between null and a number counts as a change.
+				if ((this._tfFtgID != value)) {
+					this.SendPropertyChanging();
+					this._tfFtgID = value;
+					this.SendPropertyChanged("tfFtgID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfNr", DbType="NVarChar(20)")]
+		public string tfNr {
+			get {
+				return this._tfNr;
+			}
+			set {
+				// String inequality compares by value and is case-sensitive, so changing only the
+				// case of the text counts as a change and is written.
+				if ((this._tfNr != value)) {
+					this.SendPropertyChanging();
+					this._tfNr = value;
+					this.SendPropertyChanged("tfNr");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfPostTyp", DbType="SmallInt")]
+		public System.Nullable<short> tfPostTyp {
+			get {
+				return this._tfPostTyp;
+			}
+			set {
+				if ((this._tfPostTyp != value)) {
+					this.SendPropertyChanging();
+					this._tfPostTyp = value;
+					this.SendPropertyChanged("tfPostTyp");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfGammaltNr", DbType="NVarChar(20)")]
+		public string tfGammaltNr {
+			get {
+				return this._tfGammaltNr;
+			}
+			set {
+				if ((this._tfGammaltNr != value)) {
+					this.SendPropertyChanging();
+					this._tfGammaltNr = value;
+					this.SendPropertyChanged("tfGammaltNr");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfNamn", DbType="NVarChar(50)")]
+		public string tfNamn {
+			get {
+				return this._tfNamn;
+			}
+			set {
+				if ((this._tfNamn != value)) {
+					this.SendPropertyChanging();
+					this._tfNamn = value;
+					this.SendPropertyChanged("tfNamn");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfNamn2", DbType="NVarChar(50)")]
+		public string tfNamn2 {
+			get {
+				return this._tfNamn2;
+			}
+			set {
+				if ((this._tfNamn2 != value)) {
+					this.SendPropertyChanging();
+					this._tfNamn2 = value;
+					this.SendPropertyChanged("tfNamn2");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAvdelning", DbType="NVarChar(50)")]
+		public string tfAvdelning {
+			get {
+				return this._tfAvdelning;
+			}
+			set {
+				if ((this._tfAvdelning != value)) {
+					this.SendPropertyChanging();
+					this._tfAvdelning = value;
+					this.SendPropertyChanged("tfAvdelning");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfKontaktpersonKod", DbType="Int")]
+		public System.Nullable<int> tfKontaktpersonKod {
+			get {
+				return this._tfKontaktpersonKod;
+			}
+			set {
+				if ((this._tfKontaktpersonKod != value)) {
+					this.SendPropertyChanging();
+					this._tfKontaktpersonKod = value;
+					this.SendPropertyChanged("tfKontaktpersonKod");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// The setter does not check length, and the column holds at most 11 characters, so keep
+		/// values within that limit before submit. Every NVarChar column has its own limit in its
+		/// mapping, for example 6 characters for tfPostNr1 and 2 for tfLanID.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfOrgNr", DbType="NVarChar(11)")]
+		public string tfOrgNr {
+			get {
+				return this._tfOrgNr;
+			}
+			set {
+				if ((this._tfOrgNr != value)) {
+					this.SendPropertyChanging();
+					this._tfOrgNr = value;
+					this.SendPropertyChanged("tfOrgNr");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAdress1A", DbType="NVarChar(50)")]
+		public string tfAdress1A {
+			get {
+				return this._tfAdress1A;
+			}
+			set {
+				if ((this._tfAdress1A != value)) {
+					this.SendPropertyChanging();
+					this._tfAdress1A = value;
+					this.SendPropertyChanged("tfAdress1A");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAdress1B", DbType="NVarChar(50)")]
+		public string tfAdress1B {
+			get {
+				return this._tfAdress1B;
+			}
+			set {
+				if ((this._tfAdress1B != value)) {
+					this.SendPropertyChanging();
+					this._tfAdress1B = value;
+					this.SendPropertyChanged("tfAdress1B");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfPostNr1", DbType="NVarChar(6)")]
+		public string tfPostNr1 {
+			get {
+				return this._tfPostNr1;
+			}
+			set {
+				if ((this._tfPostNr1 != value)) {
+					this.SendPropertyChanging();
+					this._tfPostNr1 = value;
+					this.SendPropertyChanged("tfPostNr1");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfOrt1", DbType="NVarChar(30)")]
+		public string tfOrt1 {
+			get {
+				return this._tfOrt1;
+			}
+			set {
+				if ((this._tfOrt1 != value)) {
+					this.SendPropertyChanging();
+					this._tfOrt1 = value;
+					this.SendPropertyChanged("tfOrt1");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAdress2A", DbType="NVarChar(50)")]
+		public string tfAdress2A {
+			get {
+				return this._tfAdress2A;
+			}
+			set {
+				if ((this._tfAdress2A != value)) {
+					this.SendPropertyChanging();
+					this._tfAdress2A = value;
+					this.SendPropertyChanged("tfAdress2A");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAdress2B", DbType="NVarChar(50)")]
+		public string tfAdress2B {
+			get {
+				return this._tfAdress2B;
+			}
+			set {
+				if ((this._tfAdress2B != value)) {
+					this.SendPropertyChanging();
+					this._tfAdress2B = value;
+					this.SendPropertyChanged("tfAdress2B");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfPostNr2", DbType="NVarChar(6)")]
+		public string tfPostNr2 {
+			get {
+				return this._tfPostNr2;
+			}
+			set {
+				if ((this._tfPostNr2 != value)) {
+					this.SendPropertyChanging();
+					this._tfPostNr2 = value;
+					this.SendPropertyChanged("tfPostNr2");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfOrt2", DbType="NVarChar(30)")]
+		public string tfOrt2 {
+			get {
+				return this._tfOrt2;
+			}
+			set {
+				if ((this._tfOrt2 != value)) {
+					this.SendPropertyChanging();
+					this._tfOrt2 = value;
+					this.SendPropertyChanged("tfOrt2");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfTelefon", DbType="NVarChar(20)")]
+		public string tfTelefon {
+			get {
+				return this._tfTelefon;
+			}
+			set {
+				if ((this._tfTelefon != value)) {
+					this.SendPropertyChanging();
+					this._tfTelefon = value;
+					this.SendPropertyChanged("tfTelefon");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfFax", DbType="NVarChar(20)")]
+		public string tfFax {
+			get {
+				return this._tfFax;
+			}
+			set {
+				if ((this._tfFax != value)) {
+					this.SendPropertyChanging();
+					this._tfFax = value;
+					this.SendPropertyChanged("tfFax");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfMobil", DbType="NVarChar(20)")]
+		public string tfMobil {
+			get {
+				return this._tfMobil;
+			}
+			set {
+				if ((this._tfMobil != value)) {
+					this.SendPropertyChanging();
+					this._tfMobil = value;
+					this.SendPropertyChanged("tfMobil");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfEpost", DbType="NVarChar(50)")]
+		public string tfEpost {
+			get {
+				return this._tfEpost;
+			}
+			set {
+				if ((this._tfEpost != value)) {
+					this.SendPropertyChanging();
+					this._tfEpost = value;
+					this.SendPropertyChanged("tfEpost");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfHemsida", DbType="NVarChar(50)")]
+		public string tfHemsida {
+			get {
+				return this._tfHemsida;
+			}
+			set {
+				if ((this._tfHemsida != value)) {
+					this.SendPropertyChanging();
+					this._tfHemsida = value;
+					this.SendPropertyChanged("tfHemsida");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// SQL datetime has a narrower range than System.DateTime and a precision of about 3 ms.
+		/// DateTime.MinValue cannot be stored, and a time read back may differ in its last
+		/// milliseconds from the value that was set. The same applies to every DateTime column.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfUpplDatum", DbType="DateTime")]
+		public System.Nullable<System.DateTime> tfUpplDatum {
+			get {
+				return this._tfUpplDatum;
+			}
+			set {
+				if ((this._tfUpplDatum != value)) {
+					this.SendPropertyChanging();
+					this._tfUpplDatum = value;
+					this.SendPropertyChanged("tfUpplDatum");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfUpplAv", DbType="NVarChar(20)")]
+		public string tfUpplAv {
+			get {
+				return this._tfUpplAv;
+			}
+			set {
+				if ((this._tfUpplAv != value)) {
+					this.SendPropertyChanging();
+					this._tfUpplAv = value;
+					this.SendPropertyChanged("tfUpplAv");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfRedDatum", DbType="DateTime")]
+		public System.Nullable<System.DateTime> tfRedDatum {
+			get {
+				return this._tfRedDatum;
+			}
+			set {
+				if ((this._tfRedDatum != value)) {
+					this.SendPropertyChanging();
+					this._tfRedDatum = value;
+					this.SendPropertyChanged("tfRedDatum");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfRedAv", DbType="NVarChar(20)")]
+		public string tfRedAv {
+			get {
+				return this._tfRedAv;
+			}
+			set {
+				if ((this._tfRedAv != value)) {
+					this.SendPropertyChanging();
+					this._tfRedAv = value;
+					this.SendPropertyChanged("tfRedAv");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// SmallInt maps to short, so the largest count this can hold is 32767. tfAntalKvinnor and
+		/// tfAntalOrder share the same limit.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAntalAnstallda", DbType="SmallInt")]
+		public System.Nullable<short> tfAntalAnstallda {
+			get {
+				return this._tfAntalAnstallda;
+			}
+			set {
+				if ((this._tfAntalAnstallda != value)) {
+					this.SendPropertyChanging();
+					this._tfAntalAnstallda = value;
+					this.SendPropertyChanged("tfAntalAnstallda");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAntalKvinnor", DbType="SmallInt")]
+		public System.Nullable<short> tfAntalKvinnor {
+			get {
+				return this._tfAntalKvinnor;
+			}
+			set {
+				if ((this._tfAntalKvinnor != value)) {
+					this.SendPropertyChanging();
+					this._tfAntalKvinnor = value;
+					this.SendPropertyChanged("tfAntalKvinnor");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfKommun", DbType="NVarChar(25)")]
+		public string tfKommun {
+			get {
+				return this._tfKommun;
+			}
+			set {
+				if ((this._tfKommun != value)) {
+					this.SendPropertyChanging();
+					this._tfKommun = value;
+					this.SendPropertyChanged("tfKommun");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfLan", DbType="NVarChar(25)")]
+		public string tfLan {
+			get {
+				return this._tfLan;
+			}
+			set {
+				if ((this._tfLan != value)) {
+					this.SendPropertyChanging();
+					this._tfLan = value;
+					this.SendPropertyChanged("tfLan");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfLand", DbType="NVarChar(25)")]
+		public string tfLand {
+			get {
+				return this._tfLand;
+			}
+			set {
+				if ((this._tfLand != value)) {
+					this.SendPropertyChanging();
+					this._tfLand = value;
+					this.SendPropertyChanged("tfLand");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Bit NOT NULL maps to a plain bool, so a new object inserts false unless this is set.
+		/// Every other bool column behaves the same way.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAtgardas", DbType="Bit NOT NULL")]
+		public bool tfAtgardas {
+			get {
+				return this._tfAtgardas;
+			}
+			set {
+				if ((this._tfAtgardas != value)) {
+					this.SendPropertyChanging();
+					this._tfAtgardas = value;
+					this.SendPropertyChanged("tfAtgardas");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfPostgiro", DbType="NVarChar(15)")]
+		public string tfPostgiro {
+			get {
+				return this._tfPostgiro;
+			}
+			set {
+				if ((this._tfPostgiro != value)) {
+					this.SendPropertyChanging();
+					this._tfPostgiro = value;
+					this.SendPropertyChanged("tfPostgiro");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfBankgiro", DbType="NVarChar(15)")]
+		public string tfBankgiro {
+			get {
+				return this._tfBankgiro;
+			}
+			set {
+				if ((this._tfBankgiro != value)) {
+					this.SendPropertyChanging();
+					this._tfBankgiro = value;
+					this.SendPropertyChanged("tfBankgiro");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfBankkonto", DbType="NVarChar(20)")]
+		public string tfBankkonto {
+			get {
+				return this._tfBankkonto;
+			}
+			set {
+				if ((this._tfBankkonto != value)) {
+					this.SendPropertyChanging();
+					this._tfBankkonto = value;
+					this.SendPropertyChanged("tfBankkonto");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfSRUKod", DbType="NVarChar(20)")]
+		public string tfSRUKod {
+			get {
+				return this._tfSRUKod;
+			}
+			set {
+				if ((this._tfSRUKod != value)) {
+					this.SendPropertyChanging();
+					this._tfSRUKod = value;
+					this.SendPropertyChanged("tfSRUKod");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfMvsNr", DbType="NVarChar(20)")]
+		public string tfMvsNr {
+			get {
+				return this._tfMvsNr;
+			}
+			set {
+				if ((this._tfMvsNr != value)) {
+					this.SendPropertyChanging();
+					this._tfMvsNr = value;
+					this.SendPropertyChanged("tfMvsNr");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfSate", DbType="NVarChar(30)")]
+		public string tfSate {
+			get {
+				return this._tfSate;
+			}
+			set {
+				if ((this._tfSate != value)) {
+					this.SendPropertyChanging();
+					this._tfSate = value;
+					this.SendPropertyChanged("tfSate");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Money keeps four decimal places within a range of about ±922 trillion, so a decimal with
+		/// more places, such as 10.123456, is not stored exactly. The same applies to the other
+		/// Money columns.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfForskottBet", DbType="Money")]
+		public System.Nullable<decimal> tfForskottBet {
+			get {
+				return this._tfForskottBet;
+			}
+			set {
+				// Decimal equality ignores scale, so replacing 5.0 with 5.00 counts as no change
+				// and raises nothing. The same applies to every decimal column.
+				if ((this._tfForskottBet != value)) {
+					this.SendPropertyChanging();
+					this._tfForskottBet = value;
+					this.SendPropertyChanged("tfForskottBet");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// NText is excluded from the optimistic concurrency check because SQL Server cannot
+		/// compare ntext values in the WHERE clause of an update. A concurrent edit that touches
+		/// only this note therefore raises no conflict, and the last submit wins.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfNotering", DbType="NText", UpdateCheck=UpdateCheck.Never)]
+		public string tfNotering {
+			get {
+				return this._tfNotering;
+			}
+			set {
+				if ((this._tfNotering != value)) {
+					this.SendPropertyChanging();
+					this._tfNotering = value;
+					this.SendPropertyChanged("tfNotering");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfUpplysning", DbType="NVarChar(200)")]
+		public string tfUpplysning {
+			get {
+				return this._tfUpplysning;
+			}
+			set {
+				if ((this._tfUpplysning != value)) {
+					this.SendPropertyChanging();
+					this._tfUpplysning = value;
+					this.SendPropertyChanged("tfUpplysning");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAnmarkning", DbType="NVarChar(200)")]
+		public string tfAnmarkning {
+			get {
+				return this._tfAnmarkning;
+			}
+			set {
+				if ((this._tfAnmarkning != value)) {
+					this.SendPropertyChanging();
+					this._tfAnmarkning = value;
+					this.SendPropertyChanged("tfAnmarkning");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfStatusKod", DbType="Int")]
+		public System.Nullable<int> tfStatusKod {
+			get {
+				return this._tfStatusKod;
+			}
+			set {
+				if ((this._tfStatusKod != value)) {
+					this.SendPropertyChanging();
+					this._tfStatusKod = value;
+					this.SendPropertyChanged("tfStatusKod");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfRakenskapsKod", DbType="Int")]
+		public System.Nullable<int> tfRakenskapsKod {
+			get {
+				return this._tfRakenskapsKod;
+			}
+			set {
+				if ((this._tfRakenskapsKod != value)) {
+					this.SendPropertyChanging();
+					this._tfRakenskapsKod = value;
+					this.SendPropertyChanged("tfRakenskapsKod");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfBetalningsvillkor", DbType="NVarChar(8)")]
+		public string tfBetalningsvillkor {
+			get {
+				return this._tfBetalningsvillkor;
+			}
+			set {
+				if ((this._tfBetalningsvillkor != value)) {
+					this.SendPropertyChanging();
+					this._tfBetalningsvillkor = value;
+					this.SendPropertyChanged("tfBetalningsvillkor");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfBetalSatt", DbType="NVarChar(20)")]
+		public string tfBetalSatt {
+			get {
+				return this._tfBetalSatt;
+			}
+			set {
+				if ((this._tfBetalSatt != value)) {
+					this.SendPropertyChanging();
+					this._tfBetalSatt = value;
+					this.SendPropertyChanged("tfBetalSatt");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfLevSatt", DbType="NVarChar(8)")]
+		public string tfLevSatt {
+			get {
+				return this._tfLevSatt;
+			}
+			set {
+				if ((this._tfLevSatt != value)) {
+					this.SendPropertyChanging();
+					this._tfLevSatt = value;
+					this.SendPropertyChanged("tfLevSatt");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfLevVillkor", DbType="NVarChar(8)")]
+		public string tfLevVillkor {
+			get {
+				return this._tfLevVillkor;
+			}
+			set {
+				if ((this._tfLevVillkor != value)) {
+					this.SendPropertyChanging();
+					this._tfLevVillkor = value;
+					this.SendPropertyChanged("tfLevVillkor");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfLeveransMottagare", DbType="NVarChar(30)")]
+		public string tfLeveransMottagare {
+			get {
+				return this._tfLeveransMottagare;
+			}
+			set {
+				if ((this._tfLeveransMottagare != value)) {
+					this.SendPropertyChanging();
+					this._tfLeveransMottagare = value;
+					this.SendPropertyChanged("tfLeveransMottagare");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfRabattKod", DbType="NVarChar(5)")]
+		public string tfRabattKod {
+			get {
+				return this._tfRabattKod;
+			}
+			set {
+				if ((this._tfRabattKod != value)) {
+					this.SendPropertyChanging();
+					this._tfRabattKod = value;
+					this.SendPropertyChanged("tfRabattKod");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Real is a 4-byte float, so 12.5 is stored exactly while 0.1 is only approximated. NaN
+		/// never equals itself, so assigning NaN raises both events every time, even when the value
+		/// is unchanged.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfRabattProc", DbType="Real")]
+		public System.Nullable<float> tfRabattProc {
+			get {
+				return this._tfRabattProc;
+			}
+			set {
+				if ((this._tfRabattProc != value)) {
+					this.SendPropertyChanging();
+					this._tfRabattProc = value;
+					this.SendPropertyChanged("tfRabattProc");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfPrislisteKod", DbType="NVarChar(8)")]
+		public string tfPrislisteKod {
+			get {
+				return this._tfPrislisteKod;
+			}
+			set {
+				if ((this._tfPrislisteKod != value)) {
+					this.SendPropertyChanging();
+					this._tfPrislisteKod = value;
+					this.SendPropertyChanged("tfPrislisteKod");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfEfterKrav", DbType="Bit NOT NULL")]
+		public bool tfEfterKrav {
+			get {
+				return this._tfEfterKrav;
+			}
+			set {
+				if ((this._tfEfterKrav != value)) {
+					this.SendPropertyChanging();
+					this._tfEfterKrav = value;
+					this.SendPropertyChanged("tfEfterKrav");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfFakturaAvg", DbType="Bit NOT NULL")]
+		public bool tfFakturaAvg {
+			get {
+				return this._tfFakturaAvg;
+			}
+			set {
+				if ((this._tfFakturaAvg != value)) {
+					this.SendPropertyChanging();
+					this._tfFakturaAvg = value;
+					this.SendPropertyChanged("tfFakturaAvg");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfPaminnelseAvg", DbType="Bit NOT NULL")]
+		public bool tfPaminnelseAvg {
+			get {
+				return this._tfPaminnelseAvg;
+			}
+			set {
+				if ((this._tfPaminnelseAvg != value)) {
+					this.SendPropertyChanging();
+					this._tfPaminnelseAvg = value;
+					this.SendPropertyChanged("tfPaminnelseAvg");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfRanteFaktureras", DbType="Bit NOT NULL")]
+		public bool tfRanteFaktureras {
+			get {
+				return this._tfRanteFaktureras;
+			}
+			set {
+				if ((this._tfRanteFaktureras != value)) {
+					this.SendPropertyChanging();
+					this._tfRanteFaktureras = value;
+					this.SendPropertyChanged("tfRanteFaktureras");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfKreditGrans", DbType="Money")]
+		public System.Nullable<decimal> tfKreditGrans {
+			get {
+				return this._tfKreditGrans;
+			}
+			set {
+				if ((this._tfKreditGrans != value)) {
+					this.SendPropertyChanging();
+					this._tfKreditGrans = value;
+					this.SendPropertyChanged("tfKreditGrans");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfKoptFor", DbType="Money")]
+		public System.Nullable<decimal> tfKoptFor {
+			get {
+				return this._tfKoptFor;
+			}
+			set {
+				if ((this._tfKoptFor != value)) {
+					this.SendPropertyChanging();
+					this._tfKoptFor = value;
+					this.SendPropertyChanged("tfKoptFor");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAktuellFodran", DbType="Money")]
+		public System.Nullable<decimal> tfAktuellFodran {
+			get {
+				return this._tfAktuellFodran;
+			}
+			set {
+				if ((this._tfAktuellFodran != value)) {
+					this.SendPropertyChanging();
+					this._tfAktuellFodran = value;
+					this.SendPropertyChanged("tfAktuellFodran");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAntalOrder", DbType="SmallInt")]
+		public System.Nullable<short> tfAntalOrder {
+			get {
+				return this._tfAntalOrder;
+			}
+			set {
+				if ((this._tfAntalOrder != value)) {
+					this.SendPropertyChanging();
+					this._tfAntalOrder = value;
+					this.SendPropertyChanged("tfAntalOrder");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfVarReferens", DbType="NVarChar(20)")]
+		public string tfVarReferens {
+			get {
+				return this._tfVarReferens;
+			}
+			set {
+				if ((this._tfVarReferens != value)) {
+					this.SendPropertyChanging();
+					this._tfVarReferens = value;
+					this.SendPropertyChanged("tfVarReferens");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfVartNr", DbType="NVarChar(20)")]
+		public string tfVartNr {
+			get {
+				return this._tfVartNr;
+			}
+			set {
+				if ((this._tfVartNr != value)) {
+					this.SendPropertyChanging();
+					this._tfVartNr = value;
+					this.SendPropertyChanged("tfVartNr");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfOmsattning", DbType="Money")]
+		public System.Nullable<decimal> tfOmsattning {
+			get {
+				return this._tfOmsattning;
+			}
+			set {
+				if ((this._tfOmsattning != value)) {
+					this.SendPropertyChanging();
+					this._tfOmsattning = value;
+					this.SendPropertyChanged("tfOmsattning");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfBild", DbType="NVarChar(255)")]
+		public string tfBild {
+			get {
+				return this._tfBild;
+			}
+			set {
+				if ((this._tfBild != value)) {
+					this.SendPropertyChanging();
+					this._tfBild = value;
+					this.SendPropertyChanged("tfBild");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfMapp", DbType="NVarChar(255)")]
+		public string tfMapp {
+			get {
+				return this._tfMapp;
+			}
+			set {
+				if ((this._tfMapp != value)) {
+					this.SendPropertyChanging();
+					this._tfMapp = value;
+					this.SendPropertyChanged("tfMapp");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfRinglistaSortering", DbType="DateTime")]
+		public System.Nullable<System.DateTime> tfRinglistaSortering {
+			get {
+				return this._tfRinglistaSortering;
+			}
+			set {
+				if ((this._tfRinglistaSortering != value)) {
+					this.SendPropertyChanging();
+					this._tfRinglistaSortering = value;
+					this.SendPropertyChanged("tfRinglistaSortering");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfRinglistaBehandlad", DbType="Bit NOT NULL")]
+		public bool tfRinglistaBehandlad {
+			get {
+				return this._tfRinglistaBehandlad;
+			}
+			set {
+				if ((this._tfRinglistaBehandlad != value)) {
+					this.SendPropertyChanging();
+					this._tfRinglistaBehandlad = value;
+					this.SendPropertyChanged("tfRinglistaBehandlad");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfSaldo", DbType="Money")]
+		public System.Nullable<decimal> tfSaldo {
+			get {
+				return this._tfSaldo;
+			}
+			set {
+				if ((this._tfSaldo != value)) {
+					this.SendPropertyChanging();
+					this._tfSaldo = value;
+					this.SendPropertyChanged("tfSaldo");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfSaljbar", DbType="Bit NOT NULL")]
+		public bool tfSaljbar {
+			get {
+				return this._tfSaljbar;
+			}
+			set {
+				if ((this._tfSaljbar != value)) {
+					this.SendPropertyChanging();
+					this._tfSaljbar = value;
+					this.SendPropertyChanged("tfSaljbar");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfSaljbarEfter", DbType="DateTime")]
+		public System.Nullable<System.DateTime> tfSaljbarEfter {
+			get {
+				return this._tfSaljbarEfter;
+			}
+			set {
+				if ((this._tfSaljbarEfter != value)) {
+					this.SendPropertyChanging();
+					this._tfSaljbarEfter = value;
+					this.SendPropertyChanged("tfSaljbarEfter");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfKonkursdatum", DbType="DateTime")]
+		public System.Nullable<System.DateTime> tfKonkursdatum {
+			get {
+				return this._tfKonkursdatum;
+			}
+			set {
+				if ((this._tfKonkursdatum != value)) {
+					this.SendPropertyChanging();
+					this._tfKonkursdatum = value;
+					this.SendPropertyChanged("tfKonkursdatum");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfNySaljbarStatus", DbType="DateTime")]
+		public System.Nullable<System.DateTime> tfNySaljbarStatus {
+			get {
+				return this._tfNySaljbarStatus;
+			}
+			set {
+				if ((this._tfNySaljbarStatus != value)) {
+					this.SendPropertyChanging();
+					this._tfNySaljbarStatus = value;
+					this.SendPropertyChanged("tfNySaljbarStatus");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfFaktTyp", DbType="SmallInt")]
+		public System.Nullable<short> tfFaktTyp {
+			get {
+				return this._tfFaktTyp;
+			}
+			set {
+				if ((this._tfFaktTyp != value)) {
+					this.SendPropertyChanging();
+					this._tfFaktTyp = value;
+					this.SendPropertyChanged("tfFaktTyp");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfLandTyp", DbType="SmallInt")]
+		public System.Nullable<short> tfLandTyp {
+			get {
+				return this._tfLandTyp;
+			}
+			set {
+				if ((this._tfLandTyp != value)) {
+					this.SendPropertyChanging();
+					this._tfLandTyp = value;
+					this.SendPropertyChanged("tfLandTyp");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfLosenord", DbType="NVarChar(20)")]
+		public string tfLosenord {
+			get {
+				return this._tfLosenord;
+			}
+			set {
+				if ((this._tfLosenord != value)) {
+					this.SendPropertyChanging();
+					this._tfLosenord = value;
+					this.SendPropertyChanged("tfLosenord");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfFaktMetod", DbType="Int")]
+		public System.Nullable<int> tfFaktMetod {
+			get {
+				return this._tfFaktMetod;
+			}
+			set {
+				if ((this._tfFaktMetod != value)) {
+					this.SendPropertyChanging();
+					this._tfFaktMetod = value;
+					this.SendPropertyChanged("tfFaktMetod");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfImportID", DbType="Int")]
+		public System.Nullable<int> tfImportID {
+			get {
+				return this._tfImportID;
+			}
+			set {
+				if ((this._tfImportID != value)) {
+					this.SendPropertyChanging();
+					this._tfImportID = value;
+					this.SendPropertyChanged("tfImportID");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Declared not nullable in both the mapping and the table, yet the setter accepts null. A
+		/// null value here makes the insert or update fail at submit, and a new object starts with
+		/// null, so this must be set before the first insert.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfLandkod", DbType="NVarChar(10) NOT NULL", CanBeNull=false)]
+		public string tfLandkod {
+			get {
+				return this._tfLandkod;
+			}
+			set {
+				if ((this._tfLandkod != value)) {
+					this.SendPropertyChanging();
+					this._tfLandkod = value;
+					this.SendPropertyChanged("tfLandkod");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfAutogiro", DbType="Bit NOT NULL")]
+		public bool tfAutogiro {
+			get {
+				return this._tfAutogiro;
+			}
+			set {
+				if ((this._tfAutogiro != value)) {
+					this.SendPropertyChanging();
+					this._tfAutogiro = value;
+					this.SendPropertyChanged("tfAutogiro");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfKommunID", DbType="NVarChar(4)")]
+		public string tfKommunID {
+			get {
+				return this._tfKommunID;
+			}
+			set {
+				if ((this._tfKommunID != value)) {
+					this.SendPropertyChanging();
+					this._tfKommunID = value;
+					this.SendPropertyChanged("tfKommunID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfLanID", DbType="NVarChar(2)")]
+		public string tfLanID {
+			get {
+				return this._tfLanID;
+			}
+			set {
+				if ((this._tfLanID != value)) {
+					this.SendPropertyChanging();
+					this._tfLanID = value;
+					this.SendPropertyChanged("tfLanID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfOmradeID", DbType="Int")]
+		public System.Nullable<int> tfOmradeID {
+			get {
+				return this._tfOmradeID;
+			}
+			set {
+				if ((this._tfOmradeID != value)) {
+					this.SendPropertyChanging();
+					this._tfOmradeID = value;
+					this.SendPropertyChanged("tfOmradeID");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// SmallInt NOT NULL maps to a plain short, so a new object inserts 0 unless this is set;
+		/// tfExpedAvg behaves the same way.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfSamfakturering", DbType="SmallInt NOT NULL")]
+		public short tfSamfakturering {
+			get {
+				return this._tfSamfakturering;
+			}
+			set {
+				if ((this._tfSamfakturering != value)) {
+					this.SendPropertyChanging();
+					this._tfSamfakturering = value;
+					this.SendPropertyChanged("tfSamfakturering");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfExpedAvg", DbType="SmallInt NOT NULL")]
+		public short tfExpedAvg {
+			get {
+				return this._tfExpedAvg;
+			}
+			set {
+				if ((this._tfExpedAvg != value)) {
+					this.SendPropertyChanging();
+					this._tfExpedAvg = value;
+					this.SendPropertyChanged("tfExpedAvg");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfFaktInterv", DbType="Int")]
+		public System.Nullable<int> tfFaktInterv {
+			get {
+				return this._tfFaktInterv;
+			}
+			set {
+				if ((this._tfFaktInterv != value)) {
+					this.SendPropertyChanging();
+					this._tfFaktInterv = value;
+					this.SendPropertyChanged("tfFaktInterv");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tfArbetssortering", DbType="Int")]
+		public System.Nullable<int> tfArbetssortering {
+			get {
+				return this._tfArbetssortering;
+			}
+			set {
+				if ((this._tfArbetssortering != value)) {
+					this.SendPropertyChanging();
+					this._tfArbetssortering = value;
+					this.SendPropertyChanged("tfArbetssortering");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// The data context subscribes to this event when the object is attached, so it can capture
+		/// original values before the first edit.
+		/// </summary>
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		/// <summary>
+		/// Bound forms and other listeners subscribe to this event to refresh after a property
+		/// value has changed.
+		/// </summary>
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		/// <summary>
+		/// Protected and virtual so that a subclass can add behaviour to every setter in one place.
+		/// When there are no subscribers, nothing is raised.
+		/// </summary>
+		protected virtual void SendPropertyChanging() {
+			if ((this.PropertyChanging != null)) {
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		/// <summary>
+		/// Each call allocates a new args object carrying the property name, unlike the shared args
+		/// used for the changing event.
+		/// </summary>
+		protected virtual void SendPropertyChanged(string propertyName) {
+			if ((this.PropertyChanged != null)) {
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}
