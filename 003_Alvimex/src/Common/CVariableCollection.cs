@@ -65,15 +65,15 @@ namespace Alvimex.Common {
 					if (!Variable.HasValue)
 						return Match.Value;
 
-					// The template is encoded before substitution, so a value is encoded once here
-					// unless it was stored as already encoded.
+					// The template is encoded before substitution, so a value is encoded once here,
+					// by the variable flags, unless it was stored as already encoded.
 					string Value = Variable.Value.Value;
 
 					// encode value
 					if (!Variable.Value.Encoded)
-						if (EncodeText)
-							Value = Value.HtmlEncode(EncodeTextLineBreaks);
-						else if(EncodeTextLineBreaks)
+						if (EncodeVariables)
+							Value = Value.HtmlEncode(EncodeVariableLineBreaks);
+						else if(EncodeVariableLineBreaks)
 							Value = Value.LineBreakEncode();
 
 					return Value;

@@ -8,8 +8,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 using Alvimex.Data.Providers;
-using Alvimex.Extend.Net;
-using Alvimex.Extend.System;
 
 namespace Alvimex.Data
 {

@@ -161,7 +161,7 @@ namespace Alvimex.Data
             // Uses a fixed year-month-day pattern with a 24-hour clock and no fractional seconds,
             // so sub-second precision is dropped from the literal. The value is written as it is,
             // without any time zone conversion.
-            return string.Format("'{0}'", Value.ToString("yyyy-MM-dd HH:mm:ss"));
+            return string.Format("'{0}'", Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
         }
 
         public string SafeValue(DateTime? Value)

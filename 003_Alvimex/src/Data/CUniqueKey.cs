@@ -1,5 +1,4 @@
 using Alvimex.Common;
-using Alvimex.XData;
 using System.Collections.Generic;
 
 namespace Alvimex.Data {

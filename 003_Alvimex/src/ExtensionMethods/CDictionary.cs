@@ -33,6 +33,13 @@ namespace Alvimex.ExtensionMethods {
     }
 
     /// <summary>
+    /// A missing key gives null.
+    /// </summary>
+    public static TValue? TryGetValue<TKey, TValue>(this IDictionary<TKey, TValue> Dictionary, TKey Key) where TValue : struct {
+      return Dictionary.TryGetValue(Key, (TValue?)null);
+    }
+
+    /// <summary>
     /// The default is computed only when it is needed, which avoids building it when the key is
     /// found.
     /// </summary>

@@ -1,0 +1,6 @@
+namespace Alvimex.Data {
+	public enum EDirection {
+		Ascending,
+		Descending
+	}
+}

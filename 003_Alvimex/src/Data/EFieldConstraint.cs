@@ -1,0 +1,7 @@
+namespace Alvimex.Data {
+	public enum EFieldConstraint {
+		None,
+		PrimaryKey,
+		UniqueKey
+	}
+}
