@@ -96,7 +96,8 @@ namespace BELRATIA.Misc
         }
 
         /// <summary>
-        /// Any null operand makes every operator false, including null == null and null != null.
+        /// Any null operand makes every operator false, including null == null, except != which is
+        /// true when just one side is null.
         /// </summary>
         public static bool operator ==(CVersion Version1, CVersion Version2)
         {
@@ -127,7 +128,7 @@ namespace BELRATIA.Misc
         {
             if ((object)Version1 == null || (object)Version2 == null)
             {
-                return false;
+                return (object)Version1 != (object)Version2;
             }
 
             if (Version1._Major != Version2._Major)
@@ -290,5 +291,9 @@ namespace BELRATIA.Misc
 
             return false;
         }
+
+        private int _Major;
+        private int _Minor;
+        private int _Revision;
     }
 }

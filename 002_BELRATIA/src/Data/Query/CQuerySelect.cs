@@ -17,7 +17,7 @@ namespace BELRATIA.Data.Query
         {
         }
 
-        public void AddTable(String Table)
+        public CQuerySelect AddTable(String Table)
         {
             if (Table != "")
             {
@@ -28,13 +28,15 @@ namespace BELRATIA.Data.Query
 
                 this.TableString += Table;
             }
+
+            return this;
         }
 
         /// <summary>
         /// Each join after the first wraps everything so far in parentheses, e.g. "a LEFT JOIN b ON
         /// x" then "(a LEFT JOIN b ON x) LEFT JOIN c ON y".
         /// </summary>
-        public void AddTable(String Table, String JoinType)
+        public CQuerySelect AddTable(String Table, String JoinType)
         {
             if (Table != "")
             {
@@ -49,9 +51,11 @@ namespace BELRATIA.Data.Query
 
                 ++this.JoinCount;
             }
+
+            return this;
         }
 
-        public void AddTable(String Table, String JoinType, String JoinCondition)
+        public CQuerySelect AddTable(String Table, String JoinType, String JoinCondition)
         {
             if (Table != "")
             {
@@ -64,9 +68,11 @@ namespace BELRATIA.Data.Query
 
                 ++this.JoinCount;
             }
+
+            return this;
         }
 
-        public void AddColumn(String Column)
+        public CQuerySelect AddColumn(String Column)
         {
             if (Column != "")
             {
@@ -77,12 +83,14 @@ namespace BELRATIA.Data.Query
 
                 this.ColumnString += Column;
             }
+
+            return this;
         }
 
         /// <summary>
         /// Takes any object and uses its ToString; all conditions are joined with AND.
         /// </summary>
-        public void AddCondition(Object Condition)
+        public CQuerySelect AddCondition(Object Condition)
         {
             String ConditionString = Condition.ToString();
 
@@ -95,6 +103,8 @@ namespace BELRATIA.Data.Query
 
                 this.ConditionString += ConditionString;
             }
+
+            return this;
         }
 
         public void AddGroup(String Group)
@@ -110,7 +120,7 @@ namespace BELRATIA.Data.Query
             }
         }
 
-        public void AddOrder(String Order)
+        public CQuerySelect AddOrder(String Order)
         {
             if (Order != "")
             {
@@ -121,6 +131,8 @@ namespace BELRATIA.Data.Query
 
                 this.OrderString += Order;
             }
+
+            return this;
         }
 
         /// <summary>

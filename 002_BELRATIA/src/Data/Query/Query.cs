@@ -243,11 +243,13 @@ namespace BELRATIA.Data.Query
     /// <summary>
     /// Type is inserted as written, e.g. "Name VARCHAR(50)".
     /// </summary>
-    public void AddColumn(string Name, string Type)
+    public CQueryCreateTable AddColumn(string Name, string Type)
     {
       if (ColumnString != "") ColumnString += ",";
 
       ColumnString += Name + " " + Type;
+
+      return this;
     }
 
     public override void PrepareQuery()

@@ -1,10 +1,7 @@
 using System.Data;
 
-using BELRATIA.Util.Text;
-using BELRATIA.Data2.Enums;
 using BELRATIA.Data2.Syntaxes;
 using BELRATIA.Data2.Connections;
-using BELRATIA.Data2.TableColumns;
 
 namespace BELRATIA.Data2.Queries
 {

@@ -1,0 +1,9 @@
+namespace BELRATIA.Misc
+{
+    using BELRATIA.Observers;
+
+    public interface ITimerObserver : IObserver
+    {
+        void OnTimer();
+    }
+}
