@@ -1,6 +1,5 @@
 using System;
 using BELRATIA.Data.Condition;
-using BELRATIA.Data.Access;
 
 namespace GarveVik
 {

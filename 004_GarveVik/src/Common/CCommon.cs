@@ -25,6 +25,30 @@ namespace GarveVik.Common
 
 		# endregion
 
+		# region == Enums ==
+
+		/// <summary>
+		/// The tfStatus of a regKontoNr row: which special account of the company it is (the values
+		/// of CConstants.SpecialAccountIn and SpecialAccountOut).
+		/// </summary>
+		public enum EAccountStatus
+		{
+			DefaultDebetAccount = CConstants.SpecialAccountOut,
+			AccountSet = CConstants.SpecialAccountIn,
+		}
+
+		/// <summary>
+		/// Faktura.tfFakturastatus, numbered as the rows of the Fakturastatus table.
+		/// </summary>
+		public enum EInvoiceStatus
+		{
+			Printed = 1,
+			Paid = 2,
+			Unpaid = 3,
+		}
+
+		# endregion
+
 		# region == Money ==
 
 		/// <summary>

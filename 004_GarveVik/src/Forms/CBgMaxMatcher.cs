@@ -9,6 +9,7 @@ using GarveVik.Operations.BgMax.Matcher;
 using GarveVik.Forms;
 using BELRATIA.Exceptions;
 using CConverter = BELRATIA.Common.CConverter;
+using EInvoiceStatus = GarveVik.Common.CCommon.EInvoiceStatus;
 
 namespace GarveVik.Forms
 {
@@ -727,6 +728,32 @@ namespace GarveVik.Forms
             {
                 this.PopulateAccounts(DataContext);
             }
+        }
+
+        /// <summary>
+        /// Fills the account list: the default in-account first and selected (when the company has
+        /// none, an entry with Nr -1 that lets no invoice be checked), then the company's other
+        /// visible payment accounts by number.
+        /// </summary>
+        void PopulateAccounts(MeldabexDataContext DataContext)
+        {
+            ComboBoxAccount.Items.Clear();
+            ComboBoxAccount.Items.Add(new CAccount(DefaultInAccountNr, DefaultInAccountNr != -1 ? DefaultInAccountName : "(välj konto)"));
+
+            var Accounts =
+                from AccountPlan in DataContext.AccountPlans
+                where AccountPlan.tfFtgID == this.Operator.CompanyId && AccountPlan.tfBetalkonto && AccountPlan.tfVisible && AccountPlan.tfKontoNr != DefaultInAccountNr
+                orderby AccountPlan.tfKontoNr
+                select new
+                {
+                    tfKontoNr = AccountPlan.tfKontoNr,
+                    tfBeskrivning = AccountPlan.tfBeskrivning
+                };
+
+            foreach (var Account in Accounts)
+                ComboBoxAccount.Items.Add(new CAccount(Account.tfKontoNr, Account.tfBeskrivning ?? ""));
+
+            ComboBoxAccount.SelectedIndex = 0;
         }
 
         void LoadAccounts()

@@ -282,7 +282,7 @@ namespace GarveVik.Forms
 			int Limit = CConverter.Instance.StringToInt(ComboBoxLimit.Text, -1);
 			if (Limit >= 0)
 			{
-				Query = Query.Take(Limit);
+				Query = Query.OrderBy(Article => Article.tfID).Take(Limit);
 			}
 
 			foreach (var Result in Query.OrderBy(Article => Article.tfID))
@@ -295,7 +295,7 @@ namespace GarveVik.Forms
 
 				// Amount and price are fetched per article, and one failure aborts the listing.
 				// Articles added before it stay in the list.
-				if (!Olf.GetCurrentArticleAmountAndAveragePrice(Id, out Amount, out Price))
+				if (!Olf.GetCurrentArticleAmountAndAveragePrice(Id, ref Amount, ref Price))
 				{
 					throw new Exception("Kunde inte hämta uppgifter för artikel nr " + Id + " (" + Name + ")!");
 				}

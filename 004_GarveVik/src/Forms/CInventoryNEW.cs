@@ -305,6 +305,7 @@ namespace GarveVik.Forms
 			// If UpdateInventory throws, Close is not reached. The click handler shows the error
 			// and the form stays open with its rows.
 			UpdateInventory();
+			DialogResult = DialogResult.OK;
 			Close();
 		}
 
@@ -486,6 +487,84 @@ namespace GarveVik.Forms
 		}
 
 		/// <summary>
+		/// Displays the articles to inventory
+		/// </summary>
+		/// <param name="DataContext">Database context</param>
+		private void DisplayArticles(MeldabexDataContext DataContext)
+		{
+			string Filter = SelectedFilter;
+			int? Limit = SelectedLimit;
+			// The company's active articles, freight articles left out, whose number, name or bar
+			// code holds the filter. An empty filter takes them all.
+			var Query =
+				from Item in DataContext.Articles
+				where Item.tfFtgID == Olf.CompanyId && !Item.tfInaktiverad && Item.tfArtTyp != (byte)GarveVik.Common.EArticleType.FreightArticle
+				where Filter == "" || Item.tfID.Contains(Filter) || Item.tfBenamning.Contains(Filter) || Item.tfStreckKod.Contains(Filter)
+				orderby Item.tfID
+				select new { Nr = Item.tfID, Name = Item.tfBenamning, Unit = Item.tfEnhetsKod };
+			// One article more than the limit is read, to tell whether more exist than are shown.
+			var Articles = (Limit.HasValue ? Query.Take(Limit.Value + 1) : Query).ToList();
+			ClearArticles();
+			LabelTooManyArticles.Visible = Limit.HasValue && Articles.Count > Limit.Value;
+			foreach (var Article in Articles.Take(Limit ?? Articles.Count))
+				AddArticle(Article.Nr, Article.Name, Article.Unit, null);
+		}
+
+		/// <summary>
+		/// Displays the articles and amounts from an Excel file
+		/// </summary>
+		/// <param name="DataContext">Database context</param>
+		/// <param name="FileName">Full name of Excel file</param>
+		/// <param name="IgnoreFirstRow">Skip headers in first row?</param>
+		private void DisplayArticlesFromImportFile(MeldabexDataContext DataContext, string FileName, bool IgnoreFirstRow)
+		{
+			// Column A holds the article number and column B the counted amount, which becomes the
+			// row's new amount. Rows without an article number are skipped.
+			var Counts = new List<KeyValuePair<string, double?>>();
+			GarveVik.Common.CExcelFile.Instance.ParseExcelFile(FileName, IgnoreFirstRow, Row =>
+			{
+				string Nr = Row[0].Trim();
+				if (Nr != "")
+					Counts.Add(new KeyValuePair<string, double?>(Nr, BELRATIA.Common.CConverter.Instance.StringToDouble(Row[1].Trim())));
+			});
+			// Every article is looked up before the grid changes, so an unknown number leaves it as
+			// it was.
+			var Rows = Counts.Select(Count => new
+			{
+				Nr = Count.Key,
+				NewAmount = Count.Value,
+				Article = DataContext.Articles.Where(Item => Item.tfFtgID == Olf.CompanyId && Item.tfID == Count.Key).Select(Item => new { Name = Item.tfBenamning, Unit = Item.tfEnhetsKod }).FirstOrDefault(),
+			}).ToList();
+			var Unknown = Rows.FirstOrDefault(Row => Row.Article == null);
+			if (Unknown != null)
+				throw new BELRATIA.Exceptions.CSilentException($"Artikel nr \"{Unknown.Nr}\" finns inte!");
+			ClearArticles();
+			LabelTooManyArticles.Visible = false;
+			foreach (var Row in Rows)
+				AddArticle(Row.Nr, Row.Article.Name, Row.Article.Unit, Row.NewAmount);
+		}
+
+		/// <summary>
+		/// Adds a row for an article with its current amount and average price, which the row's
+		/// Tag keeps as the baseline for saving
+		/// </summary>
+		/// <param name="Nr">Article number</param>
+		/// <param name="Name">Article name</param>
+		/// <param name="Unit">Article unit</param>
+		/// <param name="NewAmount">New amount, null for none</param>
+		private void AddArticle(string Nr, string Name, string Unit, double? NewAmount)
+		{
+			double Amount = 0.0;
+			double Price = 0.0;
+			if (!Olf.GetCurrentArticleAmountAndAveragePrice(Nr, ref Amount, ref Price))
+				throw new Exception($"Kunde inte hämta uppgifter för artikel nr \"{Nr}\"!");
+			int Index = DataGridViewArticles.Rows.Add(Nr, Name ?? "", FormatAmount(Amount), FormatAmount(NewAmount), Unit ?? "", FormatPrice((decimal)Price), "", "kr", "");
+			DataGridViewArticles.Rows[Index].Tag = new CArticle(Nr, Amount, (decimal)Price);
+			ButtonSave.Enabled = true;
+			ButtonSaveAndContinue.Enabled = true;
+		}
+
+		/// <summary>
 		/// Clears the articles
 		/// </summary>
 		private void ClearArticles()
@@ -541,12 +620,12 @@ namespace GarveVik.Forms
 				double SubtractAmount = Math.Max(-Amount, 0);
 				decimal? Price = ArticleUpdate.Price;
 				string Reason = ArticleUpdate.Reason;				
-				// A null price is sent as 0.1 with UpdatePrice false, so the stored average price
-				// is kept. A given price is sent with UpdatePrice true.
-				if (!Olf.UpdateInventory2(DateTime: Date, UserId: UserId, CreditorId: -1, Reason: Reason, ArticleNr: Article.Nr, Amount: AddAmount, Price: (double?)Price ?? 0.1, UpdatePrice: Price.HasValue))
+				// A null price is sent as 0.1 with UpdateAveragePrice false, so the stored average
+				// price is kept. A given price is sent with UpdateAveragePrice true.
+				if (!Olf.UpdateInventory2(DateTime: Date, UserId: UserId, DocumentNr: -1, Reason: Reason, ArticleNr: Article.Nr, Amount: AddAmount, AveragePrice: (double?)Price ?? 0.1, UpdateAveragePrice: Price.HasValue))
 					throw new Exception($"Kunde inte inventera artikel nr \"{Article.Nr}\"!");
 				if (SubtractAmount > 0)
-					Olf.SubtractFromInventory(DateTime: Date, UserId: UserId, CreditorId: -1, Reason: Reason, ArticleNr: Article.Nr, Amount: SubtractAmount, Type: EType.Inventory, ReserveType: EReserveType.None);
+					Olf.SubtractFromInventory(DateTime: Date, UserId: UserId, DocumentNr: -1, Reason: Reason, ArticleNr: Article.Nr, Amount: SubtractAmount, Type: EType.Inventory, ReserveType: EReserveType.None);
 			}
 		}
 
@@ -555,7 +634,7 @@ namespace GarveVik.Forms
 		/// </summary>
 		private void PrintInventory()
 		{
-			CInventory Inventory = new CInventory();
+			var Inventory = new Operations.Olf.Printer.CInventory();
 			foreach (DataGridViewRow Row in DataGridViewArticles.Rows)
 			{
 				string ArticleNr = GetString(GetTextBoxCell(Row, EIndex.ArticleNr).Value) ?? "";

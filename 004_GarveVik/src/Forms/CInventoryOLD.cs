@@ -347,6 +347,48 @@ namespace GarveVik.Forms
         }
 
         /// <summary>
+        /// Lists the company's active articles, freight articles left out, whose number, name or
+        /// bar code holds the filter, at most as many as the limit ("Alla" lists them all). The new
+        /// count starts at the stock, so only the counts the user changes are recorded.
+        /// </summary>
+        private void DisplayInventory(MeldabexDataContext DataContext)
+        {
+            // Create variables
+            string Filter = TextBoxFilter.Text.Trim();
+            int Limit = CConverter.Instance.StringToInt(ComboBoxLimit.Text, -1);
+
+            // Get articles
+            var Query = from A in DataContext.Articles
+                        where A.tfFtgID == Olf.CompanyId && !A.tfInaktiverad && A.tfArtTyp != (byte)EArticleType.FreightArticle
+                        where Filter == "" || A.tfID.Contains(Filter) || A.tfBenamning.Contains(Filter) || A.tfStreckKod.Contains(Filter)
+                        orderby A.tfID
+                        select new
+                        {
+                            tfID = A.tfID,
+                            tfBenamning = A.tfBenamning
+                        };
+            // One article more than the limit is read, to tell whether more exist than are shown.
+            var Articles = (Limit >= 0 ? Query.Take(Limit + 1) : Query).ToList();
+
+            // Fill grid
+            DataGridViewInventory.Rows.Clear();
+            LabelWarning.Visible = (Limit >= 0 && Articles.Count > Limit);
+
+            foreach (var Article in Articles.Take(Limit >= 0 ? Limit : Articles.Count))
+            {
+                double Amount = 0.0;
+
+                // Get stock
+                if (!Olf.GetCurrentArticleAmount(Article.tfID, ref Amount))
+                    // Exception
+                    throw new Exception("Kunde inte hämta lagersaldo för artikel nr \"" + Article.tfID + "\"!");
+
+                // Add row
+                DataGridViewInventory.Rows.Add(Article.tfID, Article.tfBenamning ?? "", BuildAmount(Amount), BuildAmount(Amount), "");
+            }
+        }
+
+        /// <summary>
         /// Only rows whose new count differs from the stock are recorded. All rows share the one
         /// date and time taken from the picker and time box.
         /// </summary>
@@ -401,7 +443,7 @@ namespace GarveVik.Forms
         private void PrintInventory()
         {
             // Create variables
-            CInventory Inventory = new CInventory();
+            var Inventory = new Operations.Olf.Printer.CInventory();
 
             // Loop rows
             foreach (DataGridViewRow Row in DataGridViewInventory.Rows)

@@ -1,5 +1,4 @@
 using BELRATIA.Data;
-using BELRATIA.DALC;
 using BELRATIA.Data.Query;
 using System;
 using System.Security.Cryptography;

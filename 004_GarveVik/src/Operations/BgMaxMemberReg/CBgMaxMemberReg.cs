@@ -1,6 +1,5 @@
 using System;
 using BELRATIA.Data;
-using BELRATIA.DALC;
 using BELRATIA.Data.Query;
 
 namespace GarveVik.Operations.BgMaxMemberReg

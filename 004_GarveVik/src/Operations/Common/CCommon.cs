@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using GarveVik.Forms;
 
 using Alvimex;
-using Alvimex.IO;
 
 namespace GarveVik.Operations.Common
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using BELRATIA.WinForms;
 
 namespace GarveVik.Operations.Common
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Data.OleDb;
-using GarveVik.Entities;
 
 using System.Runtime.InteropServices;
 
@@ -9,7 +8,7 @@ namespace GarveVik.Operations.EInvoice
 	[ComVisible(true), ClassInterface(ClassInterfaceType.None)]
 	class CEInvoice : COperation, IEInvoice
 	{
-		internal CEInvoice(COperator Operator) : base(Operator)
+		internal CEInvoice(GarveVik.COperator Operator) : base(Operator)
 		{
 		}
 

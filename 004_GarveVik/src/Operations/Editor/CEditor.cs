@@ -2,7 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.Runtime.InteropServices;
 using Alvimex;
-using Alvimex.IO;
 
 using System.Windows.Forms;
 using GarveVik.Forms;

@@ -1,5 +1,4 @@
 using System;
-using GarveVik.Main.Editor;
 using System.Runtime.InteropServices;
 
 namespace GarveVik.Operations.Editor

@@ -51,7 +51,7 @@ namespace GarveVik.Operations.Excel
 
                                       // Shell-opens the finished file with its associated program,
                                       // so the workbook must be saved before this.
-                                      Process.Start(FileName);
+                                      System.Diagnostics.Process.Start(FileName);
 
                                   };
 

@@ -10,7 +10,7 @@ namespace GarveVik.Operations.Karma
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     class CKarma : COperation, IKarma
     {
-        internal CKarma(COperator Operator)
+        internal CKarma(GarveVik.COperator Operator)
             : base(Operator)
         {
 

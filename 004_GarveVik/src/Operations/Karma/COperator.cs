@@ -70,10 +70,10 @@ namespace GarveVik.Operations.Karma
                 string FirstName = Reader["FirstName"].ToSafeString() ?? "";
                 string LastName = Reader["LastName"].ToSafeString() ?? "";
                 string CardCode = Reader["Code"].ToSafeString() ?? "";
-                // A missing Karma.Users row (LEFT JOIN) gives a null status, which maps to None
+                // A missing Karma.Users row (LEFT JOIN) gives a null status, which maps to Idle
                 // and so fails the agreement check below.
                 int? StatusValue = Reader["Status"].ToSafeInt32();
-                EAgreementStatus Status = StatusValue.HasValue ? (EAgreementStatus)StatusValue.Value : EAgreementStatus.None;
+                EAgreementStatus Status = StatusValue.HasValue ? (EAgreementStatus)StatusValue.Value : EAgreementStatus.Idle;
 
                 return new { 
                     FirstName, LastName, Code = CardCode, Status
@@ -118,7 +118,7 @@ namespace GarveVik.Operations.Karma
                     "D.[tfSlutDatum]"
                 }), string.Join(" AND ", new[] {
                     string.Format("D.[tfKundNr] = {0}", CustomerIdFromDeal), 
-                    string.Format("D.[tfStatus] = {0}", (int)EDealStatus.None), 
+                    string.Format("D.[tfStatus] = {0}", (int)EDealStatus.Active), 
                     string.Format("(D.[tfSlutDatum] IS NULL OR '{0:yyyy-MM-dd HH:mm:ss}' < D.[tfSlutDatum])", Now)
                 }), string.Join(", ", new[] {
                     "(CASE WHEN D.[tfSlutDatum] IS NOT NULL THEN 0 ELSE 1 END) DESC",

@@ -6,7 +6,7 @@ namespace GarveVik.Operations.Karma
     /// COM clients bind to this interface's member order, so add members only at the end.
     /// </summary>
     [ComVisible(true)]
-    public interface IKarma
+    public partial interface IKarma
     {
         bool UpdateCustomerAgreement(int CustomerId, bool IgnoreInvalidCustomers);
     }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace GarveVik.Operations.MemberReg
 {
     [ComVisible(true)]
-    public interface IMemberReg
+    public partial interface IMemberReg
     {
         /// <summary>
         /// Each method's return value reports whether the call succeeded, and the actual answer

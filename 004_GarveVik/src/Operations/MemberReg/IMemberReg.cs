@@ -3,10 +3,9 @@ using System.Runtime.InteropServices;
 namespace GarveVik.Operations.MemberReg
 {
     /// <summary>
-    /// Exposed to COM with no members.
+    /// One half of the interface; the members and the COM attribute are in the .2 half.
     /// </summary>
-    [ComVisible(true)]
-    public interface IMemberReg
+    public partial interface IMemberReg
     {
     }
 }

@@ -42,7 +42,7 @@ namespace GarveVik.Operations.Olf
     /// than reordering or changing existing ones.
     /// </summary>
     [ComVisible(true)]
-    public interface IOlf
+    public partial interface IOlf
     {
         bool CreateTablesIfNeccessary();
 

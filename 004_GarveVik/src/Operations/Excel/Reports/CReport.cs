@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Collections.Generic;
 using BELRATIA.Common;
-using BELRATIA.Dialogs;
 using Microsoft.Office.Interop.Excel2000;
 
 namespace GarveVik.Operations.Excel.Reports
