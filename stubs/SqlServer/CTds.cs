@@ -279,12 +279,19 @@ namespace SqlServer
             int At = SkipHeaders(Data);
             switch (BitConverter.ToUInt16(Data, At)) {
                 case 5: Database.Begin(TransactionChange); break;
-                case 7: Database.Commit(TransactionChange); break;
-                case 8: Database.Rollback(TransactionChange); break;
+                case 7: Database.Commit(TransactionChange); if (BeginsAnew(Data, At)) Database.Begin(TransactionChange); break;
+                case 8: Database.Rollback(TransactionChange); if (BeginsAnew(Data, At)) Database.Begin(TransactionChange); break;
                 case 9: break;
                 default: throw new CSqlError(4002, "The transaction manager request " + BitConverter.ToUInt16(Data, At) + " is not supported.");
             }
             Done(0, 0, 0);
+        }
+
+        /// <summary>Commit and rollback requests may ask for a new transaction after the name (fBeginXact), as FreeTDS's ODBC driver does outside autocommit.</summary>
+        private static bool BeginsAnew(byte[] Data, int At)
+        {
+            int Flag = At + 3 + Data[At + 2] * 2;
+            return Flag < Data.Length && Data[Flag] == 1;
         }
 
         #endregion
