@@ -1,0 +1,53 @@
+// Test helper: starts a stand-in server (stubs/Camera, stubs/CodeGen, aiosmtpd) on a free loopback
+// port, waits until it listens, and stops it at Dispose.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace GarveVikTests
+{
+    public class CStandIn : IDisposable
+    {
+        private readonly Process Server;
+
+        public int Port { get; private set; }
+
+        /// <summary>A stand-in built by the solution: stubs/NAME/bin/Debug/net10.0/NAME.dll.</summary>
+        public static string StubDll(string Name)
+        {
+            DirectoryInfo Directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(Directory.FullName, "EnterpriseApplications.sln"))) Directory = Directory.Parent;
+            string Dll = Path.Combine(Directory.FullName, "stubs", Name, "bin", "Debug", "net10.0", Name + ".dll");
+            if (!File.Exists(Dll)) throw new FileNotFoundException("Build the solution first: " + Dll);
+            return Dll;
+        }
+
+        /// <summary>Arguments: {0} is the port.</summary>
+        public CStandIn(string FileName, string Arguments)
+        {
+            TcpListener Listener = new TcpListener(IPAddress.Loopback, 0);
+            Listener.Start();
+            Port = ((IPEndPoint)Listener.LocalEndpoint).Port;
+            Listener.Stop();
+            Server = Process.Start(new ProcessStartInfo(FileName, string.Format(Arguments, Port)) { UseShellExecute = false });
+            for (DateTime Until = DateTime.Now.AddSeconds(30); ; Thread.Sleep(100)) {
+                try {
+                    using (new TcpClient("127.0.0.1", Port)) return;
+                }
+                catch (SocketException) {
+                    if (Server.HasExited || DateTime.Now > Until) throw new InvalidOperationException(FileName + " " + Arguments + " did not start on port " + Port + ".");
+                }
+            }
+        }
+
+        public virtual void Dispose()
+        {
+            if (!Server.HasExited) Server.Kill();
+            Server.WaitForExit();
+            Server.Dispose();
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Threading;
+using GarveVik;
+using Xunit;
+
+namespace GarveVikTests
+{
+    public class ProcessTests
+    {
+        private readonly COperator Operator = new COperator { DisplayErrorMessage = false };
+        private readonly string Marker = Path.Combine(Path.GetTempPath(), "garvevik-process-" + Guid.NewGuid().ToString("N"));
+
+        private bool MarkerAppears()
+        {
+            for (int Try = 0; Try < 20 && !File.Exists(Marker); Try++) Thread.Sleep(100);
+            bool Exists = File.Exists(Marker);
+            File.Delete(Marker);
+            return Exists;
+        }
+
+        /// <summary>G-Process: Start runs the program with its arguments and does not wait for it.</summary>
+        [Fact]
+        public void StartRunsTheProgramWithItsArguments()
+        {
+            Assert.True(Operator.Process.Start("/bin/sh", "-c \"sleep 1; touch " + Marker + "\""), Operator.ErrorMessage);
+            Assert.False(File.Exists(Marker));
+            Assert.True(MarkerAppears());
+        }
+
+        /// <summary>
+        /// StartOrActivate starts the program only when no process has the name (activating a window
+        /// needs Windows' user32, so the return value is not asked here).
+        /// </summary>
+        [Fact]
+        public void StartOrActivateStartsOnlyWhenNotRunning()
+        {
+            using (var Running = System.Diagnostics.Process.Start("/bin/sleep", "5")) {
+                Operator.Process.StartOrActivate("sleep", "/bin/sh", "-c \"touch " + Marker + "\"");
+                Assert.False(MarkerAppears());
+                Operator.Process.StartOrActivate("garvevik-ingen", "/bin/sh", "-c \"touch " + Marker + "\"");
+                Assert.True(MarkerAppears());
+                Running.Kill();
+            }
+        }
+
+        /// <summary>No process to activate, no program to start: false with the text alone, no stack trace.</summary>
+        [Fact]
+        public void MissingProcessOrProgramGivesItsText()
+        {
+            Assert.False(Operator.Process.Activate("garvevik-ingen"));
+            Assert.Equal("Kunde inte hitta en process med namnet \"garvevik-ingen\"!", Operator.ErrorMessage);
+            Assert.False(Operator.Process.StartOrActivate("garvevik-ingen", "/no/such/program", ""));
+            Assert.Equal("Kunde inte hitta filen med namnet \"/no/such/program\"!", Operator.ErrorMessage);
+        }
+    }
+}
