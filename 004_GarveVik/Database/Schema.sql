@@ -86,7 +86,8 @@ CREATE TABLE [regArtiklar] (
 	[tfInPris2] MONEY,
 	[tfPrisMetod] SMALLINT NOT NULL,
 	[tfWebbstatus] SMALLINT NOT NULL,
-	[tfMaxProcentRabatt] REAL
+	[tfMaxProcentRabatt] REAL,
+	[tfSnittInpris] MONEY
 );
 
 CREATE TABLE [regEgnaUppgifter] (
@@ -268,7 +269,8 @@ CREATE TABLE [regForetag] (
 	[tfSamfakturering] SMALLINT NOT NULL,
 	[tfExpedAvg] SMALLINT NOT NULL,
 	[tfFaktInterv] INT,
-	[tfArbetssortering] INT
+	[tfArbetssortering] INT,
+	[tfLankTill] INT
 );
 
 CREATE TABLE [regExtraFields] (
@@ -401,6 +403,11 @@ CREATE TABLE [Fakturastatus] (
 	PRIMARY KEY ([tfFakturastatusId])
 );
 
+-- The fixed rows GarveVik.Common.CCommon.EInvoiceStatus numbers.
+INSERT INTO [Fakturastatus] ([tfFakturastatusId], [tfFakturastatusnamn]) VALUES (1, N'Utskriven');
+INSERT INTO [Fakturastatus] ([tfFakturastatusId], [tfFakturastatusnamn]) VALUES (2, N'Betald');
+INSERT INTO [Fakturastatus] ([tfFakturastatusId], [tfFakturastatusnamn]) VALUES (3, N'Obetald');
+
 CREATE TABLE [Inbetalningsjournal] (
 	[tfInbetalningsjournalnr] INT NOT NULL,
 	[tfInbetalningsjournaldatum] DATETIME,
@@ -464,3 +471,58 @@ CREATE TABLE [regAnvandare] (
 	PRIMARY KEY ([tfId])
 );
 
+-- Tables that only plain SQL and the BELRATIA query builders use (no LINQ to SQL mapping).
+
+CREATE TABLE [regSettings] (
+	[tfFtg] INT NOT NULL,
+	[tfUser] NVARCHAR(20) NOT NULL,
+	[tfSection] INT NOT NULL,
+	[tfKey] NVARCHAR(50) NOT NULL,
+	[tfValue] NVARCHAR(255),
+	PRIMARY KEY ([tfFtg], [tfUser], [tfSection], [tfKey])
+);
+
+CREATE TABLE [AvtalHuvud] (
+	[tfID] INT NOT NULL IDENTITY PRIMARY KEY,
+	[tfKundNr] INT NOT NULL,
+	[tfStatus] SMALLINT NOT NULL,
+	[tfSlutDatum] DATETIME
+);
+
+CREATE TABLE [Karma.Users] (
+	[MeldabexCustomerId] INT NOT NULL PRIMARY KEY,
+	[AgreementStatus] INT NOT NULL
+);
+
+CREATE TABLE [Karma.Settings] (
+	[Name] NVARCHAR(50) NOT NULL PRIMARY KEY,
+	[Value] NVARCHAR(255)
+);
+
+CREATE TABLE [OrderHuvud] (
+	[tfOrderNr] INT NOT NULL,
+	[tfFtgID] INT NOT NULL,
+	[tfKundNr] INT,
+	[tfLeveransdatum] DATETIME,
+	PRIMARY KEY ([tfOrderNr], [tfFtgID])
+);
+
+CREATE TABLE [OrderRad] (
+	[tfID] INT NOT NULL IDENTITY PRIMARY KEY,
+	[tfOrderNr] INT NOT NULL,
+	[tfFtgID] INT NOT NULL,
+	[tfArtikelNr] NVARCHAR(30),
+	[tfBenamning] NVARCHAR(60),
+	[tfAntalEnheterBest] REAL,
+	[tfAntalEnheterLev] REAL,
+	[tfPris] MONEY
+);
+
+CREATE TABLE [Files] (
+	[tfID] INT NOT NULL IDENTITY PRIMARY KEY,
+	[tfFtgId] INT NOT NULL,
+	[tfDate] DATETIME,
+	[tfFileData] VARBINARY(MAX),
+	[tfFileExtension] NVARCHAR(10),
+	[tfFileName] NVARCHAR(255)
+);
