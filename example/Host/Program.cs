@@ -6,7 +6,8 @@
 //            [Name=value | Operation.Name=value ...] Operation.Method [arguments ...]
 //
 // Prints GarveVik's version, the return value, every ref value, the public properties of a
-// returned object (after each MoveToNext for a cursor such as IResult) and ErrorMessage.
+// returned object (after each MoveToNext for a cursor such as IResult), the called operation's
+// properties and ErrorMessage.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -64,6 +65,9 @@ namespace Host
                     Console.WriteLine(Parameters[p].Name + " = " + Text(Values[p]));
             if (Result != null && Method.ReturnType.IsInterface)
                 PrintObject(Result, Method.ReturnType);
+            // The operation's own properties, read back after the call (BgMax.AddedJournals, Olf.LastTransactionId, ...).
+            foreach (PropertyInfo Property in OperationProperty.PropertyType.GetProperties().Where(Property => Property.CanRead && !Property.PropertyType.IsInterface))
+                Console.WriteLine(Names[0] + "." + Property.Name + " = " + Text(Property.GetValue(OperationProperty.GetValue(Operator, null), null)));
             Console.WriteLine("ErrorMessage = " + Operator.ErrorMessage);
 
             return Equals(Result, false) ? 1 : 0;

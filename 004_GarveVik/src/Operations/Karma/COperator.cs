@@ -110,8 +110,8 @@ namespace GarveVik.Operations.Karma
             DateTime? MaximumToDate = null;
 
             if (!IgnoreMeldabexDeals) {
-                // Picks an active deal that has not ended. The ordering puts dated deals before
-                // open-ended ones, and the latest end date first.
+                // Picks an active deal that has not ended. The ordering puts open-ended deals before
+                // dated ones, and the latest end date first.
                 var Deal = CConnection.ExecuteObject(Connection, string.Format(@"
                     SELECT TOP 1 {0} FROM [AvtalHuvud] AS D WHERE {1} ORDER BY {2}
                 ", string.Join(", ", new[] {
@@ -210,7 +210,7 @@ namespace GarveVik.Operations.Karma
 
                 if (ParentCompany == null) break;
 
-                Visited.Add(ParentCompany.Id);
+                Visited.Add(Id);
 
                 Id = ParentCompany.Id;
             }
