@@ -263,7 +263,7 @@ CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, obj
         /// <summary>
         /// ALTER TABLE forms SQLite lacks: ADD CONSTRAINT .. PRIMARY KEY/UNIQUE (a unique index),
         /// ADD [CONSTRAINT ..] FOREIGN KEY (recorded for sys.foreign_keys, not enforced), DROP
-        /// CONSTRAINT / DROP FOREIGN KEY, and ALTER [COLUMN] (the declared type changed in place).
+        /// CONSTRAINT / DROP FOREIGN KEY, and ALTER COLUMN (the declared type changed in place).
         /// </summary>
         private bool AlterTable(List<CToken> T)
         {
@@ -297,9 +297,8 @@ CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, obj
                 Scalar("DELETE FROM __constraints WHERE name = $0", Name);
                 return true;
             }
-            if (Verb == "ALTER") {
-                At = T[4].Is("COLUMN") ? 5 : 4;
-                AlterColumn(Table, T[At].Name, CSqlTranslator.Join(T.Skip(At + 1)));
+            if (Verb == "ALTER" && T[4].Is("COLUMN")) {
+                AlterColumn(Table, T[5].Name, CSqlTranslator.Join(T.Skip(6)));
                 return true;
             }
             return false;

@@ -173,7 +173,7 @@ namespace SqlServer
                 }
                 if (T[I].Kind == 'p' && T[I].Text.StartsWith("@@")) {
                     string Name = T[I].Text.ToUpperInvariant();
-                    if (Name == "@@IDENTITY") T[I] = new CToken('w', "last_insert_rowid()");
+                    if (Name == "@@IDENTITY") T[I] = new CToken('w', "nullif(last_insert_rowid(), 0)");
                     else if (Name == "@@ROWCOUNT") T[I] = new CToken('w', "changes()");
                     else if (Name == "@@TRANCOUNT") T[I] = new CToken('w', "trancount()");
                     else if (Name == "@@VERSION") T[I] = new CToken('s', "'Microsoft SQL Server (stand-in on SQLite)'");
@@ -226,7 +226,7 @@ namespace SqlServer
             switch (Name) {
                 case "ISNULL": if (Arguments(T, I + 1, Close(T, I + 1)).Count == 2) T[I] = new CToken('w', "ifnull"); break;
                 case "LEN": T[I] = new CToken('w', "len"); break;
-                case "SCOPE_IDENTITY": Replace(T, I, Close(T, I + 1), "last_insert_rowid()"); break;
+                case "SCOPE_IDENTITY": Replace(T, I, Close(T, I + 1), "nullif(last_insert_rowid(), 0)"); break;
                 case "GETDATE": case "NOW": case "SYSDATETIME": case "CURRENT_TIMESTAMP": Replace(T, I, Close(T, I + 1), "datetime('now','localtime')"); break;
                 case "DATEPART": case "DATEADD": case "DATEDIFF": case "DATENAME":
                     if (T[I + 2].Kind == 'w' || T[I + 2].Kind == 'q') T[I + 2] = new CToken('s', "'" + T[I + 2].Name + "'");

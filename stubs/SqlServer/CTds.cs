@@ -400,7 +400,9 @@ namespace SqlServer
             Dictionary<string, object> Parameters = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             int Skip = Procedure.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase) ? 2 : Procedure.Equals("sp_prepexec", StringComparison.OrdinalIgnoreCase) ? 3 : -1;
             if (Skip < 0) throw new CSqlError(2812, "Could not find stored procedure '" + Procedure + "'.");
-            for (int I = Skip; I < Values.Count; I++) Parameters[Values[I].Key] = Values[I].Value;
+            // Values sent without a name (FreeTDS's ODBC driver) bind to the declared names in order.
+            string[] Declared = System.Text.RegularExpressions.Regex.Matches(Values.Count > Skip ? Convert.ToString(Values[1].Value) : "", @"@\w+").Select(M => M.Value).ToArray();
+            for (int I = Skip; I < Values.Count; I++) Parameters[Values[I].Key != "" ? Values[I].Key : Declared[I - Skip]] = Values[I].Value;
             Execute(Convert.ToString(Values[Skip - 2 + (Skip == 3 ? 1 : 0)].Value), Parameters, true);
         }
 

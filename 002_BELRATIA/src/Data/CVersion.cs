@@ -366,9 +366,8 @@ namespace BELRATIA.Data
 
         protected void SetColumn(string TableName, string ColumnName, string ColumnType)
         {
-            string Keyword = BuildKeyword("COLUMN ", "");
-
-            string SqlCode = "ALTER TABLE " + TableName + " ALTER " + Keyword + ColumnName + " " + ColumnType;
+            // Access and SQL Server both take "ALTER COLUMN".
+            string SqlCode = "ALTER TABLE " + TableName + " ALTER COLUMN " + ColumnName + " " + ColumnType;
 
             CQuery Query = new CQuery(InternalTransaction, SqlCode);
             Query.ExecuteNonQuery();
