@@ -3,6 +3,7 @@
 // #date#, dbo., sys.* catalog names, type names such as NVARCHAR(MAX), INT IDENTITY, YESNO).
 using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace SqlServer
 {
@@ -47,7 +48,11 @@ namespace SqlServer
                     I++;
                     while (I < Sql.Length) { if (Sql[I] == '\'') { if (I + 1 < Sql.Length && Sql[I + 1] == '\'') I += 2; else break; } else I++; }
                     I++;
-                    Tokens.Add(new CToken('s', Sql.Substring(Start, Math.Min(I, Sql.Length) - Start)));
+                    string Literal = Sql.Substring(Start, Math.Min(I, Sql.Length) - Start);
+                    // ISO date text is stored in the one form that datetime parameters take, so both compare equal.
+                    if (Regex.IsMatch(Literal, @"^'\d{4}-\d\d-\d\d([ T]\d\d:\d\d(:\d\d(\.\d+)?)?)?'$"))
+                        Literal = "'" + CValues.FormatDate(CValues.ParseDate(Literal.Trim('\'')).Value) + "'";
+                    Tokens.Add(new CToken('s', Literal));
                 }
                 else if (C == '[' || C == '"' || C == '`') {
                     char Close = C == '[' ? ']' : C;

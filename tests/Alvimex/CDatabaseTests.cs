@@ -17,12 +17,7 @@ namespace AlvimexTests
 	/// <summary>
 	/// CDatabase, CTransaction, CVersion and CQueryHelper against the SQL Server stand-in.
 	/// </summary>
-	/// <summary>
-	/// An empty database; xunit takes a class fixture with one public constructor only.
-	/// </summary>
-	public class CEmptyDatabaseFixture : CSqlServerFixture { public CEmptyDatabaseFixture() : base(null) { } }
-
-	public class CDatabaseTests : IClassFixture<CEmptyDatabaseFixture>
+	public class CDatabaseTests : IClassFixture<CSqlServerFixture>
 	{
 		class CTestDatabase : CDatabase
 		{
@@ -59,10 +54,10 @@ namespace AlvimexTests
 			public CContext(string ConnectionString) : base(new SqlConnection(ConnectionString)) { }
 		}
 
-		readonly CEmptyDatabaseFixture Server;
+		readonly CSqlServerFixture Server;
 		readonly CQueryHelper Query = new CQueryHelper();
 
-		public CDatabaseTests(CEmptyDatabaseFixture Server) { this.Server = Server; }
+		public CDatabaseTests(CSqlServerFixture Server) { this.Server = Server; }
 
 		CTestDatabase Database(string Provider = "SqlClient")
 		{

@@ -22,18 +22,13 @@ namespace BelratiaTests
     /// The database jobs of BELRATIA against the SQL Server stand-in (SqlClient, the OLE DB stand-in
     /// over it, and FreeTDS's ODBC driver).
     /// </summary>
-    public class CEmptyServerFixture : CSqlServerFixture
-    {
-        public CEmptyServerFixture() : base(null) { }
-    }
-
-    public class DatabaseTests : IClassFixture<CEmptyServerFixture>
+    public class DatabaseTests : IClassFixture<CSqlServerFixture>
     {
         #region Helpers
 
         private readonly CSqlServerFixture Server;
 
-        public DatabaseTests(CEmptyServerFixture Server) { this.Server = Server; }
+        public DatabaseTests(CSqlServerFixture Server) { this.Server = Server; }
 
         private string OdbcString
         {

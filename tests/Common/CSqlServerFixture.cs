@@ -44,7 +44,7 @@ namespace Tests
         public CSqlServerFixture() : this(null) { }
 
         /// <summary>InitScript is a T-SQL file, relative to the repository root, run on the new database.</summary>
-        public CSqlServerFixture(string InitScript, string Catalog = "meldabex")
+        protected CSqlServerFixture(string InitScript, string Catalog = "meldabex")
         {
             this.Catalog = Catalog;
             string Root = FindRoot();

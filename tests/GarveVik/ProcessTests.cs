@@ -29,16 +29,17 @@ namespace GarveVikTests
         }
 
         /// <summary>
-        /// StartOrActivate starts the program only when no process has the name (activating a window
-        /// needs Windows' user32, so the return value is not asked here).
+        /// Activate finds a running process by name; StartOrActivate starts the program only when no process
+        /// has the name (user32 is the stand-in stubs/user32).
         /// </summary>
         [Fact]
         public void StartOrActivateStartsOnlyWhenNotRunning()
         {
             using (var Running = System.Diagnostics.Process.Start("/bin/sleep", "5")) {
-                Operator.Process.StartOrActivate("sleep", "/bin/sh", "-c \"touch " + Marker + "\"");
+                Assert.True(Operator.Process.Activate("sleep"), Operator.ErrorMessage);
+                Assert.True(Operator.Process.StartOrActivate("sleep", "/bin/sh", "-c \"touch " + Marker + "\""), Operator.ErrorMessage);
                 Assert.False(MarkerAppears());
-                Operator.Process.StartOrActivate("garvevik-ingen", "/bin/sh", "-c \"touch " + Marker + "\"");
+                Assert.True(Operator.Process.StartOrActivate("garvevik-ingen", "/bin/sh", "-c \"touch " + Marker + "\""), Operator.ErrorMessage);
                 Assert.True(MarkerAppears());
                 Running.Kill();
             }
