@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Tests;
 using GarveVik;
 using GarveVik.Operations.Camera;
 using Xunit;

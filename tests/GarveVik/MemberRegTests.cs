@@ -1,4 +1,5 @@
 using GarveVik;
+using Tests;
 using Xunit;
 
 namespace GarveVikTests

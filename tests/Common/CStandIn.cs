@@ -1,4 +1,4 @@
-// Test helper: starts a stand-in server (stubs/Camera, stubs/CodeGen, aiosmtpd) on a free loopback
+// Test helper: starts a stand-in server (stubs/SqlServer, stubs/Camera, stubs/CodeGen, aiosmtpd) on a free loopback
 // port, waits until it listens, and stops it at Dispose.
 using System;
 using System.Diagnostics;
@@ -7,7 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
-namespace GarveVikTests
+namespace Tests
 {
     public class CStandIn : IDisposable
     {
@@ -15,12 +15,21 @@ namespace GarveVikTests
 
         public int Port { get; private set; }
 
+        /// <summary>The repository's root folder, where EnterpriseApplications.sln is.</summary>
+        public static string Root
+        {
+            get
+            {
+                DirectoryInfo Directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!File.Exists(Path.Combine(Directory.FullName, "EnterpriseApplications.sln"))) Directory = Directory.Parent;
+                return Directory.FullName;
+            }
+        }
+
         /// <summary>A stand-in built by the solution: stubs/NAME/bin/Debug/net10.0/NAME.dll.</summary>
         public static string StubDll(string Name)
         {
-            DirectoryInfo Directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(Directory.FullName, "EnterpriseApplications.sln"))) Directory = Directory.Parent;
-            string Dll = Path.Combine(Directory.FullName, "stubs", Name, "bin", "Debug", "net10.0", Name + ".dll");
+            string Dll = Path.Combine(Root, "stubs", Name, "bin", "Debug", "net10.0", Name + ".dll");
             if (!File.Exists(Dll)) throw new FileNotFoundException("Build the solution first: " + Dll);
             return Dll;
         }
