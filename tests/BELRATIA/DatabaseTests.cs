@@ -228,6 +228,56 @@ namespace BelratiaTests
             }
         }
 
+        private class CNotes : CTable<CNote>
+        {
+            public static readonly CNotes Instance = new CNotes();
+
+            private CNotes() : base("tNotes", "nf") { }
+
+            public override string BuildCondition(CNote Data) { return "nfKey=" + Data.Key; }
+
+            public override void SelectColumns(CQuerySelect Query) { Query.AddColumn("nfKey").AddColumn("nfText"); }
+
+            public override void CreateColumns(CQueryCreateTable Query) { Query.AddColumn("nfKey", "INT PRIMARY KEY").AddColumn("nfText", "NVARCHAR(50)"); }
+        }
+
+        private class CNote : CData<CNote>
+        {
+            public int Key;
+            public string Text;
+
+            public CNote() : base(CNotes.Instance) { }
+
+            public override void Read(IDataReader Reader) { Key = (int)Reader["nfKey"]; Text = (string)Reader["nfText"]; }
+
+            public override void Write(CQueryValue Query) { Query.AddValue("nfKey", Key); Query.AddValue("nfText", Text); }
+        }
+
+        [Fact]
+        public void DerivedTableAndDataMapTheirOwnColumns()
+        {
+            using (var C = Open())
+            {
+                var Table = CNotes.Instance;
+                Assert.True(Table.Create(C));
+                var Note = new CNote { Key = 1, Text = "Ett" };
+                Assert.True(Note.InsertOrUpdate(C));
+                Note.Text = "Två";
+                Assert.True(Note.Update(C));
+                Assert.True(new CNote { Key = 2, Text = "Tre" }.InsertOrUpdate(C, "nfKey=2"));
+                Assert.True(new CNote { Key = 2, Text = "Fyra" }.InsertOrUpdate(C, "nfKey=2"));
+
+                var Read = new CNote { Key = 1 };
+                Assert.True(Read.Select(C));
+                Assert.Equal("Två", Read.Text);
+                Assert.Equal(new[] { "Två", "Fyra" }, Table.SelectList(C).OrderBy(X => X.Key).Select(X => X.Text));
+                Assert.True(Read.Delete(C, "nfKey=2"));
+                Assert.Equal(1, Table.Select(C).Key);
+                Assert.False(new CNote { Key = 2 }.Select(C));
+                Assert.True(Table.Destroy(C));
+            }
+        }
+
         #endregion
 
         #region B-Version
