@@ -1,6 +1,7 @@
 // Stand-in for the OLE DB provider (System.Data.OleDb), which Mono does not implement: commands
-// run as Mono's System.Data.SqlClient commands, the positional ? markers turned into the named
-// parameters @p0, @p1, ... in order. Only the members the code calls are here.
+// run as Mono's System.Data.SqlClient commands, the markers (? or @name) turned into the named
+// parameters @p0, @p1, ... in order: bound by position only, as the provider does. Only the
+// members the code calls are here.
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -35,9 +36,9 @@ namespace System.Data.OleDb
         public override void Cancel() { }
 
         /// <summary>
-        /// Text with ? markers gets them as @p0, @p1, ... (not inside '...', "..." or [...], nor
-        /// after --) and the parameters take those names in order; text without markers keeps the
-        /// parameters' own names, so SQL written with @names still binds.
+        /// The markers of the text, ? or @name (not @@name), become @p0, @p1, ... (not inside '...',
+        /// "..." or [...], nor after --) and the parameters take those names in order, never by
+        /// their own names.
         /// </summary>
         private SqlCommand ToSqlCommand()
         {
@@ -53,6 +54,12 @@ namespace System.Data.OleDb
                 else if (C == '[') End = ']';
                 else if (C == '-' && i + 1 < Text.Length && Text[i + 1] == '-') End = '\n';
                 else if (C == '?' && CommandType == CommandType.Text) { Builder.Append("@p" + Markers++); continue; }
+                else if (C == '@' && CommandType == CommandType.Text && i + 1 < Text.Length && (char.IsLetter(Text[i + 1]) || Text[i + 1] == '_') && (i == 0 || Text[i - 1] != '@'))
+                {
+                    while (i + 1 < Text.Length && (char.IsLetterOrDigit(Text[i + 1]) || Text[i + 1] == '_')) i++;
+                    Builder.Append("@p" + Markers++);
+                    continue;
+                }
                 Builder.Append(C);
             }
 
@@ -60,7 +67,7 @@ namespace System.Data.OleDb
             for (int i = 0; i < _Parameters.Count; i++)
             {
                 SqlParameter Parameter = (SqlParameter)((ICloneable)_Parameters[i].Inner).Clone();
-                Parameter.ParameterName = Markers > 0 || string.IsNullOrEmpty(_Parameters[i].ParameterName) ? "@p" + i : _Parameters[i].ParameterName;
+                Parameter.ParameterName = CommandType == CommandType.Text || string.IsNullOrEmpty(_Parameters[i].ParameterName) ? "@p" + i : _Parameters[i].ParameterName;
                 Command.Parameters.Add(Parameter);
             }
             return Command;

@@ -20,11 +20,11 @@ namespace GarveVikTests
 
         /// <summary>
         /// A payment ("20"), withdrawal ("21") or extra reference ("22", "23"): sender bank giro,
-        /// reference, amount in thousandths, reference code, channel, BGC number, image mark.
+        /// reference, amount in öre, reference code, channel, BGC number, image mark.
         /// </summary>
         internal static string Payment(string Type, string Reference, decimal Sum, long Nr, int ReferenceCode = 2)
         {
-            return Record(Type, "9912346".PadLeft(10, '0'), Reference.PadRight(25), ((long)(Sum * 1000)).ToString().PadLeft(18, '0'), ReferenceCode, 1, Nr.ToString().PadLeft(12, '0'), 0);
+            return Record(Type, "9912346".PadLeft(10, '0'), Reference.PadRight(25), ((long)(Sum * 100)).ToString().PadLeft(18, '0'), ReferenceCode, 1, Nr.ToString().PadLeft(12, '0'), 0);
         }
 
         /// <summary>A file with one chapter ("05" ... "15") to the bank giro, paid 2026-01-05.</summary>

@@ -46,17 +46,17 @@ namespace GarveVikTests
 
         /// <summary>
         /// G-Karma: an agreed customer with a running deal gets an add line valid to the end of the
-        /// deal's last day: digits of the card only, name without commas.
+        /// deal's last day, today included: digits of the card only, name without commas.
         /// </summary>
         [Fact]
         public void WritesTheAccessCardLineOfAnAgreedCustomer()
         {
             int Id = Customer("Åsa", "Öberg, AB", "AB-12 34", 1);
-            Deal(Id, 0, new DateTime(2030, 6, 30));
+            Deal(Id, 0, DateTime.Today);
 
             var Operator = Database.Operator();
             Assert.True(Operator.Karma.UpdateCustomerAgreement(Id, false), Operator.ErrorMessage);
-            Assert.Equal("A,0000000001234,karma," + Today + ",2030-06-30 23:59,Åsa Öberg AB", Line(Id));
+            Assert.Equal("A,0000000001234,karma," + Today + "," + Today.Replace("00:00", "23:59") + ",Åsa Öberg AB", Line(Id));
         }
 
         /// <summary>

@@ -78,6 +78,18 @@ namespace GarveVikTests
             Assert.Equal(Olf.LastInventoryId, Convert.ToInt32(Server.Scalar("SELECT tfInventoryId FROM OLF_Transactions WHERE tfId = @p0", Olf.LastTransactionId)));
         }
 
+        /// <summary>An article number and a reason with a quote and a backslash are found and stored as typed.</summary>
+        [Fact]
+        public void QuotesAndBackslashesStayAsTyped()
+        {
+            string Nr = "B'\\" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            AddArticle(Server, Nr);
+            Assert.True(Olf.AddToInventory("2026-01-05 10:00", "O'\\1", 1, "Kund's retur C:\\lager", Nr, 10, 5, EType.InDelivery, EReserveType.None), Operator.ErrorMessage);
+
+            Assert.Equal(new[] { 10.0, 5 }, Current(Nr));
+            Assert.Equal(new object[] { "Kund's retur C:\\lager", "O'\\1" }, new[] { Server.Scalar("SELECT tfReason FROM OLF_Transactions WHERE tfId = @p0", Olf.LastTransactionId), Server.Scalar("SELECT tfUserId FROM OLF_Transactions WHERE tfId = @p0", Olf.LastTransactionId) });
+        }
+
         [Fact]
         public void SubtractFromInventoryKeepsTheAverageAndReleasesTheReservation()
         {

@@ -463,10 +463,10 @@ namespace GarveVik.Forms
                 using (OleDbCommand Command = Connection.CreateCommand())
                 {
                     // A configured query receives the company id as {0} and the timestamp as {1}.
-                    Command.CommandText = !string.IsNullOrEmpty(QueryString) ? string.Format(QueryString, Operator.CompanyId, ImageTimestamp) : string.Format("INSERT INTO Files (tfFtgId, tfDate, tfFileData, tfFileExtension, tfFileName) VALUES ({0}, '{1:yyyy-MM-dd HH:mm:ss}', @Data, '.jpg', NULL)", Operator.CompanyId, ImageTimestamp);
+                    Command.CommandText = !string.IsNullOrEmpty(QueryString) ? string.Format(QueryString, Operator.CompanyId, ImageTimestamp) : "INSERT INTO Files (tfFtgId, tfDate, tfFileData, tfFileExtension, tfFileName) VALUES (?, ?, ?, '.jpg', NULL)";
 
-                    // OLE DB binds parameters by position, so markers in a custom query are filled
-                    // in this order: company, date, data.
+                    // OLE DB binds parameters by position, so the markers are filled in this order:
+                    // company, date, data.
                     Command.Parameters.Add(new OleDbParameter("@Company", Operator.CompanyId));
 
                     Command.Parameters.Add(new OleDbParameter("@Date", ImageTimestamp));

@@ -119,7 +119,7 @@ namespace GarveVik.Operations.Karma
                 }), string.Join(" AND ", new[] {
                     string.Format("D.[tfKundNr] = {0}", CustomerIdFromDeal), 
                     string.Format("D.[tfStatus] = {0}", (int)EDealStatus.Active), 
-                    string.Format("(D.[tfSlutDatum] IS NULL OR '{0:yyyy-MM-dd HH:mm:ss}' < D.[tfSlutDatum])", Now)
+                    string.Format("(D.[tfSlutDatum] IS NULL OR '{0:yyyy-MM-dd HH:mm:ss}' <= D.[tfSlutDatum])", Now.Date)
                 }), string.Join(", ", new[] {
                     "(CASE WHEN D.[tfSlutDatum] IS NOT NULL THEN 0 ELSE 1 END) DESC",
                     "D.[tfSlutDatum] DESC"

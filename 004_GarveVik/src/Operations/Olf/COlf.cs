@@ -659,7 +659,7 @@ namespace GarveVik.Operations.Olf
 				.AddColumn( "tfAmount" )
 				.AddColumn( "tfAveragePrice" )
 				.AddCondition( "tfCompanyId = " + CompanyId )
-				.AddCondition( "tfArticleNr = '" + ArticleNr.Replace( "'", "''" ).Replace( "\\", "\\\\" ) + "'" )
+				.AddCondition( "tfArticleNr = '" + ArticleNr.Replace( "'", "''" ) + "'" )
 				.AddOrder( "tfDate DESC" )
 				.AddOrder( "tfId DESC" );
 			QueryGetArticleInfo.Limit = 1;
@@ -703,7 +703,7 @@ namespace GarveVik.Operations.Olf
 				.AddColumn( "tfAmount" )
 				.AddColumn( "tfAveragePrice" )
 				.AddCondition( "tfCompanyId = " + CompanyId )
-				.AddCondition( "tfArticleNr = '" + ArticleNr.Replace( "'", "''" ).Replace( "\\", "\\\\" ) + "'" )
+				.AddCondition( "tfArticleNr = '" + ArticleNr.Replace( "'", "''" ) + "'" )
 				.AddCondition( "tfDate <= '" + DateTime.ToString( "yyyy-MM-dd HH:mm:ss" ) + "'" )
 				.AddOrder( "tfDate DESC" )
 				.AddOrder( "tfId DESC" );
@@ -725,7 +725,7 @@ namespace GarveVik.Operations.Olf
 				.AddTable( "regArtiklar" )
 				.AddColumn( "COUNT(*)" )
 				.AddCondition( "tfFtgID = " + CompanyId )
-				.AddCondition( "tfID = '" + ArticleNr.Replace( "'", "''" ).Replace( "\\", "\\\\" ) + "'" );
+				.AddCondition( "tfID = '" + ArticleNr.Replace( "'", "''" ) + "'" );
 
 			var Count = CConverter.Instance.ObjectToInt( QueryExists.ExecuteScalar(), 0 );
 
@@ -771,7 +771,7 @@ namespace GarveVik.Operations.Olf
 			Query.AddValue( "tfType", (int)Type );
 			if ( !string.IsNullOrEmpty( Reason ) )
 			{
-				Query.AddValue( "tfReason", Reason.Replace( "'", "''" ).Replace( "\\", "\\\\" ) );
+				Query.AddValue( "tfReason", Reason );
 			}
 			if ( InventoryId.HasValue )
 			{
@@ -779,7 +779,7 @@ namespace GarveVik.Operations.Olf
 			}
 			if ( !string.IsNullOrEmpty( UserId ) )
 			{
-				Query.AddValue( "tfUserId", UserId.Replace( "'", "''" ).Replace( "\\", "\\\\" ) );
+				Query.AddValue( "tfUserId", UserId );
 			}
 			if ( OrderNr.HasValue )
 			{
@@ -841,7 +841,7 @@ namespace GarveVik.Operations.Olf
 
 			var DeleteQuery = new CQueryDelete( Transaction, "OLF_Inventory" );
 			DeleteQuery.AddCondition( "tfCompanyId = " + CompanyId );
-			DeleteQuery.AddCondition( "tfArticleNr = '" + ArticleNr.Replace( "'", "''" ).Replace( "\\", "\\\\" ) + "'" );
+			DeleteQuery.AddCondition( "tfArticleNr = '" + ArticleNr.Replace( "'", "''" ) + "'" );
 			// The cutoff is strict (tfDate >), so a snapshot at exactly DateTime survives. Callers
 			// pass the state as of that moment, and that state includes the row they have just
 			// written.
@@ -860,7 +860,7 @@ namespace GarveVik.Operations.Olf
 				.AddColumn( "tfIsInventory" )
 				.AddColumn( "tfDate" )
 				.AddCondition( "tfCompanyId = " + CompanyId )
-				.AddCondition( "tfArticleNr = '" + ArticleNr.Replace( "'", "''" ).Replace( "\\", "\\\\" ) + "'" );
+				.AddCondition( "tfArticleNr = '" + ArticleNr.Replace( "'", "''" ) + "'" );
 			if ( DateTime.HasValue )
 			{
 				QueryGetLater.AddCondition( "tfDate > '" + DateTime.Value.ToString( "yyyy-MM-dd HH:mm:ss" ) + "'" );
@@ -953,7 +953,7 @@ namespace GarveVik.Operations.Olf
 			Query.AddValue( "tfLagersaldo", Amount );
 			Query.AddValue( "tfSnittInpris", AveragePrice );
 			Query.AddCondition( "tfFtgID = " + CompanyId );
-			Query.AddCondition( "tfID = '" + ArticleNr.Replace( "'", "''" ).Replace( "\\", "\\\\" ) + "'" );
+			Query.AddCondition( "tfID = '" + ArticleNr.Replace( "'", "''" ) + "'" );
 			Query.ExecuteNonQuery();
 		}
 
@@ -966,7 +966,7 @@ namespace GarveVik.Operations.Olf
 			// separator does not depend on the locale.
 			Query.AddRawValue( "tfReserveratAntal", "tfReserveratAntal + " + RelativeAmount.ToString( BELRATIA.CConstants.NumberFormat ) );
 			Query.AddCondition( "tfFtgID = " + CompanyId );
-			Query.AddCondition( "tfID = '" + ArticleNr.Replace( "'", "''" ).Replace( "\\", "\\\\" ) + "'" );
+			Query.AddCondition( "tfID = '" + ArticleNr.Replace( "'", "''" ) + "'" );
 			Query.ExecuteNonQuery();
 		}
 

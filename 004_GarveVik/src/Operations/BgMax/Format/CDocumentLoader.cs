@@ -106,9 +106,9 @@ namespace GarveVik.Operations.BgMax.Format
                     CurrentChapter.ReceiverAccountNr = Line.Substring(2, 35).Trim();
                     CurrentChapter.PayDay = ParseYYYYMMDD(Line.Substring(37, 8).Trim());
                     CurrentChapter.DepositNr = CConverter.Instance.StringToInt(Line.Substring(45, 5).Trim(), 0);
-                    // Amounts are divided by 1000, giving three decimals, e.g.
-                    // "000000000000150000" gives 150.000.
-                    CurrentChapter.DepositSum = CConverter.Instance.StringToDecimal(Line.Substring(50, 18).Trim(), 0.0m) / 1000;
+                    // Amounts are given in öre (two implied decimals) and divided by 100, e.g.
+                    // "000000000000150000" gives 1500.00.
+                    CurrentChapter.DepositSum = CConverter.Instance.StringToDecimal(Line.Substring(50, 18).Trim(), 0.0m) / 100;
                     CurrentChapter.Currency2 = Line.Substring(68, 3).Trim();
                     CurrentChapter.NrOfPayments = CConverter.Instance.StringToInt(Line.Substring(71, 8).Trim(), 0);
                     CurrentChapter.DepositType = Line.Substring(79, 1).Trim();
@@ -133,7 +133,7 @@ namespace GarveVik.Operations.BgMax.Format
                     CurrentPayment.SenderBankGiroNr = Line.Substring(2, 10).Trim();
                     // All spaces are removed, so "123 456" matches as "123456".
                     CurrentPayment.Reference = Line.Substring(12, 25).Trim().Replace(" ", ""); ;
-                    CurrentPayment.Sum = CConverter.Instance.StringToDecimal(Line.Substring(37, 18).Trim(), 0.0m) / 1000;
+                    CurrentPayment.Sum = CConverter.Instance.StringToDecimal(Line.Substring(37, 18).Trim(), 0.0m) / 100;
                     CurrentPayment.ReferenceCode = CConverter.Instance.StringToInt(Line.Substring(55, 1).Trim(), 0);
                     CurrentPayment.PaymentChannel = CConverter.Instance.StringToInt(Line.Substring(56, 1).Trim(), 0);
                     // A field that does not parse gives 0. This value is the key for unmatched
@@ -154,7 +154,7 @@ namespace GarveVik.Operations.BgMax.Format
                     CurrentPayment.IsWithdrawal = true;
                     CurrentPayment.SenderBankGiroNr = Line.Substring(2, 10).Trim();
                     CurrentPayment.Reference = Line.Substring(12, 25).Trim().Replace(" ", ""); ;
-                    CurrentPayment.Sum = CConverter.Instance.StringToDecimal(Line.Substring(37, 18).Trim(), 0.0m) / 1000;
+                    CurrentPayment.Sum = CConverter.Instance.StringToDecimal(Line.Substring(37, 18).Trim(), 0.0m) / 100;
                     CurrentPayment.ReferenceCode = CConverter.Instance.StringToInt(Line.Substring(55, 1).Trim(), 0);
                     CurrentPayment.PaymentChannel = CConverter.Instance.StringToInt(Line.Substring(56, 1).Trim(), 0);
                     CurrentPayment.Nr = CConverter.Instance.StringToLong(Line.Substring(57, 12).Trim(), 0L);
@@ -174,7 +174,7 @@ namespace GarveVik.Operations.BgMax.Format
                     Reference.IsNegative = false;
                     Reference.SenderBankGiroNr = Line.Substring(2, 10).Trim();
                     Reference.Reference = Line.Substring(12, 25).Trim().Replace(" ", ""); ;
-                    Reference.Sum = CConverter.Instance.StringToDecimal(Line.Substring(37, 18).Trim(), 0.0m) / 1000;
+                    Reference.Sum = CConverter.Instance.StringToDecimal(Line.Substring(37, 18).Trim(), 0.0m) / 100;
                     Reference.ReferenceCode = CConverter.Instance.StringToInt(Line.Substring(55, 1).Trim(), 0);
                     Reference.PaymentChannel = CConverter.Instance.StringToInt(Line.Substring(56, 1).Trim(), 0);
                     Reference.Nr = CConverter.Instance.StringToLong(Line.Substring(57, 12).Trim(), 0L);
@@ -197,7 +197,7 @@ namespace GarveVik.Operations.BgMax.Format
                     Reference.IsNegative = true;
                     Reference.SenderBankGiroNr = Line.Substring(2, 10).Trim();
                     Reference.Reference = Line.Substring(12, 25).Trim().Replace(" ", ""); ;
-                    Reference.Sum = CConverter.Instance.StringToDecimal(Line.Substring(37, 18).Trim(), 0.0m) / 1000;
+                    Reference.Sum = CConverter.Instance.StringToDecimal(Line.Substring(37, 18).Trim(), 0.0m) / 100;
                     Reference.ReferenceCode = CConverter.Instance.StringToInt(Line.Substring(55, 1).Trim(), 0);
                     Reference.PaymentChannel = CConverter.Instance.StringToInt(Line.Substring(56, 1).Trim(), 0);
                     Reference.Nr = CConverter.Instance.StringToLong(Line.Substring(57, 12).Trim(), 0L);
