@@ -18,7 +18,7 @@ namespace System.Data.OleDb
 
         /// <summary>
         /// Keeps the string as given; SqlClient gets its keys without those it does not know
-        /// (Provider, OLE DB Services, Auto Translate, ...).
+        /// (Provider, OLE DB Services, Auto Translate, ...). A string without Provider is refused.
         /// </summary>
         public override string ConnectionString
         {
@@ -26,6 +26,9 @@ namespace System.Data.OleDb
             set
             {
                 DbConnectionStringBuilder Source = new DbConnectionStringBuilder() { ConnectionString = value ?? "" };
+                object Provider;
+                if (Source.Count > 0 && !(Source.TryGetValue("Provider", out Provider) && Convert.ToString(Provider) != ""))
+                    throw new ArgumentException("An OLE DB Provider was not specified in the ConnectionString.  An example would be, 'Provider=SQLOLEDB;'.");
                 SqlConnectionStringBuilder Target = new SqlConnectionStringBuilder();
                 foreach (string Key in Source.Keys)
                     if (Target.ContainsKey(Key))
@@ -87,6 +90,12 @@ namespace System.Data.OleDb
 
     public sealed class OleDbConnectionStringBuilder : DbConnectionStringBuilder
     {
+        public string Provider
+        {
+            get { object Value; return TryGetValue("Provider", out Value) ? Convert.ToString(Value) : ""; }
+            set { this["Provider"] = value; }
+        }
+
         public string DataSource
         {
             get { object Value; return TryGetValue("Data Source", out Value) ? Convert.ToString(Value) : ""; }

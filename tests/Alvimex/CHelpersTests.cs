@@ -79,14 +79,14 @@ namespace AlvimexTests
 		[Fact]
 		public void VariableCollection_BuildsTemplatesFromLocalAndParent()
 		{
-			var Parent = new CVariableCollection();
+			var Parent = new CVariableCollection(Name => Name == "Land" ? "Sverige" : null);
 			Parent["Name"] = "Parent";
 			Parent["City"] = "Lund";
 			var Variables = new CVariableCollection(Parent);
 			Variables["NAME"] = "A & B";
 			Variables["Html", true] = "<b>x</b>";
 
-			Assert.Equal("A &amp; B<br />i Lund {Missing} <b>x</b>", Variables.BuildHtmlText("{name}\ni {City} {Missing} {Html}", true));
+			Assert.Equal("A &amp; B<br />i Lund, Sverige {Missing} <b>x</b>", Variables.BuildHtmlText("{name}\ni {City}, {Land} {Missing} {Html}", true));
 			Assert.Equal("A & B", Variables.BuildRawText("{Name}"));
 
 			Variables["Name"] = null;

@@ -214,6 +214,9 @@ namespace BelratiaTests
                 Assert.True(Read.Delete(C));
                 Assert.False(Read.Delete(C));
                 Assert.Null(Table.Select(C, "tfId=" + Item.Id));
+                Scalar(C, "INSERT INTO tItems (tfName, tfAmount) VALUES (NULL, NULL)");
+                CItem Empty = Table.Select(C, "tfName IS NULL");
+                Assert.Equal(new object[] { null, 0.0 }, new object[] { Empty.Name, Empty.Amount });
                 Assert.True(Table.Destroy(C));
             }
         }
@@ -406,7 +409,7 @@ namespace BelratiaTests
         public void DataLinkFileGivesStringsThatOpenTheDatabase()
         {
             string Udl = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".udl");
-            File.WriteAllText(Udl, "[oledb]\r\n; Everything after this line is an OLE DB initstring\r\nProvider=SQLOLEDB.1;Persist Security Info=True;User ID=sa;Password=x;Initial Catalog="
+            File.WriteAllText(Udl, "[oledb]\r\n; Everything after this line is an OLE DB initstring\r\nProvider=SQLOLEDB.1;Integrated Security=False;Persist Security Info=True;User ID=sa;Password=x;Initial Catalog="
                 + Server.Catalog + ";Data Source=127.0.0.1," + Server.Port + "\r\n", Encoding.Unicode);
             try
             {
@@ -418,6 +421,8 @@ namespace BelratiaTests
                         C.Open();
                         Assert.Equal(2, Convert.ToInt32(Scalar(C, "SELECT 1 + 1")));
                     }
+                using (IDbConnection C = new COleDb().CreateConnection(Link.ConnectionStringOleDb))
+                    Assert.Equal(2, Convert.ToInt32(Scalar(C, "SELECT 1 + 1")));
             }
             finally
             {

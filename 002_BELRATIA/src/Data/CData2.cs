@@ -29,8 +29,8 @@ namespace BELRATIA.Data
         string FieldName = $"{FieldPrefix}{i.Name}";
 
         // Column values are assigned as read, so each column type must match its field type or
-        // SetValue throws.
-        if (i.Name != "Id") i.SetValue(this, Reader [FieldName]);
+        // SetValue throws; a NULL column gives null (a value type's default).
+        if (i.Name != "Id") i.SetValue(this, Reader [FieldName] is System.DBNull ? null : Reader [FieldName]);
       }
     }
 

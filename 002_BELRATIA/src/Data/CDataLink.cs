@@ -163,9 +163,8 @@ namespace BELRATIA.Data
 		{
 			get
 			{
-				// Provider is not copied into this string. Persist Security Info is true only for
-				// the text "true", in any case.
-				return new OleDbConnectionStringBuilder() { PersistSecurityInfo = ( _PersistSecurityInfo.ToLower() == "true" ), DataSource = _DataSource }.ToString();
+				// Persist Security Info is true only for the text "true", in any case.
+				return new OleDbConnectionStringBuilder() { Provider = _Provider, PersistSecurityInfo = ( _PersistSecurityInfo.ToLower() == "true" ), DataSource = _DataSource }.ToString();
 			}
 		}
 
@@ -173,8 +172,8 @@ namespace BELRATIA.Data
 		{
 			get
 			{
-				// Integrated Security is turned on by any non-empty value, including "False".
-				return new SqlConnectionStringBuilder() { IntegratedSecurity = !string.IsNullOrEmpty(_IntegratedSecurity), PersistSecurityInfo = (_PersistSecurityInfo.ToLower() == "true"), DataSource = _DataSource, InitialCatalog = _InitialCatalog, UserID = _UserName, Password = _Password }.ToString();
+				// Integrated Security is on only for "SSPI", "true" or "yes", in any case.
+				return new SqlConnectionStringBuilder() { IntegratedSecurity = Array.IndexOf(new string[] { "sspi", "true", "yes" }, _IntegratedSecurity.ToLower()) >= 0, PersistSecurityInfo = (_PersistSecurityInfo.ToLower() == "true"), DataSource = _DataSource, InitialCatalog = _InitialCatalog, UserID = _UserName, Password = _Password }.ToString();
 			}
 		}
 		

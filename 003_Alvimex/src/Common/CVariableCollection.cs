@@ -7,7 +7,7 @@ using Alvimex.ExtensionMethods;
 namespace Alvimex.Common {
 	/// <summary>
 	/// Holds named text variables; names are matched case-insensitively by storing them lowercased,
-	/// and lookups fall back to an optional parent collection.
+	/// and lookups fall back to an optional parent collection, then to an optional variable function.
 	/// </summary>
 	public class CVariableCollection {
 		CVariableCollection ParentVariables;
@@ -100,11 +100,15 @@ namespace Alvimex.Common {
 				return Variable;
 
 			// check parent collection
-			if (ParentVariables == null)
-				return null;
-
 			// The raw name is passed on because the parent lowercases it again itself.
-			return ParentVariables.GetVariable(Name);
+			if (ParentVariables != null)
+				Variable = ParentVariables.GetVariable(Name);
+			if (Variable != null || VariableFunction == null)
+				return Variable;
+
+			// ask the variable function (null leaves the placeholder)
+			string Value = VariableFunction(Name);
+			return (Value != null ? new SVariable(Value, false) : (SVariable?)null);
 		}
 
 		/// <summary>
