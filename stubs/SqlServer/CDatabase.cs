@@ -2,6 +2,7 @@
 // T-SQL's date and string functions, the sys.* / INFORMATION_SCHEMA catalog as views over
 // SQLite's own catalog, transactions, and column types taken from the declared types.
 using System.Globalization;
+using System.Text.Json;
 using Microsoft.Data.Sqlite;
 using SQLitePCL;
 
@@ -72,7 +73,7 @@ namespace SqlServer
             Connection.Open();
             AddFunctions();
             Exec("PRAGMA busy_timeout = 30000");
-            Exec("CREATE TABLE IF NOT EXISTS __constraints (name TEXT PRIMARY KEY, tbl TEXT, type TEXT, reftbl TEXT)");
+            Exec("CREATE TABLE IF NOT EXISTS __constraints (name TEXT PRIMARY KEY, tbl TEXT, type TEXT, reftbl TEXT, cols TEXT, refcols TEXT)");
             Exec(@"
 CREATE TEMP VIEW sys_tables AS SELECT name, name AS object_id, 1 AS schema_id, 'U' AS type, 'USER_TABLE' AS type_desc FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite!_%' ESCAPE '!' AND name <> '__constraints';
 CREATE TEMP VIEW sys_objects AS SELECT name, object_id, type, NULL AS parent_object_id FROM sys_tables UNION ALL SELECT name, name, type, tbl FROM __constraints;
@@ -80,6 +81,7 @@ CREATE TEMP VIEW sys_columns AS SELECT t.name AS object_id, c.name AS name, c.ci
 CREATE TEMP VIEW sys_indexes AS SELECT t.name AS object_id, i.name AS name, i.""unique"" AS is_unique, CASE WHEN i.origin = 'pk' OR k.type = 'PK' THEN 1 ELSE 0 END AS is_primary_key FROM sys_tables t JOIN pragma_index_list(t.name) i LEFT JOIN __constraints k ON k.name = i.name;
 CREATE TEMP VIEW sys_key_constraints AS SELECT name, name AS object_id, tbl AS parent_object_id, type FROM __constraints WHERE type IN ('PK', 'UQ');
 CREATE TEMP VIEW sys_foreign_keys AS SELECT name, name AS object_id, tbl AS parent_object_id, reftbl AS referenced_object_id FROM __constraints WHERE type = 'F';
+CREATE TEMP VIEW sys_foreign_key_columns AS SELECT k.name AS constraint_object_id, c.key + 1 AS constraint_column_id, k.tbl AS parent_object_id, p.cid + 1 AS parent_column_id, k.reftbl AS referenced_object_id, r.cid + 1 AS referenced_column_id FROM __constraints k JOIN json_each(k.cols) c JOIN json_each(k.refcols) d ON d.key = c.key JOIN pragma_table_info(k.tbl) p ON p.name = c.value COLLATE NOCASE JOIN pragma_table_info(k.reftbl) r ON r.name = d.value COLLATE NOCASE WHERE k.type = 'F';
 CREATE TEMP VIEW information_schema_tables AS SELECT 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME, CASE type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite!_%' ESCAPE '!' AND name <> '__constraints';
 CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, object_id AS TABLE_NAME, name AS COLUMN_NAME, column_id AS ORDINAL_POSITION, CASE is_nullable WHEN 1 THEN 'YES' ELSE 'NO' END AS IS_NULLABLE, lower(type_name) AS DATA_TYPE FROM sys_columns;");
         }
@@ -228,6 +230,7 @@ CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, obj
                     if (Second == "TABLE" && T.Count > 4 && AlterTable(T)) return new CResult();
                     break;
                 case "DECLARE": case "EXEC": case "EXECUTE": case "IF": case "WHILE":
+                    if (Second == "SP_RENAME") { Rename(T, Parameters); return new CResult(); }
                     throw new CSqlError(2812, "The SQL Server stand-in does not run " + First + ".");
             }
             string Text = CSqlTranslator.Rewrite(T, out string[] Hints);
@@ -262,8 +265,9 @@ CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, obj
 
         /// <summary>
         /// ALTER TABLE forms SQLite lacks: ADD CONSTRAINT .. PRIMARY KEY/UNIQUE (a unique index),
-        /// ADD [CONSTRAINT ..] FOREIGN KEY (recorded for sys.foreign_keys, not enforced), DROP
-        /// CONSTRAINT / DROP FOREIGN KEY, and ALTER COLUMN (the declared type changed in place).
+        /// ADD [CONSTRAINT ..] FOREIGN KEY (recorded for sys.foreign_keys and
+        /// sys.foreign_key_columns, not enforced), DROP CONSTRAINT, and ALTER COLUMN (the declared
+        /// type changed in place). RENAME and DROP FOREIGN KEY, which T-SQL lacks, are refused.
         /// </summary>
         private bool AlterTable(List<CToken> T)
         {
@@ -271,6 +275,8 @@ CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, obj
             string Verb = T[3].Text.ToUpperInvariant();
             int At = 4;
             string Name = null;
+            if (Verb == "RENAME" || (Verb == "DROP" && T[4].Is("FOREIGN")))
+                throw new CSqlError(102, "Incorrect syntax near '" + T[Verb == "RENAME" ? 3 : 4].Text + "'.");
             if (Verb == "ADD" && T[At].Is("CONSTRAINT")) { Name = T[At + 1].Name; At += 2; }
             if (Verb == "ADD" && (T[At].Is("PRIMARY") || T[At].Is("UNIQUE") || T[At].Is("FOREIGN"))) {
                 string Kind = T[At].Is("PRIMARY") ? "PK" : T[At].Is("UNIQUE") ? "UQ" : "F";
@@ -281,15 +287,13 @@ CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, obj
                 if (Scalar("SELECT COUNT(*) FROM __constraints WHERE name = $0", Name) is long N && N > 0)
                     throw new CSqlError(2714, "There is already an object named '" + Name + "' in the database.");
                 if (Kind != "F") Exec("CREATE UNIQUE INDEX [" + Name + "] ON [" + Table + "] " + Columns);
-                string Referenced = Kind == "F" && T.FindIndex(X => X.Is("REFERENCES")) is int R && R > 0 ? T[R + 1].Name : null;
-                Scalar("INSERT INTO __constraints (name, tbl, type, reftbl) VALUES ($0, $1, $2, $3)", Name, Table, Kind, Referenced);
+                int R = T.FindIndex(X => X.Is("REFERENCES"));
+                string Referenced = Kind == "F" && R > 0 ? T[R + 1].Name : null;
+                Scalar("INSERT INTO __constraints (name, tbl, type, reftbl, cols, refcols) VALUES ($0, $1, $2, $3, $4, $5)", Name, Table, Kind, Referenced,
+                    Referenced == null ? null : Names(T, Open), Referenced == null ? null : Names(T, R + 2));
                 return true;
             }
-            if (Verb == "DROP" && (T[4].Is("CONSTRAINT") || T[4].Is("FOREIGN"))) {
-                if (T[4].Is("FOREIGN")) {
-                    Scalar("DELETE FROM __constraints WHERE tbl = $0 AND type = 'F'", Table);
-                    return true;
-                }
+            if (Verb == "DROP" && T[4].Is("CONSTRAINT")) {
                 Name = T[5].Name;
                 if (Scalar("SELECT COUNT(*) FROM __constraints WHERE name = $0", Name) is long N && N == 0)
                     throw new CSqlError(3728, "'" + Name + "' is not a constraint.");
@@ -302,6 +306,32 @@ CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, obj
                 return true;
             }
             return false;
+        }
+
+        /// <summary>The names in the parentheses at Open, as a JSON array.</summary>
+        private static string Names(List<CToken> T, int Open)
+            => JsonSerializer.Serialize(T.Skip(Open + 1).TakeWhile(X => X.Text != ")").Where(X => X.Text != ",").Select(X => X.Name));
+
+        /// <summary>
+        /// EXEC sp_rename 'table', 'new name' and sp_rename 'table.column', 'new name', 'COLUMN'
+        /// (literals or parameters); the recorded constraints follow the new names.
+        /// </summary>
+        private void Rename(List<CToken> T, IDictionary<string, object> Parameters)
+        {
+            string[] Args = T.Skip(2).Where(X => X.Text != ",").Select(X => X.Kind != 'p' ? X.Text.Substring(1, X.Text.Length - 2).Replace("''", "'")
+                : Parameters.TryGetValue(X.Text, out object Value) ? Convert.ToString(Value) : throw new CSqlError(137, "Must declare the scalar variable \"" + X.Text + "\".")).ToArray();
+            bool Column = Args.Length > 2 && Args[2].Equals("COLUMN", StringComparison.OrdinalIgnoreCase);
+            List<string> Parts = CSqlTranslator.Tokenize(Args[0]).Where(X => X.Text != ".").Select(X => X.Name).ToList();
+            string Table = Parts[Parts.Count - (Column ? 2 : 1)], Old = Parts[Parts.Count - 1];
+            if (Column) {
+                Exec("ALTER TABLE [" + Table + "] RENAME COLUMN [" + Old + "] TO [" + Args[1] + "]");
+                Scalar("UPDATE __constraints SET cols = CASE WHEN tbl = $0 COLLATE NOCASE THEN replace(cols, json_quote($1), json_quote($2)) ELSE cols END, "
+                    + "refcols = CASE WHEN reftbl = $0 COLLATE NOCASE THEN replace(refcols, json_quote($1), json_quote($2)) ELSE refcols END", Table, Old, Args[1]);
+            }
+            else {
+                Exec("ALTER TABLE [" + Table + "] RENAME TO [" + Args[1] + "]");
+                Scalar("UPDATE __constraints SET tbl = CASE WHEN tbl = $0 COLLATE NOCASE THEN $1 ELSE tbl END, reftbl = CASE WHEN reftbl = $0 COLLATE NOCASE THEN $1 ELSE reftbl END", Table, Args[1]);
+            }
         }
 
         private void AlterColumn(string Table, string Column, string Definition)

@@ -107,6 +107,8 @@ namespace BelratiaTests
                 Delete.AddCondition("tfParent=1");
                 Assert.Equal(1, Delete.ExecuteNonQuery());
                 new CQueryDestroyIndex(C, "qChild.ixChildName").ExecuteNonQuery();
+                new CQueryDestroyForeignKey(C, "qChild", "tfParent").ExecuteNonQuery();
+                Assert.Equal(0, Convert.ToInt32(Scalar(C, "SELECT COUNT(*) FROM sys.foreign_keys WHERE parent_object_id = OBJECT_ID(@p0)", "qChild")));
                 new CQueryDestroyTable(C, "qChild").ExecuteNonQuery();
                 new CQueryDestroyTable(C, "qParent").ExecuteNonQuery();
                 Assert.False(HasTable(C, "qChild") || HasTable(C, "qParent"));
@@ -359,6 +361,25 @@ namespace BelratiaTests
             {
                 new CXmlSchema().CheckFromXml(C, "<database><table name='xOld'/><Table name='xGone'/><rename_table name='xOld' new_name='xNew'/><remove_table name='xGone'/><remove_table name='xNone'/></database>");
                 Assert.Equal(new[] { false, true, false }, new[] { "xOld", "xNew", "xGone" }.Select(Name => HasTable(C, Name)));
+            }
+        }
+
+        [Fact]
+        public void XmlSchemaAppliesColumnsRenamesAndReferencesOnce()
+        {
+            using (var C = Open())
+            {
+                new CQueryCreateTable(C, "xParent").AddColumn("tfId", "INT NOT NULL PRIMARY KEY").AddColumn("tfOld", "INT").ExecuteNonQuery();
+                string Xml = "<database><table name='xParent'><rename_column name='tfOld' new_name='tfNew'/></table>"
+                    + "<table name='xChild'><column name='tfName' type='NVARCHAR(50)' not_null='true'/><column name='tfParent' type='INT'/><remove_column name='XXX'/></table>"
+                    + "<reference from_table='xChild' from_column='tfParent' to_table='xParent' to_column='tfId' on_delete='CASCADE'/></database>";
+                new CXmlSchema().CheckFromXml(C, Xml);
+                new CXmlSchema().CheckFromXml(C, Xml);
+                Assert.Equal(new[] { false, true, true, true, false }, new[] { "xParent.tfOld", "xParent.tfNew", "xChild.tfName", "xChild.tfParent", "xChild.XXX" }
+                    .Select(Name => HasColumn(C, Name.Split('.')[0], Name.Split('.')[1])));
+                Assert.Equal(1, Convert.ToInt32(Scalar(C, "SELECT COUNT(*) FROM sys.foreign_key_columns AS K INNER JOIN sys.columns AS P ON P.object_id = K.parent_object_id AND P.column_id = K.parent_column_id"
+                    + " INNER JOIN sys.columns AS R ON R.object_id = K.referenced_object_id AND R.column_id = K.referenced_column_id"
+                    + " WHERE K.parent_object_id = OBJECT_ID(@p0) AND P.name = @p1 AND K.referenced_object_id = OBJECT_ID(@p2) AND R.name = @p3", "xChild", "tfParent", "xParent", "tfId")));
             }
         }
 

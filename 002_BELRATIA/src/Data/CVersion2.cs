@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Xml;
 using System.Collections.Generic;
+using BELRATIA.Data.Query;
 
 namespace BELRATIA.Data
 {
@@ -85,12 +86,14 @@ namespace BELRATIA.Data
             {
                 string TableName = StringValue(ChildNode.GetAttribute("name"));
 
-                // A table that already exists goes to UpdateTable; a missing one is created. The
-                // child elements of a "table" node are not visited here.
+                // A table that already exists goes to UpdateTable; a missing one is created. Then
+                // the child elements of the "table" node (its columns) are applied.
                 if (TableExists(Transaction, TableName))
                     UpdateTable(Transaction, TableName);
                 else
                     CreateTable(Transaction, TableName);
+
+                ParseTable(Transaction, ChildNode, new CTable(Database, TableName));
             };
 
             ActionMap["rename_table"] = (ChildNode) =>
@@ -233,14 +236,12 @@ namespace BELRATIA.Data
 
         private void RenameTable(IDbTransaction Transaction, string TableName, string NewTableName)
         {
-            using (IDbCommand Command = Transaction.Connection.CreateCommand())
-            {
-                Command.Transaction = Transaction;
+            CQuery Query = new CQuery(Transaction, "EXEC sp_rename @TableName, @NewTableName");
 
-                Command.CommandText = "ALTER TABLE " + SafeName(TableName) + " RENAME TO " + SafeName(NewTableName);
-
-                Command.ExecuteNonQuery();
-            }
+            // The new name is taken as it is, so it is not bracketed.
+            Query.AddParameter("@TableName", SafeName(TableName));
+            Query.AddParameter("@NewTableName", NewTableName);
+            Query.ExecuteNonQuery();
         }
 
         private void RemoveTable(IDbTransaction Transaction, string TableName)
@@ -281,14 +282,11 @@ namespace BELRATIA.Data
 
         private void RenameColumn(IDbTransaction Transaction, string TableName, string ColumnName, string NewColumnName)
         {
-            using (IDbCommand Command = Transaction.Connection.CreateCommand())
-            {
-                Command.Transaction = Transaction;
+            CQuery Query = new CQuery(Transaction, "EXEC sp_rename @ColumnName, @NewColumnName, 'COLUMN'");
 
-                Command.CommandText = "ALTER TABLE " + SafeName(TableName) + " RENAME COLUMN " + SafeName(ColumnName) + " TO " + SafeName(NewColumnName);
-
-                Command.ExecuteNonQuery();
-            }
+            Query.AddParameter("@ColumnName", SafeName(TableName) + "." + SafeName(ColumnName));
+            Query.AddParameter("@NewColumnName", NewColumnName);
+            Query.ExecuteNonQuery();
         }
 
         private void RemoveColumn(IDbTransaction Transaction, string TableName, string ColumnName)
@@ -305,17 +303,34 @@ namespace BELRATIA.Data
 
         private void CreateReference(IDbTransaction Transaction, string FromTableName, string FromColumnName, string ToTableName, string ToColumnName, string OnUpdate, string OnDelete)
         {
-            
+            using (IDbCommand Command = Transaction.Connection.CreateCommand())
+            {
+                Command.Transaction = Transaction;
+
+                // The constraint is named from its table and column, e.g. "FK_A_BId"; an empty rule
+                // is left out.
+                Command.CommandText = "ALTER TABLE " + SafeName(FromTableName) + " ADD CONSTRAINT " + SafeName("FK_" + FromTableName + "_" + FromColumnName) + " FOREIGN KEY (" + SafeName(FromColumnName) + ") REFERENCES " + SafeName(ToTableName) + " (" + SafeName(ToColumnName) + ")" + (OnUpdate != "" ? " ON UPDATE " + OnUpdate : "") + (OnDelete != "" ? " ON DELETE " + OnDelete : "");
+
+                Command.ExecuteNonQuery();
+            }
         }
 
         private void UpdateReference(IDbTransaction Transaction, string FromTableName, string FromColumnName, string ToTableName, string ToColumnName, string OnUpdate, string OnDelete)
         {
-
+            RemoveReference(Transaction, FromTableName, FromColumnName, ToTableName, ToColumnName);
+            CreateReference(Transaction, FromTableName, FromColumnName, ToTableName, ToColumnName, OnUpdate, OnDelete);
         }
 
         private void RemoveReference(IDbTransaction Transaction, string FromTableName, string FromColumnName, string ToTableName, string ToColumnName)
         {
+            using (IDbCommand Command = Transaction.Connection.CreateCommand())
+            {
+                Command.Transaction = Transaction;
 
+                Command.CommandText = "ALTER TABLE " + SafeName(FromTableName) + " DROP CONSTRAINT " + SafeName(ReferenceName(Transaction, FromTableName, FromColumnName, ToTableName, ToColumnName));
+
+                Command.ExecuteNonQuery();
+            }
         }
 
         private bool TableExists(IDbTransaction Transaction, string TableName)
@@ -346,7 +361,26 @@ namespace BELRATIA.Data
 
         private bool ReferenceExists(IDbTransaction Transaction, string FromTableName, string FromColumnName, string ToTableName, string ToColumnName)
         {
-            return false;
+            return ReferenceName(Transaction, FromTableName, FromColumnName, ToTableName, ToColumnName) != null;
+        }
+
+        /// <summary>
+        /// The name of the foreign key from the column to the column, looked up by tables and
+        /// columns in any schema; null when there is none.
+        /// </summary>
+        private string ReferenceName(IDbTransaction Transaction, string FromTableName, string FromColumnName, string ToTableName, string ToColumnName)
+        {
+            CQuery Query = new CQuery(Transaction, "SELECT FK.name FROM sys.foreign_keys AS FK INNER JOIN sys.foreign_key_columns AS FKC ON FKC.constraint_object_id = FK.object_id"
+                + " INNER JOIN sys.tables AS FT ON FT.object_id = FKC.parent_object_id INNER JOIN sys.columns AS FC ON FC.object_id = FKC.parent_object_id AND FC.column_id = FKC.parent_column_id"
+                + " INNER JOIN sys.tables AS TT ON TT.object_id = FKC.referenced_object_id INNER JOIN sys.columns AS TC ON TC.object_id = FKC.referenced_object_id AND TC.column_id = FKC.referenced_column_id"
+                + " WHERE FT.name = @FromTableName AND FC.name = @FromColumnName AND TT.name = @ToTableName AND TC.name = @ToColumnName");
+
+            Query.AddParameter("@FromTableName", FromTableName);
+            Query.AddParameter("@FromColumnName", FromColumnName);
+            Query.AddParameter("@ToTableName", ToTableName);
+            Query.AddParameter("@ToColumnName", ToColumnName);
+
+            return Query.ExecuteScalar() as string;
         }
 
         private string BuildType(string Type, bool PrimaryKey, bool NotNull)

@@ -155,16 +155,18 @@ namespace BELRATIA.Data.Query
 
     /// <summary>
     /// Each empty part is left out, so missing values give incomplete SQL instead of an exception.
-    /// Only the target table goes through SafeName; the other names go in as given.
+    /// Only the target table and the constraint name go through SafeName; the other names go in as
+    /// given. The constraint is named "FK_" + table + "_" + column, the name CQueryDestroyForeignKey
+    /// drops.
     /// </summary>
     public override void PrepareQuery()
     {
       string Text = "ALTER TABLE";
 
       if (SourceTableName != "") Text += " " + SourceTableName;
-      // Example: table "A", column "BId", target "B"/"Id" give "ALTER TABLE A ADD FOREIGN KEY
-      // (BId) REFERENCES [B] (Id);".
-      if (SourceColumnName != "") Text += " ADD FOREIGN KEY (" + SourceColumnName + ")";
+      // Example: table "A", column "BId", target "B"/"Id" give "ALTER TABLE A ADD CONSTRAINT
+      // [FK_A_BId] FOREIGN KEY (BId) REFERENCES [B] (Id);".
+      if (SourceColumnName != "") Text += " ADD CONSTRAINT " + SafeName("FK_" + SourceTableName + "_" + SourceColumnName) + " FOREIGN KEY (" + SourceColumnName + ")";
       if (TargetTableName != "") Text += " REFERENCES " + SafeName(TargetTableName);
       if (TargetColumnName != "") Text += " (" + TargetColumnName + ")";
       if (InternalOnUpdate != "") Text += " ON UPDATE " + InternalOnUpdate;
@@ -326,8 +328,9 @@ namespace BELRATIA.Data.Query
       string Text = "ALTER TABLE";
 
       if (TableName != "") Text += " " + TableName;
-      // Names the foreign key only by column, e.g. "ALTER TABLE A DROP FOREIGN KEY (BId);".
-      if (ColumnName != "") Text += " DROP FOREIGN KEY (" + ColumnName + ")";
+      // Drops the constraint CQueryCreateForeignKey named from the table and column, e.g.
+      // "ALTER TABLE A DROP CONSTRAINT [FK_A_BId];".
+      if (ColumnName != "") Text += " DROP CONSTRAINT " + SafeName("FK_" + TableName + "_" + ColumnName);
 
       Text += ";";
 
