@@ -2,14 +2,14 @@
 // that GarveVik's Operations/MemberReg/CMemberReg.cs calls through CodeGenService/CServiceSoapClient
 // (WCF BasicHttpBinding).
 //
-// Start: CodeGen --port N   (listens on http://127.0.0.1:N/, any path; POST only)
+// Start: CodeGen --port N   (listens on http://127.0.0.1:N/, any path)
 //
 // It is a licence server that always refuses: no setting, date or input makes it accept.
-// It reads which operation was called from the SOAPAction header ("Alvimex.CodeGen/<operation>")
-// or, without one, from the element in the SOAP Body, and answers that operation's response:
+// It reads which operation was called from the element in the SOAP Body and answers that
+// operation's response:
 //   ValidGarveVikVersion -> false, GetCodeStatus -> 0, GetCodeAccessLevel -> 0,
 //   CheckCodeAccess -> false, RegisterCode -> a SOAP fault (HTTP 500).
-// An unknown operation or a request that is no SOAP 1.1 envelope gets a Client fault.
+// An unknown operation or a body that is no SOAP 1.1 envelope gets a Client fault.
 using System.Net;
 using System.Text;
 using System.Xml.Linq;
@@ -65,27 +65,12 @@ namespace CodeGen
 		static XElement Answer(HttpListenerRequest Request, out string Operation)
 		{
 			Operation = "?";
-			if (Request.HttpMethod != "POST")
-				return Fault("Client", "Endast SOAP-anrop (POST) besvaras.");
-
-			XElement request;
-			try
-			{
-				using (StreamReader reader = new StreamReader(Request.InputStream, Request.ContentEncoding))
-					request = XElement.Parse(reader.ReadToEnd());
-			}
-			catch (Exception e)
-			{
-				return Fault("Client", "Anropet är ingen XML: " + e.Message);
-			}
+			XElement request = XElement.Load(Request.InputStream);
 			XElement called = request.Name == Soap + "Envelope" ? request.Element(Soap + "Body")?.Elements().FirstOrDefault() : null;
 			if (called == null)
 				return Fault("Client", "Anropet är inget SOAP 1.1-kuvert med en Body.");
 
-			string action = (Request.Headers["SOAPAction"] ?? "").Trim().Trim('"');
 			Operation = called.Name.LocalName;
-			if (action.Length > 0 && action != Service.NamespaceName + "/" + called.Name.LocalName)
-				return Fault("Client", String.Format("SOAPAction {0} hör inte till elementet {1}.", action, called.Name));
 			if (called.Name.Namespace != Service || !Refusals.ContainsKey(called.Name.LocalName))
 				return Fault("Client", "Okänd operation: " + called.Name);
 

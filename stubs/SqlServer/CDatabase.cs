@@ -103,7 +103,6 @@ CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, obj
             Connection.CreateFunction<string, long, string>("left", (S, N) => S?.Substring(0, (int)Math.Min(N, S.Length)));
             Connection.CreateFunction<string, long, string>("right", (S, N) => S?.Substring(S.Length - (int)Math.Min(N, S.Length)));
             Connection.CreateFunction<string, string>("objname", S => S?.Replace("[", "").Replace("]", "").Split('.').Last());
-            Connection.CreateFunction("trancount", () => (long)TranCount);
             Connection.CreateCollation("NOCASE_SV", (A, B) => string.Compare(A, B, StringComparison.OrdinalIgnoreCase));
         }
 

@@ -179,9 +179,6 @@ namespace SqlServer
                 if (T[I].Kind == 'p' && T[I].Text.StartsWith("@@")) {
                     string Name = T[I].Text.ToUpperInvariant();
                     if (Name == "@@IDENTITY") T[I] = new CToken('w', "nullif(last_insert_rowid(), 0)");
-                    else if (Name == "@@ROWCOUNT") T[I] = new CToken('w', "changes()");
-                    else if (Name == "@@TRANCOUNT") T[I] = new CToken('w', "trancount()");
-                    else if (Name == "@@VERSION") T[I] = new CToken('s', "'Microsoft SQL Server (stand-in on SQLite)'");
                     continue;
                 }
                 if (T[I].Kind == 's' && T[I].Text.StartsWith("N'")) T[I] = new CToken('s', T[I].Text.Substring(1));

@@ -14,7 +14,6 @@ namespace WebCam_Capture
 	public class WebcamEventArgs : EventArgs
 	{
 		public Image WebCamImage { get; set; }
-		public ulong FrameNumber { get; set; }
 	}
 
 	/// <summary>
@@ -32,8 +31,7 @@ namespace WebCam_Capture
 
 		public ulong FrameNumber { get; set; }
 		public int TimeToCapture_milliseconds { get; set; } = 100;
-		public int CaptureWidth { get; set; } = 640;
-		public int CaptureHeight { get; set; } = 480;
+		private const int CaptureWidth = 640, CaptureHeight = 480;
 
 		public void Start(ulong FrameNumber)
 		{
@@ -72,7 +70,7 @@ namespace WebCam_Capture
 			if (Handler == null)
 				return;
 
-			Handler(this, new WebcamEventArgs() { WebCamImage = DrawFrame(FrameNumber, DateTime.Now), FrameNumber = FrameNumber });
+			Handler(this, new WebcamEventArgs() { WebCamImage = DrawFrame(FrameNumber, DateTime.Now) });
 
 			FrameNumber++;
 		}

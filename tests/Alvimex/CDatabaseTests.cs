@@ -64,7 +64,7 @@ namespace AlvimexTests
 			switch (Provider)
 			{
 				case "OleDb": return new CTestDatabase(new COleDb(), Server.OleDbConnectionString);
-				case "Odbc": return new CTestDatabase(new COdbc(), "Driver=/usr/lib/x86_64-linux-gnu/odbc/libtdsodbc.so;Server=127.0.0.1;Port=" + Server.Port + ";Database=" + Server.Catalog + ";UID=sa;PWD=x;TDS_Version=7.4");
+				case "Odbc": return new CTestDatabase(new COdbc(), Server.OdbcConnectionString);
 				default: return new CTestDatabase(new CSqlClient(), Server.ConnectionString);
 			}
 		}

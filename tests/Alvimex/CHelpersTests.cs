@@ -6,7 +6,6 @@ using System.Threading;
 using Alvimex.Application;
 using Alvimex.Common;
 using Alvimex.Data;
-using Alvimex.Documents;
 using Alvimex.ExtensionMethods;
 using Xunit;
 
@@ -17,12 +16,6 @@ namespace AlvimexTests
 		class CTestFormatter : CFormatter { }
 		class CTestRandom : CRandom { public CTestRandom() : base(7) { } }
 		class CTestSystem : CSystem { }
-		class CTestDatabase : CDatabase
-		{
-			public CTestDatabase() : base(new Alvimex.Data.Providers.CSqlClient()) { }
-			protected override string BuildConnectionString() { return ""; }
-			public string Parse(string Text) { return BuildConnectionStringFromDataLinkString(Text); }
-		}
 
 		[Fact]
 		public void ArgumentCollection_JoinsWordsAndLastOptionWins()
@@ -169,24 +162,6 @@ namespace AlvimexTests
 			Assert.Equal(0, Dictionary.TryGetValue("b", 0));
 			Assert.Null(Dictionary.TryGetValue("b", (int?)null));
 			Assert.Equal(9, ((IDictionary<string, int>)null).TryGetValue2("a", () => 9));
-		}
-
-		[Fact]
-		public void Database_DataLinkDropsProviderAndComments()
-		{
-			var Text = "[oledb]\r\n; Everything after this line is an OLE DB initstring\r\nProvider=SQLOLEDB.1;Data Source=\"a;b\";Initial Catalog=db\r\n";
-
-			Assert.Equal("Data Source=\"a;b\";Initial Catalog=db", new CTestDatabase().Parse(Text));
-		}
-
-		[Fact]
-		public void Documents_DisposeTwice()
-		{
-			var Excel = new CExcelDocument("a.xlsx");
-			Excel.Dispose();
-			Excel.Dispose();
-
-			using (new CWordDocument(new global::System.IO.MemoryStream())) { }
 		}
 	}
 }

@@ -30,11 +30,6 @@ namespace BelratiaTests
 
         public DatabaseTests(CSqlServerFixture Server) { this.Server = Server; }
 
-        private string OdbcString
-        {
-            get { return "Driver=/usr/lib/x86_64-linux-gnu/odbc/libtdsodbc.so;Server=127.0.0.1;Port=" + Server.Port + ";Database=" + Server.Catalog + ";UID=sa;PWD=x;TDS_Version=7.4"; }
-        }
-
         private SqlConnection Open()
         {
             var Connection = new SqlConnection(Server.ConnectionString);
@@ -61,7 +56,7 @@ namespace BelratiaTests
 
         #endregion
 
-        #region B-Query
+        #region Query builders
 
         [Fact]
         public void QueryBuildersCreateFillReadChangeAndDrop()
@@ -171,7 +166,7 @@ namespace BelratiaTests
 
         #endregion
 
-        #region B-Table
+        #region Tables
 
         private class CItems : CTable2<CItem>
         {
@@ -280,7 +275,7 @@ namespace BelratiaTests
 
         #endregion
 
-        #region B-Version
+        #region Schema versions
 
         private class CSchema : CVersion
         {
@@ -373,7 +368,7 @@ namespace BelratiaTests
 
         #endregion
 
-        #region B-Connect
+        #region Sessions
 
         [Theory]
         [InlineData("Sql")]
@@ -383,7 +378,7 @@ namespace BelratiaTests
         {
             BELRATIA.Data.CDatabase Database;
             if (Kind == "Odbc")
-                Database = new CDatabaseOdbc { ConnectionString = OdbcString };
+                Database = new CDatabaseOdbc { ConnectionString = Server.OdbcConnectionString };
             else
             {
                 Database = Kind == "Sql" ? (BELRATIA.Data.CDatabase)new CDatabaseSql() : new CDatabaseOleDB { Provider = "SQLOLEDB" };
@@ -437,7 +432,7 @@ namespace BelratiaTests
 
         #endregion
 
-        #region B-Data2
+        #region Data2
 
         private class CTestDatabase : BELRATIA.Data2.CDatabase
         {
@@ -455,7 +450,7 @@ namespace BelratiaTests
         {
             var Database = Kind == "SqlClient" ? new CTestDatabase(new CSqlServer(), new CSqlClient(), Server.ConnectionString)
                 : Kind == "OleDb" ? new CTestDatabase(new CAccess(), new COleDb(), Server.OleDbConnectionString)
-                : new CTestDatabase(new CSqlServer(), new COdbc(), OdbcString);
+                : new CTestDatabase(new CSqlServer(), new COdbc(), Server.OdbcConnectionString);
             CSyntax S = Database.Syntax;
             string Table = "d" + Kind, Marker = Kind == "SqlClient" ? "@p" : "?";
 
@@ -489,7 +484,7 @@ namespace BelratiaTests
 
         #endregion
 
-        #region B-Settings
+        #region Settings
 
         private class CStoredSettings : CDatabaseSettings
         {

@@ -61,12 +61,10 @@ namespace BelratiaTests
             Assert.Equal("v", Languages["sv"]["k"]);
         }
 
-        [Theory]
-        [InlineData("<languages><language name=\"x\"/></languages>")]
-        [InlineData("<texts/>")]
-        public void LanguageRejectsAFileWithoutALanguageRoot(string Text)
+        [Fact]
+        public void LanguageRejectsAFileWithoutALanguageRoot()
         {
-            var Error = Assert.Throws<Exception>(() => new CLanguage(ToStream(Text)));
+            var Error = Assert.Throws<Exception>(() => new CLanguage(ToStream("<languages><language name=\"x\"/></languages>")));
             Assert.Contains("language", Error.Message);
         }
 

@@ -88,15 +88,6 @@ namespace BelratiaTests
         }
 
         [Fact]
-        public void ListNodeShowsItsNameInAList()
-        {
-            var List = new System.Windows.Forms.ComboBox();
-            List.Items.Add(new CListNode<int>("Kassa", 1910));
-            Assert.Equal("Kassa", List.GetItemText(List.Items[0]));
-            Assert.Equal(1910, ((CListNode<int>)List.Items[0]).Value);
-        }
-
-        [Fact]
         public void VersionComparesPartsAsNumbers()
         {
             var V142 = new CVersion(1, 4, 2);

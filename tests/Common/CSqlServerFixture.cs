@@ -2,7 +2,9 @@
 // SQLite file (optionally laid by an init script) and stops it at Dispose. Use it as an xunit class
 // fixture, or derive one that passes the script, e.g. base("004_GarveVik/Database/Schema.sql").
 using System;
+using System.Data.Odbc;
 using System.IO;
+using System.Linq;
 
 namespace Tests
 {
@@ -23,6 +25,26 @@ namespace Tests
         public string OleDbConnectionString
         {
             get { return "Provider=SQLOLEDB;" + ConnectionString; }
+        }
+
+        private static string OdbcDriver;
+
+        /// <summary>
+        /// The ODBC connection string through FreeTDS's driver: by the name Debian registers in
+        /// /etc/odbcinst.ini or, where that does not load, by its library in /usr/lib/MACHINE/odbc (x86_64-linux-gnu,
+        /// aarch64-linux-gnu, ...).
+        /// </summary>
+        public string OdbcConnectionString
+        {
+            get
+            {
+                if (OdbcDriver == null) {
+                    OdbcDriver = "{FreeTDS}";
+                    try { using (var Connection = new OdbcConnection(OdbcConnectionString)) Connection.Open(); }
+                    catch (OdbcException) { OdbcDriver = Directory.GetDirectories("/usr/lib").Select(Folder => Path.Combine(Folder, "odbc", "libtdsodbc.so")).First(File.Exists); }
+                }
+                return "Driver=" + OdbcDriver + ";Server=127.0.0.1;Port=" + Port + ";Database=" + Catalog + ";UID=sa;PWD=x;TDS_Version=7.4";
+            }
         }
 
         #endregion

@@ -3,6 +3,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -57,6 +58,34 @@ namespace Tests
             if (!Server.HasExited) Server.Kill();
             Server.WaitForExit();
             Server.Dispose();
+        }
+    }
+
+    /// <summary>Debian's aiosmtpd with a Maildir mailbox.</summary>
+    public class CSmtpServer : CStandIn
+    {
+        private readonly string Mailbox;
+
+        public CSmtpServer() : this(Path.Combine(Path.GetTempPath(), "smtp-" + Guid.NewGuid().ToString("N"))) { }
+
+        private CSmtpServer(string Mailbox) : base("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:{0} -c aiosmtpd.handlers.Mailbox " + Mailbox) { this.Mailbox = Mailbox; }
+
+        /// <summary>The delivered messages.</summary>
+        public string[] Messages
+        {
+            get { return Directory.GetFiles(Path.Combine(Mailbox, "new")).Select(File.ReadAllText).ToArray(); }
+        }
+
+        /// <summary>The one delivered message with this subject.</summary>
+        public string Message(string Subject)
+        {
+            return Messages.Single(Text => Text.Contains("Subject: " + Subject + "\n"));
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            Directory.Delete(Mailbox, true);
         }
     }
 }

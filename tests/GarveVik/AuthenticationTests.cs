@@ -17,7 +17,7 @@ namespace GarveVikTests
         }
 
         /// <summary>
-        /// G-Auth: the hash column is added, plain passwords are hashed one user or all at once,
+        /// Authentication: the hash column is added, plain passwords are hashed one user or all at once,
         /// a changed password reaches every user with the same user name, and users validate.
         /// </summary>
         [Fact]

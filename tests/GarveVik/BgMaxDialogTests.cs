@@ -1,15 +1,16 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Tests;
 using Xunit;
+using static Tests.CUser;
 
 namespace GarveVikTests
 {
     /// <summary>
-    /// G-BgMaxMatch and G-BgMaxImport's dialogs, driven as a user drives them: each step waits on the
+    /// The BgMax match and import dialogs, driven as a user drives them: each step waits on the
     /// UI thread for its form to open, then fills fields and presses buttons.
     /// </summary>
     public class BgMaxDialogTests : IClassFixture<CMeldabexDatabase>
@@ -18,46 +19,8 @@ namespace GarveVikTests
 
         public BgMaxDialogTests(CMeldabexDatabase Database) { this.Database = Database; }
 
-        #region User
+        #region Helpers
 
-        /// <summary>Runs each step, in turn, once a form of its kind is open (the newest such form).</summary>
-        private sealed class CUser : IDisposable
-        {
-            private readonly Timer Timer = new Timer { Interval = 100 };
-            private DateTime Until = DateTime.Now.AddSeconds(30);
-            private readonly Queue<Tuple<Func<Form, bool>, Action<Form>>> Steps = new Queue<Tuple<Func<Form, bool>, Action<Form>>>();
-
-            public CUser()
-            {
-                Timer.Tick += (Sender, Argument) => {
-                    Form Form = Application.OpenForms.Cast<Form>().LastOrDefault(Open => Open.Visible && (Steps.Count == 0 || Steps.Peek().Item1(Open)));
-                    if (Steps.Count > 0 && Form != null) {
-                        // Posted, not run in the tick: a step that opens a modal dialog must not hold the timer.
-                        Until = DateTime.Now.AddSeconds(30);
-                        var Step = Steps.Dequeue().Item2;
-                        Form.BeginInvoke((Action)(() => { try { Step(Form); } catch (Exception Failure) { Error = Error ?? Failure; Steps.Clear(); Form.Close(); } }));
-                    }
-                    else if (DateTime.Now > Until && Application.OpenForms.Count > 0) Application.OpenForms[Application.OpenForms.Count - 1].Close(); // a step that never comes fails the test, not hangs it
-                };
-                Timer.Start();
-            }
-
-            public CUser On(string TypeName, Action<Form> Step) { return On(Form => Form.GetType().Name == TypeName, Step); }
-            public CUser On(Func<Form, bool> Is, Action<Form> Step) { Steps.Enqueue(Tuple.Create(Is, Step)); return this; }
-            /// <summary>Answers a message box (Mono's MessageBoxForm) with the button of that text.</summary>
-            public CUser Answer(string Button) { return On("MessageBoxForm", Form => Find<Button>(Form).First(Candidate => Candidate.Text == Button).PerformClick()); }
-            private Exception Error;
-            /// <summary>Every step ran, and none failed.</summary>
-            public void Check() { if (Error != null) throw new Exception("A step failed", Error); Assert.Empty(Steps); }
-            public void Dispose() { Timer.Dispose(); }
-        }
-
-        private static T Get<T>(Form Form, string Name) where T : Control { return (T)Form.Controls.Find(Name, true).Single(); }
-        private static IEnumerable<T> Find<T>(Control Parent) where T : Control
-        {
-            return Parent.Controls.Cast<Control>().SelectMany(Child => Find<T>(Child).Concat(Child is T ? new[] { (T)Child } : new T[0]));
-        }
-        private static void Click(Form Form, string Name) { Get<Button>(Form, Name).PerformClick(); }
         /// <summary>Raises a control's event through the form's own handler (Leave, ItemActivate), as Windows would.</summary>
         private static void Raise(Form Form, string Handler)
         {
@@ -85,7 +48,7 @@ namespace GarveVikTests
         private object Invoice(int Nr, string Column) { return Database.Scalar("SELECT " + Column + " FROM Faktura WHERE tfFtgID = 1 AND tfFakturaNr = @p0", Nr); }
 
         /// <summary>
-        /// G-BgMaxMatch: the account is chosen in the accounts dialog, 1001 is checked (its whole
+        /// Matching by hand: the account is chosen in the accounts dialog, 1001 is checked (its whole
         /// remainder on that account), 1002's payment is split in the invoice dialog (part payment);
         /// save books a journal with order, rows and account rows and marks 1001 paid, 1002 unpaid.
         /// </summary>
@@ -167,7 +130,7 @@ namespace GarveVikTests
         }
 
         /// <summary>
-        /// G-BgMaxImport with its dialogs: the file chosen in the file dialog is imported and
+        /// The import with its dialogs: the file chosen in the file dialog is imported and
         /// remembered (regSettings), the report shows the booking and prints as a preview; the next
         /// dialog opens on the remembered file, and cancelling it imports nothing.
         /// </summary>
@@ -177,14 +140,12 @@ namespace GarveVikTests
             Arrange();
             Database.Scalar("INSERT INTO Faktura (tfFakturaNr, tfFtgID, tfSummainkl, tfÖresutjämning, tfBetalt, tfFakturastatus, tfFakturajournalförd, tfInbetalningsjournalförd, tfSlutbetald, tfUtredning, tfAvtal, tfAutogiro, tfAntalFoljesedlar) VALUES (1003, 1, 200, 0, 0, 3, 0, 0, 0, 0, 0, 0, 0)");
             string Name = BgMaxTests.File("5555555", BgMaxTests.Payment("20", "100375", 200m, 1), BgMaxTests.Payment("20", "999975", 5m, 2));
-            Func<Form, bool> FileDialog = Form => Find<Button>(Form).Any(Button => Button.Text == "Open");
-            Func<Form, ComboBox> FileName = Form => Find<ComboBox>(Form).First(Box => Box.DropDownStyle == ComboBoxStyle.DropDown);
             string Report = null;
             int Next = NextJournal();
             var Operator = Database.Operator();
             Operator.PrintPreview = true;
             using (var User = new CUser()
-                .On(FileDialog, Form => { FileName(Form).Text = Name; Find<Button>(Form).First(Button => Button.Text == "Open").PerformClick(); })
+                .Choose("Open", Name)
                 .On("CBgMaxReport", Form => { Report = Form.Text + "\n" + Get<RichTextBox>(Form, "RichTextBoxReport").Text; Click(Form, "ButtonPrint"); })
                 .On("PrintPreviewDialog", Form => Form.Close())
                 .On("CBgMaxReport", Form => Click(Form, "ButtonClose"))) {
@@ -199,7 +160,7 @@ namespace GarveVikTests
             Assert.Equal(Name, Database.Scalar("SELECT tfValue FROM regSettings WHERE tfFtg = 1 AND tfSection = 0 AND tfKey = 'StndÅterRapFilBG'"));
 
             string Shown = null;
-            using (var User = new CUser().On(FileDialog, Form => { Shown = FileName(Form).Text; Find<Button>(Form).First(Button => Button.Text == "Cancel").PerformClick(); })) {
+            using (var User = new CUser().On(Form => Find<Button>(Form).Any(Button => Button.Text == "Open"), Form => { Shown = Find<ComboBox>(Form).First(Box => Box.DropDownStyle == ComboBoxStyle.DropDown).Text; Click(Form, "Cancel"); })) {
                 Assert.True(Operator.BgMax.ShowImportDialog(true), Operator.ErrorMessage);
                 User.Check();
             }

@@ -47,7 +47,7 @@ namespace GarveVikTests
         }
 
         /// <summary>
-        /// G-BgMaxImport: the OCR number less its two check digits names the invoice; one payment
+        /// The BgMax import: the OCR number less its two check digits names the invoice; one payment
         /// settling it is booked in a new journal (order, row, two account rows, invoice paid);
         /// an already paid invoice, a part payment, an unknown invoice and a withdrawal are reported.
         /// </summary>

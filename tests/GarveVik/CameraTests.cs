@@ -46,7 +46,7 @@ namespace GarveVikTests
             Operator.Camera.Url = "http://127.0.0.1:" + Camera.Port;
         }
 
-        /// <summary>G-Camera: a day in hourly slots, walked with the cursor, counts as in the events file.</summary>
+        /// <summary>The counting camera: a day in hourly slots, walked with the cursor, counts as in the events file.</summary>
         [Fact]
         public void GetVisitsAtDateCountsEachHour()
         {

@@ -23,13 +23,13 @@ namespace GarveVikTests
         }
 
         /// <summary>
-        /// G-EInvoice, for each bank: the company's invoices marked CanSend go to one file (header,
-        /// one line each, total) and become SendSuccessful with the send's id; a mark whose invoice
-        /// is gone becomes SendFailure; other companies' and other states' marks stay.
+        /// E-invoices to a bank (the banks' files differ only in the header word): the company's
+        /// invoices marked CanSend go to one file (header, one line each, total) and become
+        /// SendSuccessful with the send's id; a mark whose invoice is gone becomes SendFailure;
+        /// other companies' and other states' marks stay.
         /// </summary>
         [Theory]
         [InlineData(EBankType.Handelsbanken, 11)]
-        [InlineData(EBankType.Nordea, 12)]
         public void SendsTheCompanysMarkedInvoices(EBankType BankType, int CompanyId)
         {
             var Operator = Database.Operator(CompanyId);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Text;
 using Tests;
 using GarveVik;
@@ -8,26 +7,6 @@ using Xunit;
 
 namespace GarveVikTests
 {
-    /// <summary>Debian's aiosmtpd with a Maildir mailbox.</summary>
-    public class CSmtpServer : CStandIn
-    {
-        public static readonly string Mailbox = Path.Combine(Path.GetTempPath(), "garvevik-mail-" + Guid.NewGuid().ToString("N"));
-
-        public CSmtpServer() : base("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:{0} -c aiosmtpd.handlers.Mailbox " + Mailbox) { }
-
-        /// <summary>The one delivered message with this subject.</summary>
-        public string Message(string Subject)
-        {
-            return Directory.GetFiles(Path.Combine(Mailbox, "new")).Select(File.ReadAllText).Single(Text => Text.Contains("Subject: " + Subject + "\n"));
-        }
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            Directory.Delete(Mailbox, true);
-        }
-    }
-
     public class EmailTests : IClassFixture<CSmtpServer>
     {
         private readonly CSmtpServer Smtp;
@@ -41,7 +20,7 @@ namespace GarveVikTests
         }
 
         /// <summary>
-        /// G-Email: an HTML message to, cc and bcc with an attachment from a file and one from data,
+        /// E-mail: an HTML message to, cc and bcc with an attachment from a file and one from data,
         /// then a plain one: the queued attachments went with the first send only.
         /// </summary>
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GarveVikTests
 {
-    /// <summary>G-Excel without its dialog: the reports written through stubs/Excel (SpreadsheetML) and read back.</summary>
+    /// <summary>The Excel reports without their dialog: the reports written through stubs/Excel (SpreadsheetML) and read back.</summary>
     public class ExcelTests : IClassFixture<CMeldabexDatabase>
     {
         private static readonly XNamespace Ss = "urn:schemas-microsoft-com:office:spreadsheet";

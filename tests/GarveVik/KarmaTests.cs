@@ -45,7 +45,7 @@ namespace GarveVikTests
         private string Today { get { return DateTime.Today.ToString("yyyy-MM-dd") + " 00:00"; } }
 
         /// <summary>
-        /// G-Karma: an agreed customer with a running deal gets an add line valid to the end of the
+        /// Karma: an agreed customer with a running deal gets an add line valid to the end of the
         /// deal's last day: digits of the card only, name without commas.
         /// </summary>
         [Fact]

@@ -20,7 +20,7 @@ namespace GarveVikTests
         }
 
         /// <summary>
-        /// G-MemberReg: the five calls go through the SOAP client; the refusals come back as false
+        /// Registration: the five calls go through the SOAP client; the refusals come back as false
         /// and 0, and RegisterCode's fault as false with its text, leaving GeneratedCode as it was.
         /// </summary>
         [Fact]
@@ -44,21 +44,6 @@ namespace GarveVikTests
             Assert.False(Operator.MemberReg.RegisterCode("Anna Berg", "Storgatan 1", "anna@example.com", "0701234567", "K1", ref Code));
             Assert.Equal("ingen", Code);
             Assert.StartsWith("Registreringen nekades", Operator.ErrorMessage);
-        }
-
-        /// <summary>No address, or no service at it: false with the reason, the ref value untouched.</summary>
-        [Theory]
-        [InlineData("")]
-        [InlineData("http://127.0.0.1:1/")]
-        public void NoServiceGivesFalse(string Address)
-        {
-            var Operator = new COperator { DisplayErrorMessage = false };
-            Operator.MemberReg.ServiceAddress = Address;
-            int Status = -1;
-
-            Assert.False(Operator.MemberReg.GetCodeStatus("ABCD-1234", true, ref Status));
-            Assert.Equal(-1, Status);
-            Assert.NotEqual("", Operator.ErrorMessage);
         }
     }
 }

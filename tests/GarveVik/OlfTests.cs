@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GarveVikTests
 {
-    /// <summary>G-Olf through COperator as the host joins it, on the SQL Server stand-in.</summary>
+    /// <summary>The stock operations (Olf) through COperator as the host joins it, on the SQL Server stand-in.</summary>
     public class OlfTests : IClassFixture<CMeldabexDatabase>
     {
         private readonly CMeldabexDatabase Server;

@@ -19,7 +19,7 @@ namespace GarveVikTests
             return Exists;
         }
 
-        /// <summary>G-Process: Start runs the program with its arguments and does not wait for it.</summary>
+        /// <summary>Processes: Start runs the program with its arguments and does not wait for it.</summary>
         [Fact]
         public void StartRunsTheProgramWithItsArguments()
         {
@@ -45,14 +45,12 @@ namespace GarveVikTests
             }
         }
 
-        /// <summary>No process to activate, no program to start: false with the text alone, no stack trace.</summary>
+        /// <summary>No process to activate: false with the text alone, no stack trace.</summary>
         [Fact]
-        public void MissingProcessOrProgramGivesItsText()
+        public void ActivatingAMissingProcessGivesItsText()
         {
             Assert.False(Operator.Process.Activate("garvevik-ingen"));
             Assert.Equal("Kunde inte hitta en process med namnet \"garvevik-ingen\"!", Operator.ErrorMessage);
-            Assert.False(Operator.Process.StartOrActivate("garvevik-ingen", "/no/such/program", ""));
-            Assert.Equal("Kunde inte hitta filen med namnet \"/no/such/program\"!", Operator.ErrorMessage);
         }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-
 namespace Alvimex.Exceptions
 {
 /// <summary>
@@ -9,11 +7,6 @@ public class CError : CTitledException
 {
 	public CError(string Message)
 		: base("Fel", Message)
-	{
-	}
-
-	public CError(string Message, Exception InnerException)
-		: base("Fel", Message, Common.EDisplayMode.Default, InnerException)
 	{
 	}
 }

@@ -3,7 +3,7 @@ using System.Web;
 
 namespace Alvimex.ExtensionMethods {
   public static class CString {
-    public static string HtmlEncode(this string String, bool EncodeLineBreaks = false) {
+    public static string HtmlEncode(this string String, bool EncodeLineBreaks) {
       String = HttpUtility.HtmlEncode(String);
       return EncodeLineBreaks ? String.LineBreakEncode() : String;
     }

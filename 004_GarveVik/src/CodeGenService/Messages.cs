@@ -15,13 +15,6 @@ namespace GarveVik.CodeGenService {
         
         [MessageBodyMemberAttribute(Name="ValidGarveVikVersion", Namespace="Alvimex.CodeGen", Order=0)]
         public GarveVik.CodeGenService.ValidGarveVikVersionRequestBody Body;
-        
-        public ValidGarveVikVersionRequest() {
-        }
-        
-        public ValidGarveVikVersionRequest(GarveVik.CodeGenService.ValidGarveVikVersionRequestBody Body) {
-            this.Body = Body;
-        }
     }
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
@@ -38,15 +31,6 @@ namespace GarveVik.CodeGenService {
         
         [DataMemberAttribute(EmitDefaultValue=false, Order=2)]
         public string Version;
-        
-        public ValidGarveVikVersionRequestBody() {
-        }
-        
-        public ValidGarveVikVersionRequestBody(string UserName, string Password, string Version) {
-            this.UserName = UserName;
-            this.Password = Password;
-            this.Version = Version;
-        }
     }
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
@@ -57,13 +41,6 @@ namespace GarveVik.CodeGenService {
         
         [MessageBodyMemberAttribute(Name="GetCodeStatus", Namespace="Alvimex.CodeGen", Order=0)]
         public GarveVik.CodeGenService.GetCodeStatusRequestBody Body;
-        
-        public GetCodeStatusRequest() {
-        }
-        
-        public GetCodeStatusRequest(GarveVik.CodeGenService.GetCodeStatusRequestBody Body) {
-            this.Body = Body;
-        }
     }
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
@@ -83,16 +60,6 @@ namespace GarveVik.CodeGenService {
         
         [DataMemberAttribute(Order=3)]
         public bool IsGeneratedCode;
-        
-        public GetCodeStatusRequestBody() {
-        }
-        
-        public GetCodeStatusRequestBody(string UserName, string Password, string Code, bool IsGeneratedCode) {
-            this.UserName = UserName;
-            this.Password = Password;
-            this.Code = Code;
-            this.IsGeneratedCode = IsGeneratedCode;
-        }
     }
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
@@ -103,13 +70,6 @@ namespace GarveVik.CodeGenService {
         
         [MessageBodyMemberAttribute(Name="GetCodeAccessLevel", Namespace="Alvimex.CodeGen", Order=0)]
         public GarveVik.CodeGenService.GetCodeAccessLevelRequestBody Body;
-        
-        public GetCodeAccessLevelRequest() {
-        }
-        
-        public GetCodeAccessLevelRequest(GarveVik.CodeGenService.GetCodeAccessLevelRequestBody Body) {
-            this.Body = Body;
-        }
     }
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
@@ -129,16 +89,6 @@ namespace GarveVik.CodeGenService {
         
         [DataMemberAttribute(Order=3)]
         public bool IsGeneratedCode;
-        
-        public GetCodeAccessLevelRequestBody() {
-        }
-        
-        public GetCodeAccessLevelRequestBody(string UserName, string Password, string Code, bool IsGeneratedCode) {
-            this.UserName = UserName;
-            this.Password = Password;
-            this.Code = Code;
-            this.IsGeneratedCode = IsGeneratedCode;
-        }
     }
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
@@ -149,13 +99,6 @@ namespace GarveVik.CodeGenService {
         
         [MessageBodyMemberAttribute(Name="CheckCodeAccess", Namespace="Alvimex.CodeGen", Order=0)]
         public GarveVik.CodeGenService.CheckCodeAccessRequestBody Body;
-        
-        public CheckCodeAccessRequest() {
-        }
-        
-        public CheckCodeAccessRequest(GarveVik.CodeGenService.CheckCodeAccessRequestBody Body) {
-            this.Body = Body;
-        }
     }
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
@@ -178,17 +121,6 @@ namespace GarveVik.CodeGenService {
         
         [DataMemberAttribute(EmitDefaultValue=false, Order=4)]
         public string AccessName;
-        
-        public CheckCodeAccessRequestBody() {
-        }
-        
-        public CheckCodeAccessRequestBody(string UserName, string Password, string Code, bool IsGeneratedCode, string AccessName) {
-            this.UserName = UserName;
-            this.Password = Password;
-            this.Code = Code;
-            this.IsGeneratedCode = IsGeneratedCode;
-            this.AccessName = AccessName;
-        }
     }
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
@@ -199,13 +131,6 @@ namespace GarveVik.CodeGenService {
         
         [MessageBodyMemberAttribute(Name="RegisterCode", Namespace="Alvimex.CodeGen", Order=0)]
         public GarveVik.CodeGenService.RegisterCodeRequestBody Body;
-        
-        public RegisterCodeRequest() {
-        }
-        
-        public RegisterCodeRequest(GarveVik.CodeGenService.RegisterCodeRequestBody Body) {
-            this.Body = Body;
-        }
     }
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
@@ -234,19 +159,6 @@ namespace GarveVik.CodeGenService {
         
         [DataMemberAttribute(EmitDefaultValue=false, Order=6)]
         public string ControlCode;
-        
-        public RegisterCodeRequestBody() {
-        }
-        
-        public RegisterCodeRequestBody(string UserName, string Password, string Name, string Address, string Email, string Phone, string ControlCode) {
-            this.UserName = UserName;
-            this.Password = Password;
-            this.Name = Name;
-            this.Address = Address;
-            this.Email = Email;
-            this.Phone = Phone;
-            this.ControlCode = ControlCode;
-        }
     }
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
@@ -257,13 +169,6 @@ namespace GarveVik.CodeGenService {
         
         [DataMemberAttribute(Order=0)]
         public bool ValidGarveVikVersionResult;
-        
-        public ValidGarveVikVersionResponseBody() {
-        }
-        
-        public ValidGarveVikVersionResponseBody(bool ValidGarveVikVersionResult) {
-            this.ValidGarveVikVersionResult = ValidGarveVikVersionResult;
-        }
     }
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
@@ -274,12 +179,5 @@ namespace GarveVik.CodeGenService {
         
         [MessageBodyMemberAttribute(Name="GetCodeAccessLevelResponse", Namespace="Alvimex.CodeGen", Order=0)]
         public GarveVik.CodeGenService.GetCodeAccessLevelResponseBody Body;
-        
-        public GetCodeAccessLevelResponse() {
-        }
-        
-        public GetCodeAccessLevelResponse(GarveVik.CodeGenService.GetCodeAccessLevelResponseBody Body) {
-            this.Body = Body;
-        }
     }
 }

@@ -26,9 +26,9 @@ namespace GarveVik.Forms
         public int AccountNr { get; set; }
         public string AccountName { get; set; }
 
-        public COperator Operator { get; private set; }
-        public string ConnectionString { get; private set; }
-        public string DataContextConnectionString { get; private set; }
+        private COperator Operator;
+        private string ConnectionString;
+        private string DataContextConnectionString;
 
         public CBgMaxInvoice()
         {

@@ -14,7 +14,7 @@ namespace GarveVik.Forms
     /// </summary>
     internal partial class CBgMaxReport : Form
     {
-        public COperator Operator { get; private set; }
+        private readonly COperator Operator;
 
         /// <summary>
         /// Without a report the print button is disabled.

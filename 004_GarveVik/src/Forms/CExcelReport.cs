@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using BELRATIA.Exceptions;
+using BELRATIA.Misc;
 using GarveVik.Operations.Excel;
 using GarveVik.Operations.Excel.Reports;
 
@@ -13,26 +14,6 @@ namespace GarveVik.Forms
     /// </summary>
     internal partial class CExcelReport : Form
     {
-        /// <summary>
-        /// A list entry for a report type.
-        /// </summary>
-        private class CReportType
-        {
-            public EReportType Type { get; private set; }
-            public string Name { get; private set; }
-
-            public CReportType(EReportType Type, string Name)
-            {
-                this.Type = Type;
-                this.Name = Name;
-            }
-
-            public override string ToString()
-            {
-                return Name;
-            }
-        }
-
         public Action<EReportType, CFilter> OnOpen { get; set; }
         public Action<EReportType, CFilter, string> OnSave { get; set; }
 
@@ -40,8 +21,8 @@ namespace GarveVik.Forms
         {
             this.InitializeComponent();
 
-            ComboBoxReport.Items.Add(new CReportType(EReportType.UndeliveredArticles, "Olevererade artiklar"));
-            ComboBoxReport.Items.Add(new CReportType(EReportType.SalesHistory, "Försäljningshistorik"));
+            ComboBoxReport.Items.Add(new CListNode<EReportType>("Olevererade artiklar", EReportType.UndeliveredArticles));
+            ComboBoxReport.Items.Add(new CListNode<EReportType>("Försäljningshistorik", EReportType.SalesHistory));
             ComboBoxReport.SelectedIndex = 0;
 
             DateTimePickerFromDate.Value = DateTime.Today;
@@ -106,11 +87,11 @@ namespace GarveVik.Forms
         {
             get
             {
-                CReportType ReportType = ComboBoxReport.SelectedItem as CReportType;
+                CListNode<EReportType> ReportType = ComboBoxReport.SelectedItem as CListNode<EReportType>;
                 if (ReportType == null)
                     throw new CSilentException("Ni måste välja en rapport!");
 
-                return ReportType.Type;
+                return ReportType.Value;
             }
         }
 

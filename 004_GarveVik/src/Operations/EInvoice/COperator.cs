@@ -41,8 +41,8 @@ namespace GarveVik.Operations.EInvoice
 
         #endregion
 
-        public const string TableInvoices = "EInvoice_Invoices";
-        public const string TableSends = "EInvoice_Sends";
+        private const string TableInvoices = "EInvoice_Invoices";
+        private const string TableSends = "EInvoice_Sends";
 
         /// <summary>
         /// Creates the tables unless they are there. The types are written alike in Access and SQL
