@@ -83,7 +83,8 @@ CREATE TEMP VIEW sys_key_constraints AS SELECT name, name AS object_id, tbl AS p
 CREATE TEMP VIEW sys_foreign_keys AS SELECT name, name AS object_id, tbl AS parent_object_id, reftbl AS referenced_object_id FROM __constraints WHERE type = 'F';
 CREATE TEMP VIEW sys_foreign_key_columns AS SELECT k.name AS constraint_object_id, c.key + 1 AS constraint_column_id, k.tbl AS parent_object_id, p.cid + 1 AS parent_column_id, k.reftbl AS referenced_object_id, r.cid + 1 AS referenced_column_id FROM __constraints k JOIN json_each(k.cols) c JOIN json_each(k.refcols) d ON d.key = c.key JOIN pragma_table_info(k.tbl) p ON p.name = c.value COLLATE NOCASE JOIN pragma_table_info(k.reftbl) r ON r.name = d.value COLLATE NOCASE WHERE k.type = 'F';
 CREATE TEMP VIEW information_schema_tables AS SELECT 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME, CASE type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite!_%' ESCAPE '!' AND name <> '__constraints';
-CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, object_id AS TABLE_NAME, name AS COLUMN_NAME, column_id AS ORDINAL_POSITION, CASE is_nullable WHEN 1 THEN 'YES' ELSE 'NO' END AS IS_NULLABLE, lower(type_name) AS DATA_TYPE FROM sys_columns;");
+CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, object_id AS TABLE_NAME, name AS COLUMN_NAME, column_id AS ORDINAL_POSITION, CASE is_nullable WHEN 1 THEN 'YES' ELSE 'NO' END AS IS_NULLABLE, typepart(type_name, 0) AS DATA_TYPE,
+    typepart(type_name, 1) AS CHARACTER_MAXIMUM_LENGTH, typepart(type_name, 2) AS NUMERIC_PRECISION, typepart(type_name, 3) AS NUMERIC_SCALE FROM sys_columns;");
         }
 
         #endregion
@@ -104,6 +105,7 @@ CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, obj
             Connection.CreateFunction<string, string, long?>("charindex", (F, S) => S == null || F == null ? null : S.IndexOf(F, StringComparison.OrdinalIgnoreCase) + 1);
             Connection.CreateFunction<string, long, string>("left", (S, N) => S?.Substring(0, (int)Math.Min(N, S.Length)));
             Connection.CreateFunction<string, long, string>("right", (S, N) => S?.Substring(S.Length - (int)Math.Min(N, S.Length)));
+            Connection.CreateFunction<string, long, object>("typepart", TypePart);
             Connection.CreateFunction<string, string>("objname", S => S?.Replace("[", "").Replace("]", "").Split('.').Last());
             Connection.CreateCollation("NOCASE_SV", (A, B) => string.Compare(A, B, StringComparison.OrdinalIgnoreCase));
         }
@@ -289,8 +291,16 @@ CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, obj
                 int R = T.FindIndex(X => X.Is("REFERENCES"));
                 string Referenced = Kind == "F" && R > 0 ? T[R + 1].Name : null;
                 Scalar("INSERT INTO __constraints (name, tbl, type, reftbl, cols, refcols) VALUES ($0, $1, $2, $3, $4, $5)", Name, Table, Kind, Referenced,
-                    Referenced == null ? null : Names(T, Open), Referenced == null ? null : Names(T, R + 2));
+                    Names(T, Open), Referenced == null ? null : Names(T, R + 2));
                 return true;
+            }
+            int Key = Verb == "ADD" ? T.FindIndex(At, X => X.Is("PRIMARY")) : -1;
+            if (Key > 0) {
+                // A column added with PRIMARY KEY, which SQLite refuses: the column (NOT NULL), then its key as ADD PRIMARY KEY records it.
+                T.RemoveRange(Key, 2);
+                if (!T.Any(X => X.Is("NOT"))) T.InsertRange(Key, CSqlTranslator.Tokenize("NOT NULL"));
+                Exec(CSqlTranslator.Rewrite(T, out _));
+                return AlterTable(CSqlTranslator.Tokenize("ALTER TABLE [" + Table + "] ADD PRIMARY KEY ([" + T[At].Name + "])"));
             }
             if (Verb == "DROP" && T[4].Is("CONSTRAINT")) {
                 Name = T[5].Name;
@@ -301,10 +311,34 @@ CREATE TEMP VIEW information_schema_columns AS SELECT 'dbo' AS TABLE_SCHEMA, obj
                 return true;
             }
             if (Verb == "ALTER" && T[4].Is("COLUMN")) {
+                if (T.Skip(6).FirstOrDefault(X => X.Is("PRIMARY") || X.Is("UNIQUE") || X.Is("REFERENCES")) is CToken Keyword)
+                    throw new CSqlError(156, "Incorrect syntax near the keyword '" + Keyword.Text.ToUpperInvariant() + "'.");
+                if (Scalar("SELECT name FROM __constraints, json_each(cols) WHERE tbl = $0 COLLATE NOCASE AND value = $1 COLLATE NOCASE"
+                    + " UNION ALL SELECT 'PK_' || $0 FROM pragma_table_info($0) WHERE name = $1 COLLATE NOCASE AND pk > 0", Table, T[5].Name) is string Used)
+                    throw new CSqlError(5074, "The object '" + Used + "' is dependent on column '" + T[5].Name + "'.");
                 AlterColumn(Table, T[5].Name, CSqlTranslator.Join(T.Skip(6)));
                 return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// INFORMATION_SCHEMA.COLUMNS's reading of a declared type, as SQL Server gives it: 0 the
+        /// type's name, 1 its length in characters or bytes (-1 for MAX), 2 its precision, 3 its scale.
+        /// </summary>
+        private static object TypePart(string Declared, long Part)
+        {
+            string[] P = (Declared ?? "").Split('(', ',', ')');
+            string Type = P[0].Trim().ToLowerInvariant() switch { "integer" => "int", var Name => Name };
+            long? First = P.Length > 2 ? long.Parse(P[1]) : null;
+            bool Exact = Type == "decimal" || Type == "numeric";
+            (long? Precision, long? Scale) Number = Exact ? (First ?? 18, P.Length > 3 ? long.Parse(P[2]) : 0) : Type switch {
+                "tinyint" => (3, 0), "smallint" => (5, 0), "int" => (10, 0), "bigint" => (19, 0), "smallmoney" => (10, 4), "money" => (19, 4), "real" => (24, null), "float" => (53, null), _ => (null, null) };
+            return Part switch {
+                0 => Type,
+                1 => Type.EndsWith("char") || Type.EndsWith("binary") ? First ?? 1 : null,
+                2 => Number.Precision,
+                _ => Number.Scale };
         }
 
         /// <summary>The names in the parentheses at Open, as a JSON array.</summary>

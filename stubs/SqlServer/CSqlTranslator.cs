@@ -183,7 +183,7 @@ namespace SqlServer
                 }
                 if (T[I].Kind == 's' && T[I].Text.StartsWith("N'")) T[I] = new CToken('s', T[I].Text.Substring(1));
                 if (T[I].Kind == 'w' && I + 1 < T.Count && T[I + 1].Text == "(") RewriteFunction(T, I);
-                if (T[I].Kind == 'w' && I + 3 < T.Count && T[I + 1].Text == "(" && T[I + 2].Is("MAX") && T[I + 3].Text == ")") T.RemoveRange(I + 1, 3);
+                if (T[I].Kind == 'w' && I + 3 < T.Count && T[I + 1].Text == "(" && T[I + 2].Is("MAX") && T[I + 3].Text == ")") T[I + 2] = new CToken('n', "-1");
             }
             RewriteTop(T);
             RewriteTypes(T);

@@ -360,21 +360,24 @@ namespace BelratiaTests
         }
 
         [Fact]
-        public void XmlSchemaAppliesColumnsRenamesAndReferencesOnce()
+        public void XmlSchemaAppliesKeysColumnsRenamesAndReferencesOnceAndAltersOnlyWhatChanged()
         {
             using (var C = Open())
             {
-                new CQueryCreateTable(C, "xParent").AddColumn("tfId", "INT NOT NULL PRIMARY KEY").AddColumn("tfOld", "INT").ExecuteNonQuery();
-                string Xml = "<database><table name='xParent'><rename_column name='tfOld' new_name='tfNew'/></table>"
-                    + "<table name='xChild'><column name='tfName' type='NVARCHAR(50)' not_null='true'/><column name='tfParent' type='INT'/><remove_column name='XXX'/></table>"
+                // Run again, an ALTER COLUMN on the key or the referencing column would be refused (5074).
+                string Xml = "<database><table name='xParent'><column name='tfId' type='INT' primary_key='true' not_null='true'/><rename_column name='XXX' new_name='tfCode'/></table>"
+                    + "<table name='xChild'><column name='tfName' type='NVARCHAR(40)' not_null='true'/><column name='tfParent' type='INT' not_null='true'/><remove_column name='XXX'/></table>"
                     + "<reference from_table='xChild' from_column='tfParent' to_table='xParent' to_column='tfId' on_delete='CASCADE'/></database>";
-                new CXmlSchema().CheckFromXml(C, Xml);
-                new CXmlSchema().CheckFromXml(C, Xml);
-                Assert.Equal(new[] { false, true, true, true, false }, new[] { "xParent.tfOld", "xParent.tfNew", "xChild.tfName", "xChild.tfParent", "xChild.XXX" }
+                for (int Run = 0; Run < 3; Run++)
+                    new CXmlSchema().CheckFromXml(C, Xml);
+                Assert.Equal(new[] { true, true, false, true, true, false }, new[] { "xParent.tfId", "xParent.tfCode", "xParent.XXX", "xChild.tfName", "xChild.tfParent", "xChild.XXX" }
                     .Select(Name => HasColumn(C, Name.Split('.')[0], Name.Split('.')[1])));
+                Assert.Equal(1, Convert.ToInt32(Scalar(C, "SELECT COUNT(*) FROM sys.key_constraints WHERE parent_object_id = OBJECT_ID(@p0) AND type = 'PK'", "xParent")));
                 Assert.Equal(1, Convert.ToInt32(Scalar(C, "SELECT COUNT(*) FROM sys.foreign_key_columns AS K INNER JOIN sys.columns AS P ON P.object_id = K.parent_object_id AND P.column_id = K.parent_column_id"
                     + " INNER JOIN sys.columns AS R ON R.object_id = K.referenced_object_id AND R.column_id = K.referenced_column_id"
                     + " WHERE K.parent_object_id = OBJECT_ID(@p0) AND P.name = @p1 AND K.referenced_object_id = OBJECT_ID(@p2) AND R.name = @p3", "xChild", "tfParent", "xParent", "tfId")));
+                new CXmlSchema().CheckFromXml(C, Xml.Replace("NVARCHAR(40)", "NVARCHAR(80)"));
+                Assert.Equal(80, Convert.ToInt32(Scalar(C, "SELECT CHARACTER_MAXIMUM_LENGTH FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = @p0 AND COLUMN_NAME = @p1 AND IS_NULLABLE = 'NO'", "xChild", "tfName")));
             }
         }
 

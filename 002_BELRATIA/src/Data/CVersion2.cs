@@ -162,10 +162,13 @@ namespace BELRATIA.Data
                 bool PrimaryKey = BoolValue(ChildNode.GetAttribute("primary_key"));
                 bool NotNull = BoolValue(ChildNode.GetAttribute("not_null"));
 
-                // An existing column gets ALTER COLUMN with the given type, so each run re-applies
-                // the type and nullability.
+                // An existing column gets ALTER COLUMN only when its type or nullability in the
+                // database differs from the XML's; a primary key column counts as NOT NULL.
                 if (ColumnExists(Transaction, Table.Name, ColumnName))
-                    UpdateColumn(Transaction, Table.Name, ColumnName, ColumnType, PrimaryKey, NotNull);
+                {
+                    if (!ColumnMatches(Transaction, Table.Name, ColumnName, new CType(ColumnType), PrimaryKey || NotNull))
+                        UpdateColumn(Transaction, Table.Name, ColumnName, ColumnType, PrimaryKey || NotNull);
+                }
                 else
                     CreateColumn(Transaction, Table.Name, ColumnName, ColumnType, PrimaryKey, NotNull);
             };
@@ -268,13 +271,14 @@ namespace BELRATIA.Data
             }
         }
 
-        private void UpdateColumn(IDbTransaction Transaction, string TableName, string ColumnName, string Type, bool PrimaryKey, bool NotNull)
+        private void UpdateColumn(IDbTransaction Transaction, string TableName, string ColumnName, string Type, bool NotNull)
         {
             using (IDbCommand Command = Transaction.Connection.CreateCommand())
             {
                 Command.Transaction = Transaction;
 
-                Command.CommandText = "ALTER TABLE " + SafeName(TableName) + " ALTER COLUMN " + SafeName(ColumnName) + " " + BuildType(Type, PrimaryKey, NotNull);
+                // ALTER COLUMN takes the type and NULL / NOT NULL only, never a key.
+                Command.CommandText = "ALTER TABLE " + SafeName(TableName) + " ALTER COLUMN " + SafeName(ColumnName) + " " + Type + (NotNull ? " NOT NULL" : " NULL");
 
                 Command.ExecuteNonQuery();
             }
@@ -359,6 +363,25 @@ namespace BELRATIA.Data
             }
         }
 
+        /// <summary>
+        /// Whether the column in the database has the given type and nullability; a part of the
+        /// type that is not given (INT has no size) is not compared.
+        /// </summary>
+        private bool ColumnMatches(IDbTransaction Transaction, string TableName, string ColumnName, CType Type, bool NotNull)
+        {
+            CQuery Query = new CQuery(Transaction, "SELECT DATA_TYPE, CHARACTER_MAXIMUM_LENGTH, NUMERIC_PRECISION, NUMERIC_SCALE, IS_NULLABLE FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = @TableName AND COLUMN_NAME = @ColumnName");
+
+            Query.AddParameter("@TableName", TableName);
+            Query.AddParameter("@ColumnName", ColumnName);
+
+            using (IDataReader Reader = Query.ExecuteReader())
+            {
+                Reader.Read();
+
+                return Type.Matches(new CType(Reader.GetString(0), IntValue(Reader[1]), IntValue(Reader[2]), IntValue(Reader[3]))) && (Reader.GetString(4) == "NO") == NotNull;
+            }
+        }
+
         private bool ReferenceExists(IDbTransaction Transaction, string FromTableName, string FromColumnName, string ToTableName, string ToColumnName)
         {
             return ReferenceName(Transaction, FromTableName, FromColumnName, ToTableName, ToColumnName) != null;
@@ -428,6 +451,11 @@ namespace BELRATIA.Data
             return Value;
         }
 
+        private static int? IntValue(object Value)
+        {
+            return Value is DBNull ? (int?)null : Convert.ToInt32(Value);
+        }
+
         private class CDatabase
         {
             public CDatabase()
@@ -449,14 +477,48 @@ namespace BELRATIA.Data
 
         private class CType
         {
-            public CType()
+            /// <summary>
+            /// A declared type: "NVARCHAR(40)" has size 40, "NVARCHAR(MAX)" size -1, "DECIMAL(18,2)"
+            /// precision 18 and scale 2. A part that is not written, or that follows another word
+            /// than the type's name ("INT IDENTITY(1,1)"), stays null.
+            /// </summary>
+            public CType(string Declaration)
             {
+                string[] Parts = Declaration.Split('(', ',', ')');
+                string[] Words = Parts[0].Trim().Split(' ');
+
+                Type = Words[0].ToLower();
+
+                if (Words.Length > 1 || Parts.Length < 3)
+                    return;
+
+                if (Type == "decimal" || Type == "numeric")
+                {
+                    Precision = IntValue(Parts[1].Trim(), 0);
+                    Scale = Parts.Length > 3 ? IntValue(Parts[2].Trim(), 0) : (int?)null;
+                }
+                else if (Type.EndsWith("char") || Type.EndsWith("binary"))
+                    Size = Parts[1].Trim().ToUpper() == "MAX" ? -1 : IntValue(Parts[1].Trim(), 0);
+            }
+
+            public CType(string Type, int? Size, int? Precision, int? Scale)
+            {
+                this.Type = Type.ToLower();
+                this.Size = Size;
+                this.Precision = Precision;
+                this.Scale = Scale;
             }
 
             public string Type { get; private set; }
-            public int Size { get; private set; }
-            public int Precision { get; private set; }
-            public int Scale { get; private set; }
+            public int? Size { get; private set; }
+            public int? Precision { get; private set; }
+            public int? Scale { get; private set; }
+
+            /// <summary>Whether Other has this type; only the parts this one holds are compared.</summary>
+            public bool Matches(CType Other)
+            {
+                return Type == Other.Type && (Size == null || Size == Other.Size) && (Precision == null || Precision == Other.Precision) && (Scale == null || Scale == Other.Scale);
+            }
         }
     }
 }
