@@ -49,7 +49,8 @@ namespace GarveVikTests
         /// <summary>
         /// The BgMax import: the OCR number less its two check digits names the invoice; one payment
         /// settling it is booked in a new journal (order, row, two account rows, invoice paid);
-        /// an already paid invoice, a part payment, an unknown invoice and a withdrawal are reported.
+        /// an already paid invoice, a part payment, an unknown invoice and a withdrawal are reported;
+        /// a second payment in the file for an invoice the first one settles counts as already paid.
         /// </summary>
         [Fact]
         public void ImportBooksPaymentsOnTheCompanysInvoices()
@@ -59,13 +60,13 @@ namespace GarveVikTests
             Database.Invoice(1, 1002, 250m, 250m);
             Database.Invoice(1, 1003, 1000m, 0m);
             string Name = File("1234567", Payment("20", "100175", 1500m, 1), Payment("20", "100275", 250m, 2), Payment("20", "1003 75", 400m, 3),
-                Payment("20", "999975", 100m, 4), Payment("21", "100175", 50m, 5));
+                Payment("20", "999975", 100m, 4), Payment("21", "100175", 50m, 5), Payment("20", "100175", 1500m, 6));
 
             var Operator = Database.Operator();
             Assert.True(Operator.BgMax.Import(false, Name), Operator.ErrorMessage);
 
             Assert.Equal("101", Operator.BgMax.AddedJournals);
-            Assert.Equal("1002", Operator.BgMax.AlreadyPaidInvoices);
+            Assert.Equal("1002,1001", Operator.BgMax.AlreadyPaidInvoices);
             Assert.Equal("3,4,5", Operator.BgMax.NotFoundPayments);
             Assert.Equal(1500m, Paid(1, 1001));
             Assert.Equal(true, Database.Scalar("SELECT tfSlutbetald FROM Faktura WHERE tfFtgID = 1 AND tfFakturaNr = 1001"));

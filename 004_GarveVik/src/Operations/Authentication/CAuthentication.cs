@@ -33,7 +33,10 @@ namespace GarveVik.Operations.Authentication
                 query.ExecuteNonQuery();
             }
             catch
-            { }
+            {
+                // Only a column that is there already lets the failed ALTER pass.
+                new CQuery(Connection, "SELECT tfHashedPassword FROM regAnvandare WHERE 1 = 0").ExecuteNonQuery();
+            }
         }
 
         private String Internal_Hash(String String)

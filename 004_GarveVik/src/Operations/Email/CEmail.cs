@@ -113,10 +113,18 @@ namespace GarveVik.Operations.Email
 
             // If Send throws, the clear below is skipped and the attachments stay queued for the
             // next send.
-            smtpClient.Send(mailMessage);
+            try
+            {
+                smtpClient.Send(mailMessage);
+            }
+            finally
+            {
+                smtpClient.Dispose();
+            }
 
             // Queued attachments belong to one message only; the next send starts with none.
             Attachments.Clear();
+            mailMessage.Dispose();
 
         }
 
@@ -168,9 +176,17 @@ namespace GarveVik.Operations.Email
             }
 
 
-            smtpClient.Send(mailMessage);
+            try
+            {
+                smtpClient.Send(mailMessage);
+            }
+            finally
+            {
+                smtpClient.Dispose();
+            }
 
             Attachments.Clear();
+            mailMessage.Dispose();
 
         }
 

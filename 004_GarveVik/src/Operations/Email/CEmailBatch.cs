@@ -100,6 +100,9 @@ namespace GarveVik.Operations.Email
 
                 }
 
+                // Ends this session, so the next slice opens a session of its own.
+                smtpClient.Dispose();
+
                 LastMessageIndex = MaxMessageIndex;
             }
 

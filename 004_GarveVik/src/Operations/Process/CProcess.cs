@@ -63,6 +63,7 @@ namespace GarveVik.Operations.Process
             // For a process without a main window the handle is zero, and the call then has
             // nothing to bring forward.
             SetForegroundWindow(Process.MainWindowHandle);
+            Process.Dispose();
         }
 
         /// <summary>
@@ -93,6 +94,10 @@ namespace GarveVik.Operations.Process
         {
             System.Diagnostics.Process[] ProcessList = System.Diagnostics.Process.GetProcessesByName(ProcessName);
 
+            // Only the first is handed on; the others are released here.
+            for (int Index = 1; Index < ProcessList.Length; Index++)
+                ProcessList[Index].Dispose();
+
             foreach (System.Diagnostics.Process Process in ProcessList)
                 return Process;
 
@@ -110,7 +115,7 @@ namespace GarveVik.Operations.Process
         {
             try
             {
-                StartProcess(ExecutableFileName, ExecutableArguments);
+                StartProcess(ExecutableFileName, ExecutableArguments)?.Dispose();
                 return true;
             }
             catch (Exception Error)

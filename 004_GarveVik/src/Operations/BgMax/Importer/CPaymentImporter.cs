@@ -44,6 +44,9 @@ namespace GarveVik.Operations.BgMax.Importer
 		private void SplitPayments(GarveVik.Operations.BgMax.Format.CDocument Document, IDbTransaction Transaction, bool IgnoreDuplicateBankGiros)
 		{
 			CBankGiroToCompanyMap bankGiroMap = new CBankGiroToCompanyMap(Transaction, IgnoreDuplicateBankGiros);
+			// Invoices (company, number) that an earlier payment in this document settles; the
+			// database does not show them paid until InsertPayments runs.
+			HashSet<Tuple<int, int>> settledInvoices = new HashSet<Tuple<int, int>>();
 
 			foreach (GarveVik.Operations.BgMax.Format.CChapter chapter in Document.Chapters)
 			{
@@ -90,7 +93,7 @@ namespace GarveVik.Operations.BgMax.Importer
 							{
 								// Already-paid info is keyed by invoice number, so a second
 								// payment on the same invoice replaces the first one's entry.
-								if (IsInvoicePaid(payment, Transaction))
+								if (settledInvoices.Contains(Tuple.Create(company.Id, payment.InvoiceNr)) || IsInvoicePaid(payment, Transaction))
 								{
 									payment.Status = GarveVik.Operations.BgMax.Format.EStatus.Paid;
 
@@ -113,6 +116,7 @@ namespace GarveVik.Operations.BgMax.Importer
 									else
 									{
 										payment.Status = GarveVik.Operations.BgMax.Format.EStatus.Unpaid;
+										settledInvoices.Add(Tuple.Create(company.Id, payment.InvoiceNr));
 									}
 								}
 							}
