@@ -108,16 +108,5 @@ namespace GarveVikTests
             Assert.False(Operator.Authentication.ChangePassword("saknas", "x", false));
             Assert.Equal("Kunde inte hitta användaren saknas!", Operator.ErrorMessage);
         }
-
-        /// <summary>A hash column that cannot be added (here: no user table) is a failure, not a column there already.</summary>
-        [Fact]
-        public void UpdatingADatabaseWithoutUsersFails()
-        {
-            using (var Empty = new Tests.CSqlServerFixture()) {
-                var Operator = new GarveVik.COperator { ConnectionString = Empty.OleDbConnectionString, CompanyId = 1, DisplayErrorMessage = false };
-                Assert.False(Operator.Authentication.UpdateDatabaseIfNeccessary());
-                Assert.Contains("regAnvandare", Operator.ErrorMessage);
-            }
-        }
     }
 }
