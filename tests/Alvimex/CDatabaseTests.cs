@@ -145,6 +145,21 @@ namespace AlvimexTests
 		}
 
 		[Fact]
+		public void Database_DataLinkLineWithAnUnclosedQuoteIsSkippedAtOnce()
+		{
+			var FileName = Path.GetTempFileName();
+			File.WriteAllText(FileName, "[oledb]\r\nProvider=SQLOLEDB.1;Data Source=\"C:\\Program Files\\Microsoft SQL Server\\Data\\Lager\r\n");
+			try
+			{
+				var Database = new CTestDatabase(new CSqlClient(), null) { DataLink = FileName };
+				var Build = System.Threading.Tasks.Task.Run(() => Database.ConnectionString);
+				Assert.True(Build.Wait(TimeSpan.FromSeconds(10)));
+				Assert.Equal("", Build.Result);
+			}
+			finally { File.Delete(FileName); }
+		}
+
+		[Fact]
 		public void Version_LogsEveryStepAndGoesOnAfterAFailure()
 		{
 			Table("Steps").Dispose();

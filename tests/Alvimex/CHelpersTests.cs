@@ -163,5 +163,12 @@ namespace AlvimexTests
 			Assert.Null(Dictionary.TryGetValue("b", (int?)null));
 			Assert.Equal(9, ((IDictionary<string, int>)null).TryGetValue2("a", () => 9));
 		}
+
+		[Fact]
+		public void Extensions_SafeConversionsGiveNullForADecimalOutOfRange()
+		{
+			Assert.Null(40000m.ToSafeInt16());
+			Assert.Null(3000000000m.ToSafeInt32());
+		}
 	}
 }

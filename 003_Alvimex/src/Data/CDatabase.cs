@@ -52,7 +52,7 @@ namespace Alvimex.Data
             var ValuePattern1 = "[^;=\"]*";
             // A quoted value may contain ';' and '=' and doubled quotes, and is kept with its
             // quotes, as in Data Source="a;b".
-            var ValuePattern2 = "\"([^\"]*|\"\")*\"";
+            var ValuePattern2 = "\"([^\"]|\"\")*\"";
             var ValuePattern = "(?<Value>(" + ValuePattern1 + "|" + ValuePattern2 + "))";
             var Pair = "(" + NamePattern + "\\s*=\\s*" + ValuePattern + ")";
             var Pattern = "^" + Pair + "(\\s*;\\s*" + Pair + ")*$";

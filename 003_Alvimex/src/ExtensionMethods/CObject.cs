@@ -65,17 +65,17 @@ namespace Alvimex.ExtensionMethods
             if (Object is DBNull) return null;
 
             //普通整数
-            if (Object is Int32) return (Int16)((Int32)Object);
+            if (Object is Int32) try { return checked((Int16)((Int32)Object)); } catch (OverflowException) { return null; }
             //Int16
             if (Object is Int16) return (Int16)Object;
             //Int64
-            if (Object is Int64) return (Int16)((Int64)Object);
+            if (Object is Int64) try { return checked((Int16)((Int64)Object)); } catch (OverflowException) { return null; }
             //Single
-            if (Object is Single) return (Int16)((Single)Object);
+            if (Object is Single) try { return checked((Int16)((Single)Object)); } catch (OverflowException) { return null; }
             //Doubel
-            if (Object is Double) return (Int16)((Double)Object);
+            if (Object is Double) try { return checked((Int16)((Double)Object)); } catch (OverflowException) { return null; }
             //Decimal
-            if (Object is Decimal) return (Int16)((Decimal)Object);
+            if (Object is Decimal) try { return (Int16)((Decimal)Object); } catch (OverflowException) { return null; }
 
             //无法处理
             return null;
@@ -97,13 +97,13 @@ namespace Alvimex.ExtensionMethods
             //Int16
             if (Object is Int16) return (Int32)((Int16)Object);
             //Int64
-            if (Object is Int64) return (Int32)((Int64)Object);
+            if (Object is Int64) try { return checked((Int32)((Int64)Object)); } catch (OverflowException) { return null; }
             //Single
-            if (Object is Single) return (Int32)((Single)Object);
+            if (Object is Single) try { return checked((Int32)((Single)Object)); } catch (OverflowException) { return null; }
             //Doubel
-            if (Object is Double) return (Int32)((Double)Object);
+            if (Object is Double) try { return checked((Int32)((Double)Object)); } catch (OverflowException) { return null; }
             //Decimal
-            if (Object is Decimal) return (Int32)((Decimal)Object);
+            if (Object is Decimal) try { return (Int32)((Decimal)Object); } catch (OverflowException) { return null; }
 
             //无法处理
             return null;
@@ -127,11 +127,11 @@ namespace Alvimex.ExtensionMethods
             //Int64
             if (Object is Int64) return (Int64)Object;
             //Single
-            if (Object is Single) return (Int64)((Single)Object);
+            if (Object is Single) try { return checked((Int64)((Single)Object)); } catch (OverflowException) { return null; }
             //Doubel
-            if (Object is Double) return (Int64)((Double)Object);
+            if (Object is Double) try { return checked((Int64)((Double)Object)); } catch (OverflowException) { return null; }
             //Decimal
-            if (Object is Decimal) return (Int64)((Decimal)Object);
+            if (Object is Decimal) try { return (Int64)((Decimal)Object); } catch (OverflowException) { return null; }
 
             //无法处理
             return null;
@@ -211,9 +211,9 @@ namespace Alvimex.ExtensionMethods
             //Int64
             if (Object is Int64) return (Decimal)((Int64)Object);
             //Single
-            if (Object is Single) return (Decimal)((Single)Object);
+            if (Object is Single) try { return (Decimal)((Single)Object); } catch (OverflowException) { return null; }
             //Doubel
-            if (Object is Double) return (Decimal)((Double)Object);
+            if (Object is Double) try { return (Decimal)((Double)Object); } catch (OverflowException) { return null; }
             //Decimal
             if (Object is Decimal) return (Decimal)Object;
 
