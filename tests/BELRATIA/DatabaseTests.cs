@@ -425,6 +425,21 @@ namespace BelratiaTests
         }
 
         [Fact]
+        public void SessionOpensWhenBegunAgainAfterAFailedOpen()
+        {
+            var Database = new CDatabaseSql { ConnectionString = "Data Source=127.0.0.1,1;User ID=sa;Password=x;Connect Timeout=2" };
+            Assert.ThrowsAny<Exception>(() => Database.BeginSession());
+            Assert.False(Database.Opened);
+
+            Database.ConnectionString = Server.ConnectionString;
+            Database.BeginSession();
+            Assert.True(Database.Opened);
+            Assert.Equal(2, Convert.ToInt32(Scalar(Database.Connection, "SELECT 1 + 1")));
+            Database.EndSession();
+            Assert.Equal(ConnectionState.Closed, Database.Connection.State);
+        }
+
+        [Fact]
         public void DataLinkFileGivesStringsThatOpenTheDatabase()
         {
             string Udl = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".udl");
@@ -500,6 +515,15 @@ namespace BelratiaTests
                 + " WHERE " + new CAnd(S.DateGreaterThanOrEqual("tfWhen", new DateTime(2020, 3, 15)), new COr("tfMoney > 15", "tfMoney < 0")));
             using (Query.Connection)
                 Assert.Equal(32m, Convert.ToDecimal(Query.ExecuteScalar()));
+
+            var Count = new CQueryString(S, Database.Connection, "SELECT COUNT(*) FROM " + Table + " WHERE tfMoney > " + Marker);
+            Count.AddParameter("@p", 15);
+            Count.Connection.ConnectionString = Database.ConnectionString;
+            using (Count.Connection)
+            {
+                Count.Connection.Open();
+                Assert.Equal(2, Convert.ToInt32(Count.ExecuteScalar()));
+            }
         }
 
         [Fact]

@@ -23,6 +23,15 @@ namespace BelratiaTests
         }
 
         /// <summary>
+        /// Raises BeginPrint the way a print controller does before the first page of each run.
+        /// </summary>
+        static void BeginPrint(CRowDocument Document)
+        {
+            typeof(PrintDocument).GetMethod("OnBeginPrint", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Document.PrintDocument, new object[] { new PrintEventArgs() });
+        }
+
+        /// <summary>
         /// Raises PrintPage the way a print controller does, on a bitmap; true if more pages follow.
         /// </summary>
         static bool PrintPage(CRowDocument Document, Graphics Graphics)
@@ -47,6 +56,7 @@ namespace BelratiaTests
             using (var Bitmap = new Bitmap(600, 400))
             using (var Graphics = System.Drawing.Graphics.FromImage(Bitmap))
             {
+                BeginPrint(Document);
                 // 100 + 80 + 40 = 220 fits, + 80 = 300 reaches the margin bottom exactly.
                 Assert.True(PrintPage(Document, Graphics));
                 Assert.Equal(new[] { 100, 220 }, Offsets);
@@ -56,6 +66,44 @@ namespace BelratiaTests
                 Assert.True(Document.Offset > 100);
                 Assert.Null(Document.Graphics);
             }
+        }
+
+        [Fact]
+        public void ARowTallerThanTheMarginsPrintsAloneOnItsPage()
+        {
+            var Offsets = new List<int>();
+            var Document = new CRowDocument();
+            Document.AddRow(new CProbeRow(80, Offsets));
+            Document.AddRow(new CProbeRow(250, Offsets));
+            Document.AddRow(new CProbeRow(80, Offsets));
+
+            using (var Bitmap = new Bitmap(600, 400))
+            using (var Graphics = System.Drawing.Graphics.FromImage(Bitmap))
+            {
+                BeginPrint(Document);
+                Assert.True(PrintPage(Document, Graphics));
+                Assert.True(PrintPage(Document, Graphics));
+                Assert.False(PrintPage(Document, Graphics));
+                Assert.Equal(new[] { 100, 100, 100 }, Offsets);
+            }
+        }
+
+        [Fact]
+        public void PrintingAfterAPreviewPrintsTheRowsAgain()
+        {
+            var Offsets = new List<int>();
+            var Document = new CRowDocument();
+            Document.AddRow(new CProbeRow(80, Offsets));
+            Document.AddRow(new CProbeRow(80, Offsets));
+
+            using (var Bitmap = new Bitmap(600, 400))
+            using (var Graphics = System.Drawing.Graphics.FromImage(Bitmap))
+                for (int Run = 0; Run < 2; Run++)
+                {
+                    BeginPrint(Document);
+                    Assert.False(PrintPage(Document, Graphics));
+                }
+            Assert.Equal(new[] { 100, 180, 100, 180 }, Offsets);
         }
     }
 }

@@ -39,6 +39,11 @@ namespace BelratiaTests
             protected override void SaveSetting(string Name, string Value) { Store[Name] = Value; }
         }
 
+        class CDaySettings : CTestSettings
+        {
+            [CSetting] public DayOfWeek Day = DayOfWeek.Friday;
+        }
+
         [Fact]
         public void SaveWritesInvariantTextAndLoadReadsItBack()
         {
@@ -63,7 +68,7 @@ namespace BelratiaTests
         }
 
         [Fact]
-        public void LoadTakesCommaDecimalsKeepsMissingAndZeroesCorruptValues()
+        public void LoadTakesCommaDecimalsAndKeepsMissingAndCorruptValues()
         {
             var Settings = new CTestSettings();
             Settings.Store["Ratio"] = "1,5";
@@ -74,10 +79,20 @@ namespace BelratiaTests
 
             Assert.Equal(1.5, Settings.RatioField);
             Assert.Equal(2.75m, Settings.Money);
-            Assert.Equal(0, Settings.Count);
+            Assert.Equal(7, Settings.Count);
             Assert.True(Settings.Enabled);
             Assert.Equal(3, Settings.Optional);
             Assert.Equal(Color.Red.ToArgb(), Settings.Colour.ToArgb());
+        }
+
+        [Fact]
+        public void SaveFailsForATypeWithoutConverterAndKeepsTheStoredValue()
+        {
+            var Settings = new CDaySettings();
+            Settings.Store["Day"] = "Monday";
+
+            Assert.Throws<Exception>(() => Settings.Save());
+            Assert.Equal("Monday", Settings.Store["Day"]);
         }
 
         [Fact]

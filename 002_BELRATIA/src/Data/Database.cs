@@ -56,6 +56,7 @@ namespace BELRATIA.Data
     /// </summary>
     public virtual void Recreate(IDbConnection NewConnection)
     {
+      Close();
       if (InternalConnection != null) InternalConnection.Dispose();
 
       InternalConnection = NewConnection;
@@ -71,9 +72,9 @@ namespace BELRATIA.Data
       {
         BuildConnectionString();
 
+        InternalConnection.ConnectionString = ConnectionString;
+        InternalConnection.Open();
         OpenConnection = InternalConnection;
-        OpenConnection.ConnectionString = ConnectionString;
-        OpenConnection.Open();
         InternalOpened = true;
       }
     }
@@ -94,14 +95,14 @@ namespace BELRATIA.Data
     /// </summary>
     public virtual void BeginSession()
     {
-      ReferenceCounter += 1;
+      if (ReferenceCounter == 0) Open();
 
-      if (ReferenceCounter == 1) Open();
+      ReferenceCounter += 1;
     }
 
     /// <summary>
     /// An EndSession without a matching BeginSession drives the count below zero, and later
-    /// sessions then never reach 1 to open.
+    /// sessions then never start from 0 to open.
     /// </summary>
     public virtual void EndSession()
     {

@@ -81,10 +81,12 @@ namespace BELRATIA.Printer
 
 		public void PrintPreview()
 		{
-			PrintPreviewDialog PrintPreviewDialog = new PrintPreviewDialog();
-			InternalPrintDocument.DocumentName = InternalName;
-			PrintPreviewDialog.Document = InternalPrintDocument;
-			PrintPreviewDialog.ShowDialog();
+			using(PrintPreviewDialog PrintPreviewDialog = new PrintPreviewDialog())
+			{
+				InternalPrintDocument.DocumentName = InternalName;
+				PrintPreviewDialog.Document = InternalPrintDocument;
+				PrintPreviewDialog.ShowDialog();
+			}
 		}
 
 		/// <summary>

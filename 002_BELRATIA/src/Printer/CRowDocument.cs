@@ -42,7 +42,8 @@ namespace BELRATIA.Printer
 
 		public override void OnBeginPrint(PrintEventArgs EventArgument)
 		{
-			// Nothing to handle.
+			// Each run (a preview, a print) starts again from the first row.
+			NextRow = RowList.First;
 		}
 
 		/// <summary>
@@ -71,23 +72,25 @@ namespace BELRATIA.Printer
 			InternalOffset = PageEventArgument.MarginBounds.Top;
 			IRow Row;
 			int Offset;
-			while(RowList.Count>0)
+			while(NextRow!=null)
 			{
-				Row = RowList.First.Value;
+				Row = NextRow.Value;
 				Offset = InternalOffset + Row.MeasureHeight(this);
-				if(Offset>PageEventArgument.MarginBounds.Bottom)
+				// A row taller than the margins is printed alone on its page instead of waiting for a page it never fits.
+				if(Offset>PageEventArgument.MarginBounds.Bottom && InternalOffset>PageEventArgument.MarginBounds.Top)
 				{
 					EventArgument.HasMorePages = true;
 					break;
 				}
 				Row.Print(this);
-				RowList.RemoveFirst();
+				NextRow = NextRow.Next;
 				InternalOffset = Offset;
 			}
 		}
 
 		private int InternalOffset;
 		private LinkedList<IRow> RowList;
+		private LinkedListNode<IRow> NextRow;
 
 		/// <summary>
 		/// Gets the current row top offset to be printed at.

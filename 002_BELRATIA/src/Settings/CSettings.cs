@@ -57,8 +57,7 @@ namespace BELRATIA.Settings
 			StringToValueMap = new Dictionary<Type, Func<string, object>>();
 
 			// Every member type used as a setting must be registered here; an unregistered type
-			// makes the dictionary lookup throw, which ValueToString and StringToValue swallow, so
-			// the setting saves as "" and loads as null.
+			// makes the dictionary lookup in ValueToString throw, so Save and Load fail with it.
 			RegisterType(typeof(String), (Value) => Value.ToString(),
 										 (String) => String);
 
@@ -68,7 +67,7 @@ namespace BELRATIA.Settings
 										  (String) => (String.ToLower() == "true"));
 
 			// Nullable types store null as the empty string and read the empty string back as
-			// null; the non-nullable parsers would throw on "" and leave the member null.
+			// null; the non-nullable parsers would throw on "" and keep the member's current value.
 			RegisterType(typeof(bool?), (Value) => (((bool?)Value) == null ? "" : ((bool?)Value).Value ? "true" : "false"),
 										(String) => string.IsNullOrEmpty(String) ? (bool?)null : (String.ToLower() == "true"));
 
@@ -186,10 +185,8 @@ namespace BELRATIA.Settings
 				object Object = FieldInfo.GetValue(this);
 				string DefaultValue = ValueToString(Object, Type);
 				string String = LoadSetting(Name, DefaultValue);
-				// A stored value that fails to parse becomes null; SetValue with null on a
-				// value-type field stores that type's default value, e.g. 0 for an Int32 or false
-				// for a bool.
-				object Value = StringToValue(String, Type);
+				// A stored value that fails to parse leaves the member's current value.
+				object Value = StringToValue(String, Type, Object);
 				FieldInfo.SetValue(this, Value);
 			};
 			Action<PropertyInfo, CSettingAttribute> PropertyAction = (PropertyInfo, Setting) =>
@@ -202,9 +199,8 @@ namespace BELRATIA.Settings
 				object Object = PropertyInfo.GetValue(this, null);
 				string DefaultValue = ValueToString(Object, Type);
 				string String = LoadSetting(Name, DefaultValue);
-				// As with fields, an unparseable string becomes null; for a value-type property
-				// SetValue with null may throw rather than assign a default.
-				object Value = StringToValue(String, Type);
+				// As with fields, an unparseable string leaves the property's current value.
+				object Value = StringToValue(String, Type, Object);
 				PropertyInfo.SetValue(this, Value, null);
 			};
 			
@@ -284,7 +280,7 @@ namespace BELRATIA.Settings
 		/// </summary>
 		/// <param name="Value">The value to convert to a string.</param>
 		/// <param name="Type">The type of the value being converted.</param>
-		/// <returns>If the conversion succeeds, the string representation of the value, else the empty string.</returns>
+		/// <returns>The string representation of the value; a failed conversion throws, so nothing is saved in its place.</returns>
 		private string ValueToString(object Value, System.Type Type)
 		{
 			try
@@ -298,9 +294,9 @@ namespace BELRATIA.Settings
 
 				return ValueToStringMap[Type](Value);
 			}
-			catch
+			catch (Exception Error)
 			{
-				return "";
+				throw new Exception("Unable to convert setting of type \"" + Type + "\" into text!", Error);
 			}
 		}
 		/// <summary>
@@ -308,8 +304,9 @@ namespace BELRATIA.Settings
 		/// </summary>
 		/// <param name="String">The string to convert to an object.</param>
 		/// <param name="Type">The type of the value that will be returned.</param>
-		/// <returns>If the conversion succeeds, the object representation of the string, else the null is returned.</returns>
-		private object StringToValue(string String, Type Type)
+		/// <param name="CurrentValue">The value returned when the conversion fails.</param>
+		/// <returns>If the conversion succeeds, the object representation of the string, else CurrentValue.</returns>
+		private object StringToValue(string String, Type Type, object CurrentValue)
 		{
 			try
 			{
@@ -324,7 +321,7 @@ namespace BELRATIA.Settings
 			}
 			catch
 			{
-				return null;
+				return CurrentValue;
 			}
 		}
 	}

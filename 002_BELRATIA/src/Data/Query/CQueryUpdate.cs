@@ -30,12 +30,11 @@ namespace BELRATIA.Data.Query
         }
 
         /// <summary>
-        /// Unlike the select builder, an empty condition string is still appended, which can leave
-        /// a dangling " AND ".
+        /// As in the select builder, a condition whose text is empty adds nothing.
         /// </summary>
         public void AddCondition(Object Condition)
         {
-            if (this.ConditionString != "")
+            if (this.ConditionString != "" && Condition.ToString() != "")
             {
                 this.ConditionString += " AND ";
             }

@@ -283,12 +283,12 @@ namespace BELRATIA.Data.Query
     }
 
     /// <summary>
-    /// Every added condition is joined with AND; a null argument throws. With no conditions the
-    /// statement has no WHERE and deletes every row.
+    /// Every added condition is joined with AND and one whose text is empty adds nothing; a null
+    /// argument throws. With no conditions the statement has no WHERE and deletes every row.
     /// </summary>
     public void AddCondition(object Condition)
     {
-      if (ConditionString != "") ConditionString += " AND ";
+      if (ConditionString != "" && Condition.ToString() != "") ConditionString += " AND ";
 
       ConditionString += Condition.ToString();
     }

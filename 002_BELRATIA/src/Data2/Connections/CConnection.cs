@@ -12,7 +12,7 @@ namespace BELRATIA.Data2.Connections
 
         }
         
-        protected abstract IDbConnection CreateNewConnection();
+        protected internal abstract IDbConnection CreateNewConnection();
 
         /// <summary>
         /// Returns an already open connection; the caller owns it and must dispose it.
@@ -20,8 +20,16 @@ namespace BELRATIA.Data2.Connections
         public IDbConnection CreateConnection(string ConnectionString)
         {
             IDbConnection Connection = CreateNewConnection();
-            Connection.ConnectionString = ConnectionString;
-            Connection.Open();
+            try
+            {
+                Connection.ConnectionString = ConnectionString;
+                Connection.Open();
+            }
+            catch
+            {
+                Connection.Dispose();
+                throw;
+            }
             return Connection;
         }
 

@@ -13,7 +13,7 @@ namespace BELRATIA.Data2.Connections
 
         }
 
-        protected override IDbConnection CreateNewConnection()
+        protected internal override IDbConnection CreateNewConnection()
         {
             return new System.Data.SqlClient.SqlConnection();
         }

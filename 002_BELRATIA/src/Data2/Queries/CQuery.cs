@@ -61,9 +61,14 @@ namespace BELRATIA.Data2.Queries
             this._Syntax = Syntax;
         }
 
+        /// <summary>
+        /// A CConnection holds no connection string, so the connection comes unopened from it: set
+        /// Connection.ConnectionString and open it before executing; the caller disposes it.
+        /// </summary>
         protected CQuery(CSyntax Syntax, CConnection Connection)
         {
             this._Syntax = Syntax;
+            this._Connection = (Connection == null) ? null : Connection.CreateNewConnection();
             this._Command = (_Connection == null) ? null : _Connection.CreateCommand();
         }
 

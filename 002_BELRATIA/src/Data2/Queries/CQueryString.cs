@@ -38,7 +38,8 @@ namespace BELRATIA.Data2.Queries
         }
 
         /// <summary>
-        /// The CConnection argument is not used to open anything, so Command ends up null.
+        /// The connection comes unopened from the CConnection; open it through Connection before
+        /// executing.
         /// </summary>
         public CQueryString(CSyntax Syntax, CConnection Connection, string QueryString)
             : base(Syntax, Connection)
