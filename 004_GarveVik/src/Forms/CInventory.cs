@@ -265,11 +265,14 @@ namespace GarveVik.Forms
 		{
 			ListBoxArticles.Items.Clear();
 
+			// An empty filter takes every article; otherwise the number, name or bar code holds it.
+			string Filter = TextBoxFilter.Text.Trim();
 			var Query = from Article in DataContext.Articles
 									where !Article.tfInaktiverad &&
 												 Article.tfFtgID == Olf.CompanyId &&
 												 Article.tfArtTyp != 4 &&
-												 !AddedArticleIds.ToList().Contains(Article.tfID)
+												 !AddedArticleIds.ToList().Contains(Article.tfID) &&
+												 (Filter == "" || Article.tfID.Contains(Filter) || Article.tfBenamning.Contains(Filter) || Article.tfStreckKod.Contains(Filter))
 									select new
 									{
 										Article.tfID,
@@ -332,6 +335,9 @@ namespace GarveVik.Forms
   		{
   			return;
   		}
+
+			// Remembered so that the next search leaves the taken article out.
+			AddedArticleIds.Add(SelectedArticle.Id);
 
   		ListBoxArticles.Items.RemoveAt(SelectedIndex);
 
