@@ -109,10 +109,10 @@ namespace GarveVik.Common
 		private int ColumnIndex(string ColumnReference)
 		{
 			ColumnReference = Expression.Replace(ColumnReference, "");
-			// Only one letter is supported: "A" gives 0 and "Z" gives 25. Any reference with two
-			// or more letters maps to 'Z', which is 25, and an empty reference maps to 0.
-			char Index = (ColumnReference.Length > 1) ? 'Z' : (ColumnReference.Length > 0) ? ColumnReference[0] : 'A';
-			return Index - 65;
+			// The letters count in base 26: "A" gives 0, "Z" 25, "AA" 26 and "AZ" 51. An empty
+			// reference maps to 0.
+			int Index = ColumnReference.Aggregate(0, (Number, Letter) => Number * 26 + Letter - 64);
+			return Math.Max(Index - 1, 0);
 		}
 
 		# endregion

@@ -69,11 +69,13 @@ namespace GarveVik.Forms
 
         void OnButtonAccountClick()
         {
-            CAccounts Accounts = new CAccounts();
-            if (Accounts.ShowDialog(this.Operator, this.ConnectionString) != System.Windows.Forms.DialogResult.OK)
-                return;
+            using (CAccounts Accounts = new CAccounts())
+            {
+                if (Accounts.ShowDialog(this.Operator, this.ConnectionString) != System.Windows.Forms.DialogResult.OK)
+                    return;
 
-            TextBoxAccount.Text = Accounts.SelectedAccountNr.ToString();
+                TextBoxAccount.Text = Accounts.SelectedAccountNr.ToString();
+            }
         }
 
         void OnButtonAddClick()

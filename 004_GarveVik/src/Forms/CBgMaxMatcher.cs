@@ -122,12 +122,16 @@ namespace GarveVik.Forms
 
         void OnButtonAccountClick()
         {
-            GarveVik.Forms.CAccounts Accounts = new CAccounts();
-            if (Accounts.ShowDialog(this.Operator, this.ConnectionString) != System.Windows.Forms.DialogResult.OK)
-                return;
+            int AccountNr;
+            string AccountName;
+            using (GarveVik.Forms.CAccounts Accounts = new CAccounts())
+            {
+                if (Accounts.ShowDialog(this.Operator, this.ConnectionString) != System.Windows.Forms.DialogResult.OK)
+                    return;
 
-            int AccountNr = Accounts.SelectedAccountNr;
-            string AccountName = Accounts.SelectedAccountName;
+                AccountNr = Accounts.SelectedAccountNr;
+                AccountName = Accounts.SelectedAccountName;
+            }
 
             // An account already listed is selected, not added a second time.
             for (int i = 0; i < ComboBoxAccount.Items.Count; ++i)
@@ -328,14 +332,16 @@ namespace GarveVik.Forms
             if (Invoice == null)
                 return;
 
-            CBgMaxInvoice BgMaxInvoice = new CBgMaxInvoice();
-            CAccount Account = SelectedAccount;
-            // Without a selected account, -1 and "" are passed on.
-            BgMaxInvoice.AccountNr = (Account != null ? Account.Nr : -1);
-            BgMaxInvoice.AccountName = (Account != null ? Account.Name : "");
+            using (CBgMaxInvoice BgMaxInvoice = new CBgMaxInvoice())
+            {
+                CAccount Account = SelectedAccount;
+                // Without a selected account, -1 and "" are passed on.
+                BgMaxInvoice.AccountNr = (Account != null ? Account.Nr : -1);
+                BgMaxInvoice.AccountName = (Account != null ? Account.Name : "");
 
-            if (BgMaxInvoice.ShowDialog(Invoice, Operator, ConnectionString) != DialogResult.OK)
-                return;
+                if (BgMaxInvoice.ShowDialog(Invoice, Operator, ConnectionString) != DialogResult.OK)
+                    return;
+            }
 
             // Setting DenyReset makes the next checked event keep the payments just entered in the
             // dialog instead of resetting the invoice. Toggling off then on re-fires ItemChecked,

@@ -603,8 +603,9 @@ namespace GarveVik.Forms
 				// same 0.1 for a blank price.
 				decimal? Price = NewPrice.HasValue ? Math.Max(NewPrice.Value, 0.1M) : NewPrice;
 				string Reason = GetString(GetTextBoxCell(Row, EIndex.Note).Value) ?? "";
-				// Rows whose amount and price equal the loaded values are not sent.
-				if (Amount == Article.Amount && Price == Article.Price)
+				// Rows whose amount and price equal the loaded values are not sent; a blank price
+				// keeps the loaded one.
+				if (Amount == Article.Amount && (Price ?? Article.Price) == Article.Price)
 					continue;
 				ArticleUpdates.Add(new CArticleUpdate(Article, Amount, Price, Reason));
 			}

@@ -22,14 +22,16 @@ namespace GarveVik.Operations.Common
 
 		private bool ShowWebCamDialog(int RefreshPeriod, int ImageWidth, int ImageHeight, int ImageQuality, string ImageSavePath, string ConnectionString, string QueryString, ref int Id)
 		{
-			var dialog = new CWebCam(Operator, RefreshPeriod, ImageWidth, ImageHeight, ImageQuality, ImageSavePath, ConnectionString, QueryString);
-			if (dialog.ShowDialog() != DialogResult.OK)
-				return false;
+			using (var dialog = new CWebCam(Operator, RefreshPeriod, ImageWidth, ImageHeight, ImageQuality, ImageSavePath, ConnectionString, QueryString))
+			{
+				if (dialog.ShowDialog() != DialogResult.OK)
+					return false;
 
-			// Id is written only after an OK result, so a cancelled dialog leaves the caller's
-			// value as it was.
-			Id = dialog.ResultId;
-			return true;
+				// Id is written only after an OK result, so a cancelled dialog leaves the caller's
+				// value as it was.
+				Id = dialog.ResultId;
+				return true;
+			}
 		}
 
 		private ImageCodecInfo GetEncoder(ImageFormat Format)

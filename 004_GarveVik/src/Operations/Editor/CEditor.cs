@@ -23,14 +23,16 @@ namespace GarveVik.Operations.Editor
 		/// </summary>
 		public string ShowDialog(string Title, string Contents, ref bool Cancelled)
 		{
-			var dialog = new GarveVik.Forms.CEditor(Title ?? "", Contents ?? "");
-			if (dialog.ShowDialog() != DialogResult.OK)
+			using (var dialog = new GarveVik.Forms.CEditor(Title ?? "", Contents ?? ""))
 			{
-				Cancelled = true;
-				return "";
-			}
+				if (dialog.ShowDialog() != DialogResult.OK)
+				{
+					Cancelled = true;
+					return "";
+				}
 
-			return dialog.Contents ?? "";
+				return dialog.Contents ?? "";
+			}
 		}
 
 		#endregion

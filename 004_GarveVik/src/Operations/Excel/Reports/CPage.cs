@@ -160,9 +160,10 @@ namespace GarveVik.Operations.Excel.Reports
                 if (_DisplayFilter)
                 {
                     // A non-negative offset counts from the sheet top or left; a negative one
-                    // counts from the end of the data. With offset -2, RowOffset 0 and 10 rows the
-                    // row is 1 + 0 + 10 + 2 = 13, which is two rows past the last data row, 11.
-                    var RowOffset_ = 1 + (_FilterRowOffset >= 0 ? _FilterRowOffset : RowOffset + dataRowCount - _FilterRowOffset);
+                    // counts from the end of the data. With offset -2, RowOffset 0, no sum row and
+                    // 10 rows the row is 1 + 0 + 0 + 10 + 2 = 13, which is two rows past the last
+                    // data row, 11.
+                    var RowOffset_ = 1 + (_FilterRowOffset >= 0 ? _FilterRowOffset : RowOffset + SumRow + dataRowCount - _FilterRowOffset);
                     // With ColumnOffset 0, 9 columns and offset -2 the column is 1 + 0 + 9 + 2 - 1
                     // = 11, two columns past the last data column, 9.
                     var ColumnOffset_ = 1 + (_FilterColumnOffset >= 0 ? _FilterColumnOffset : ColumnOffset + dataColumnCount - _FilterColumnOffset - 1);

@@ -30,6 +30,7 @@ namespace GarveVik.Operations.Excel.Reports
             Microsoft.Office.Interop.Excel2000.Application app = null;
             Workbook wb = null;
             Worksheet ws = null;
+            bool Built = false;
 
             try
             {
@@ -114,14 +115,15 @@ namespace GarveVik.Operations.Excel.Reports
                     FocusSheet.Select(Type.Missing);
                 }
 
+                Built = true;
             }
             finally
             {
                 if (wb != null)
                 {
-                    // Saves to FileName and closes even when building failed, so a partial
-                    // workbook may be written.
-                    wb.Close(true, FileName, Type.Missing);
+                    // Saves to FileName only when every page was built; a failed build closes
+                    // without saving, so no partial workbook is written.
+                    wb.Close(Built, FileName, Type.Missing);
                 }
 
             }
