@@ -212,10 +212,9 @@ namespace GarveVik.Operations.BgMax
                 ReportForm.AddLine("Följande betalningsjournaler skapades:", Color.DarkGreen, true);
                 ReportForm.AddLine();
 
-                foreach (int AddedJournal in PaymentImporter.AddedJournals)
+                foreach (CPaymentImporter.CAddedJournalInfo Info in PaymentImporter.AddedJournalInfo)
                 {
-                    CPaymentImporter.CAddedJournalInfo Info = PaymentImporter.AddedJournalInfo[AddedJournal];
-                    ReportForm.AddLine("Betalningsjournal #" + AddedJournal + " (" + BuildSum(Info.Sum) + ")", Color.DarkGreen, false);
+                    ReportForm.AddLine("Betalningsjournal #" + Info.Nr + " (" + BuildSum(Info.Sum) + ")", Color.DarkGreen, false);
                     // Journal sums are added without a sign check, so their sign is whatever the
                     // importer stored.
                     SubTotal += Info.Sum;

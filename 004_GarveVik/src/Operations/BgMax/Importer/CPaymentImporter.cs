@@ -18,7 +18,7 @@ namespace GarveVik.Operations.BgMax.Importer
 		private HashSet<int> _AlreadyPaidInvoices = null;
 		private HashSet<long> _NotFoundPayments = null;
 
-		private Dictionary<int, CAddedJournalInfo> _AddedJournalInfo = null;
+		private List<CAddedJournalInfo> _AddedJournalInfo = null;
 		private Dictionary<int, CAlreadyPaidInvoiceInfo> _AlreadyPaidInvoiceInfo = null;
 		private Dictionary<long, CNotFoundPaymentInfo> _NotFoundPaymentInfo = null;
 
@@ -28,7 +28,7 @@ namespace GarveVik.Operations.BgMax.Importer
 			this._AlreadyPaidInvoices = new HashSet<int>();
 			this._NotFoundPayments = new HashSet<long>();
 
-			this._AddedJournalInfo = new Dictionary<int, CAddedJournalInfo>();
+			this._AddedJournalInfo = new List<CAddedJournalInfo>();
 			this._AlreadyPaidInvoiceInfo = new Dictionary<int, CAlreadyPaidInvoiceInfo>();
 			this._NotFoundPaymentInfo = new Dictionary<long, CNotFoundPaymentInfo>();
 		}
@@ -235,7 +235,7 @@ namespace GarveVik.Operations.BgMax.Importer
 					}
 
 					this._AddedJournals.Add(journalNr);
-					this._AddedJournalInfo[journalNr] = info;
+					this._AddedJournalInfo.Add(info);
 				}
 			}
 		}
@@ -348,7 +348,7 @@ namespace GarveVik.Operations.BgMax.Importer
 			}
 		}
 
-		public Dictionary<int, CAddedJournalInfo> AddedJournalInfo
+		public List<CAddedJournalInfo> AddedJournalInfo
 		{
 			get
 			{

@@ -66,9 +66,8 @@ namespace GarveVik.Operations.BgMax.Reports
                     AddRow(new CRowSpace(10));
                     AddRow(new CRowText(new SText("JournalNr", 0, HeaderFont), new SText("Summa", 0.40, HeaderFont, true), new SText("Summa (BgMax)", 0.7, HeaderFont, true)));
 
-                    foreach (Int32 Nr in PaymentImporter.AddedJournals)
+                    foreach (CPaymentImporter.CAddedJournalInfo Info in PaymentImporter.AddedJournalInfo)
                     {
-                        CPaymentImporter.CAddedJournalInfo Info = PaymentImporter.AddedJournalInfo[Nr];
 
                         AddRow(new CRowText(new SText(Info.Nr.ToString(), 0, BodyFont), new SText(BuildSum(Info.Sum), 0.4, BodyFont, true), new SText(BuildSum(Info.Chapter.DepositSum), 0.7, BodyFont, true)));
 
