@@ -68,7 +68,6 @@ namespace GarveVik.Operations.BgMax.Reports
 
                     foreach (CPaymentImporter.CAddedJournalInfo Info in PaymentImporter.AddedJournalInfo)
                     {
-
                         AddRow(new CRowText(new SText(Info.Nr.ToString(), 0, BodyFont), new SText(BuildSum(Info.Sum), 0.4, BodyFont, true), new SText(BuildSum(Info.Chapter.DepositSum), 0.7, BodyFont, true)));
 
                         TotalSum += Info.Sum;
