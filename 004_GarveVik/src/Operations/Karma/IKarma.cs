@@ -3,9 +3,17 @@ using System.Runtime.InteropServices;
 namespace GarveVik.Operations.Karma
 {
     /// <summary>
-    /// One half of the interface; the members and the COM attribute are in the .2 half.
+    /// COM clients bind to this interface's member order, so add members only at the end.
     /// </summary>
-    public partial interface IKarma
+    [ComVisible(true)]
+    public interface IKarma
     {
+        bool UpdateCustomerAgreement(int CustomerId, bool IgnoreInvalidCustomers);
+    }
+
+    internal enum EDealStatus
+    {
+        Active = 0,
+        Finished = 1
     }
 }
