@@ -60,11 +60,11 @@ namespace Alvimex.Data
             var SB = new StringBuilder();
             foreach(var Line in String.Split(new[] { "\n" }, StringSplitOptions.None))
             {
-                var Sting = Line.Trim();
+                var TrimmedLine = Line.Trim();
                 // Section headers and comment lines of a data link file are skipped; lines that do
                 // not match the whole pattern are ignored, not reported.
-                if(Sting.StartsWith("[") || Sting.StartsWith(";")) continue;
-                var LineMatch = LineRegex.Match(Sting); 
+                if(TrimmedLine.StartsWith("[") || TrimmedLine.StartsWith(";")) continue;
+                var LineMatch = LineRegex.Match(TrimmedLine); 
                 if(!LineMatch.Success) continue;
                 var TheNameGroup = LineMatch.Groups["Name"]; 
                 if(TheNameGroup == null) continue;
