@@ -39,12 +39,12 @@ public class CArgumentCollection : IEnumerable<KeyValuePair<string, string>>
 
 	IEnumerator IEnumerable.GetEnumerator()
 	{
-		return (IEnumerator) ArgumentMap.GetEnumerator();
+		return ArgumentMap.GetEnumerator();
 	}
 
 	public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
 	{
-		return (IEnumerator<KeyValuePair<string, string>>) ArgumentMap.GetEnumerator();
+		return ArgumentMap.GetEnumerator();
 	}
 
 	private Dictionary<string, string> ArgumentMap;

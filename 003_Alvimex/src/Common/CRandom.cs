@@ -60,7 +60,7 @@ public abstract class CRandom
 			return UpperBound;
 
 		// The modulo gives a slight bias toward low values when the range does not divide 2^63.
-		return ((Int64) Random.Next() << 32 | (Int64) (UInt32) Random.Next()) % (UpperBound - LowerBound) + LowerBound;
+		return ((Int64) Random.Next() << 32 | (UInt32) Random.Next()) % (UpperBound - LowerBound) + LowerBound;
 	}
 
 	public float Single()

@@ -55,7 +55,7 @@ namespace Alvimex.Data {
     /// </summary>
     protected override void DisposeManagedResources() {
       if (this.Transaction != null) {
-        this.EndTransaction((IDbTransaction)this.Transaction);
+        this.EndTransaction(this.Transaction);
         this.Transaction = null;
       }
       if (this.Connection != null) {
