@@ -252,12 +252,12 @@ namespace Alvimex.Data
         {
             // Integer division drops the trailing odd item from the pairs; the check below then
             // uses it as the ELSE branch. With no arguments at all, the result is "CASE END".
-            int lLength = (ConditionsAndValues.Length / 2);
+            int lPairCount = (ConditionsAndValues.Length / 2);
             StringBuilder lBuilder = new StringBuilder();
             // A null or empty expression produces a searched CASE, where each WHEN item must be a
             // full condition. Otherwise each item is compared with the expression.
             lBuilder.Append(string.Format(!string.IsNullOrEmpty(Expression) ? "CASE {0}" : "CASE", Expression));
-            for (int i = 0; i < lLength; i++)
+            for (int i = 0; i < lPairCount; i++)
             {
                 string lCondition = ConditionsAndValues[(i * 2) + 0];
                 string lValue = ConditionsAndValues[(i * 2) + 1];
