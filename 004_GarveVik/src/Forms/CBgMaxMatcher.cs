@@ -777,7 +777,7 @@ namespace GarveVik.Forms
             var DefaultInAccount = (
                 from Account in DataContext.Accounts
                 join AccountPlan in DataContext.AccountPlans on new { CompanyId = Account.tfFtgID, AccountNr = Account.tfKontoNr } equals new { CompanyId = AccountPlan.tfFtgID, AccountNr = AccountPlan.tfKontoNr }
-                where Account.tfFtgID == this.Operator.CompanyId && Account.tfStatus == 17
+                where Account.tfFtgID == this.Operator.CompanyId && Account.tfStatus == CConstants.SpecialAccountIn
                 select new
                 {
                     tfKontoNr = Account.tfKontoNr,
@@ -795,7 +795,7 @@ namespace GarveVik.Forms
             var DefaultOutAccount = (
                 from Account in DataContext.Accounts
                 join AccountPlan in DataContext.AccountPlans on new { CompanyId = Account.tfFtgID, AccountNr = Account.tfKontoNr } equals new { CompanyId = AccountPlan.tfFtgID, AccountNr = AccountPlan.tfKontoNr }
-                where Account.tfFtgID == this.Operator.CompanyId && Account.tfStatus == 7
+                where Account.tfFtgID == this.Operator.CompanyId && Account.tfStatus == CConstants.SpecialAccountOut
                 select new
                 {
                     tfKontoNr = Account.tfKontoNr,

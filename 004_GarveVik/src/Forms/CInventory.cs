@@ -270,7 +270,7 @@ namespace GarveVik.Forms
 			var Query = from Article in DataContext.Articles
 									where !Article.tfInaktiverad &&
 												 Article.tfFtgID == Olf.CompanyId &&
-												 Article.tfArtTyp != 4 &&
+												 Article.tfArtTyp != (byte) EArticleType.FreightArticle &&
 												 !AddedArticleIds.ToList().Contains(Article.tfID) &&
 												 (Filter == "" || Article.tfID.Contains(Filter) || Article.tfBenamning.Contains(Filter) || Article.tfStreckKod.Contains(Filter))
 									select new
