@@ -289,9 +289,9 @@ namespace GarveVik.Forms
 
             for (int i = 0; i < ComboBoxAccount.Items.Count; ++i)
             {
-                CAccount Account2 = ComboBoxAccount.Items[i] as CAccount;
+                CAccount ListedAccount = ComboBoxAccount.Items[i] as CAccount;
 
-                if (Account2.Nr == AccountNr)
+                if (ListedAccount.Nr == AccountNr)
                 {
                     ComboBoxAccount.SelectedIndex = i;
 
@@ -653,7 +653,7 @@ namespace GarveVik.Forms
                 // The next number is the company's highest plus one, or 101 when the company has
                 // none yet. It is read inside the transaction scope, together with the inserts.
                 int JournalNr = (DataContext.PaymentJournals.Where(Journal => Journal.tfFtgID == CompanyId).Select(Journal => Journal.tfInbetalningsjournalnr as int?).Max() ?? 100) + 1;
-                int PassOrderId = (DataContext.PaymentOrders.Where(Order => Order.tfFtgID == CompanyId).Select(Order => Order.tfInbetalningsId as int?).Max() ?? 100) + 1;
+                int PaymentOrderId = (DataContext.PaymentOrders.Where(Order => Order.tfFtgID == CompanyId).Select(Order => Order.tfInbetalningsId as int?).Max() ?? 100) + 1;
 
                 PaymentJournal PaymentJournal = new PaymentJournal();
                 PaymentJournal.tfFtgID = CompanyId;
@@ -665,7 +665,7 @@ namespace GarveVik.Forms
 
                 PaymentOrder PaymentOrder = new PaymentOrder();
                 PaymentOrder.tfFtgID = CompanyId;
-                PaymentOrder.tfInbetalningsId = PassOrderId;
+                PaymentOrder.tfInbetalningsId = PaymentOrderId;
                 PaymentOrder.tfInbetalningsjournalnr = JournalNr;
                 PaymentOrder.tfBetalsättkonto = AccountNr;
                 PaymentOrder.tfInbetalningsdatum = PayDate;
