@@ -341,12 +341,12 @@ namespace GarveVik.Forms
 
   		ListBoxArticles.Items.RemoveAt(SelectedIndex);
 
-			// Count is the last valid index after removal. Removing index 4 of 5 items leaves
+			// LastIndex is the last valid index after removal. Removing index 4 of 5 items leaves
 			// indices 0 to 3, so the selection moves to 3.
-			int Count = ListBoxArticles.Items.Count - 1;
+			int LastIndex = ListBoxArticles.Items.Count - 1;
 
-			int NewSelectedIndex = Math.Min(SelectedIndex, Count);
-			// When the list is now empty, Count is -1 and nothing is selected.
+			int NewSelectedIndex = Math.Min(SelectedIndex, LastIndex);
+			// When the list is now empty, LastIndex is -1 and nothing is selected.
 			if (NewSelectedIndex == -1)
 			{
 				return;
