@@ -179,8 +179,7 @@ namespace GarveVik.Forms
 		}
 		private void OnTextBoxFilterKeyDown(KeyEventArgs EventArgument)
 		{
-			Keys keyCode = EventArgument.KeyCode;
-			if(keyCode != Keys.Return) { return; }
+			if(EventArgument.KeyCode != Keys.Return) { return; }
 			OnButtonSearchClick();
 			// Stops the Enter key from also reaching the text box after the search runs.
 			EventArgument.SuppressKeyPress = true;
