@@ -48,10 +48,10 @@ namespace GarveVik.Forms
 		}
 
 		/// <summary>
-		/// Hides Form.ShowDialog so Olf and UserId are set before loading. A call through a Form
-		/// reference skips this, and Olf stays null.
+		/// Sets Olf and UserId before loading. A call of Form.ShowDialog skips this, and Olf stays
+		/// null.
 		/// </summary>
-		new public DialogResult ShowDialog (COlf Olf, string UserId)
+		public DialogResult ShowDialog (COlf Olf, string UserId)
 		{
 			this.Olf = Olf;
 			this.UserId = UserId;
