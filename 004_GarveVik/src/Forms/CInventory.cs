@@ -48,10 +48,10 @@ namespace GarveVik.Forms
 		}
 
 		/// <summary>
-		/// Hides Form.ShowDialog so Olf and UserId are set before loading. A call through a Form
-		/// reference skips this, and Olf stays null.
+		/// Sets Olf and UserId before loading. A call of Form.ShowDialog skips this, and Olf stays
+		/// null.
 		/// </summary>
-		new public DialogResult ShowDialog (COlf Olf, string UserId)
+		public DialogResult ShowDialog (COlf Olf, string UserId)
 		{
 			this.Olf = Olf;
 			this.UserId = UserId;
@@ -270,7 +270,7 @@ namespace GarveVik.Forms
 			var Query = from Article in DataContext.Articles
 									where !Article.tfInaktiverad &&
 												 Article.tfFtgID == Olf.CompanyId &&
-												 Article.tfArtTyp != 4 &&
+												 Article.tfArtTyp != (byte) EArticleType.FreightArticle &&
 												 !AddedArticleIds.ToList().Contains(Article.tfID) &&
 												 (Filter == "" || Article.tfID.Contains(Filter) || Article.tfBenamning.Contains(Filter) || Article.tfStreckKod.Contains(Filter))
 									select new
@@ -341,12 +341,12 @@ namespace GarveVik.Forms
 
   		ListBoxArticles.Items.RemoveAt(SelectedIndex);
 
-			// Count is the last valid index after removal. Removing index 4 of 5 items leaves
+			// LastIndex is the last valid index after removal. Removing index 4 of 5 items leaves
 			// indices 0 to 3, so the selection moves to 3.
-			int Count = ListBoxArticles.Items.Count - 1;
+			int LastIndex = ListBoxArticles.Items.Count - 1;
 
-			int NewSelectedIndex = Math.Min(SelectedIndex, Count);
-			// When the list is now empty, Count is -1 and nothing is selected.
+			int NewSelectedIndex = Math.Min(SelectedIndex, LastIndex);
+			// When the list is now empty, LastIndex is -1 and nothing is selected.
 			if (NewSelectedIndex == -1)
 			{
 				return;
