@@ -122,7 +122,7 @@ namespace GarveVik.Common
 		/// </summary>
 		public void PrintPdf(byte[] Pdf)
 		{
-			string TempFile = CSystem.Instance.BuildProgramReference("TemporaryDocument.pdf");
+			string TempFile = CSystem.Instance.BuildProgramReference(CConstants.PathTemporaryPdf);
 			// A fixed file name is used, so each call overwrites the previous temporary document.
 			File.WriteAllBytes(TempFile, Pdf);
 

@@ -106,7 +106,7 @@ namespace GarveVik.Operations.BgMax
             {
                 d.InitialDirectory = DefaultDirectory;
             }
-            d.Filter = "BgMax Filer (*.txt)|*.txt|Alla Filer (*.*)|*.*";
+            d.Filter = CConstants.Filter_BgMax_All;
             if (d.ShowDialog() != DialogResult.OK)
             {
                 //Cancell

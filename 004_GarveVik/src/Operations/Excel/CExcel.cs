@@ -45,7 +45,7 @@ namespace GarveVik.Operations.Excel
 
                                       // Opening always writes to the same temporary file,
                                       // overwriting the previous report.
-                                      string FileName = CSystem.Instance.BuildProgramReference("TemporaryDocument.xls");
+                                      string FileName = CSystem.Instance.BuildProgramReference(CConstants.PathTemporaryXls);
 
                                       CreateExcelReport(ReportType, FileName, Filter);
 
