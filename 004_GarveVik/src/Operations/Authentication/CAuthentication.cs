@@ -29,7 +29,7 @@ namespace GarveVik.Operations.Authentication
             {
                 String sColumnSyntax = DatabaseSyntax.Switch(" COLUMN", "");
 
-                CQuery query = new CQuery(Connection, String.Format("ALTER TABLE {0} ADD{1} tfHashedPassword {2}", "regAnvandare", sColumnSyntax, DatabaseSyntax.String(50)));
+                CQuery query = new CQuery(Connection, String.Format("ALTER TABLE {0} ADD{1} tfHashedPassword {2}", CConstants.TableUsers, sColumnSyntax, DatabaseSyntax.String(50)));
                 query.ExecuteNonQuery();
             }
             catch

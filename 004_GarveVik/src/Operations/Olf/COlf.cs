@@ -86,14 +86,14 @@ namespace GarveVik.Operations.Olf
 					// A probe select that returns no rows. It throws only if the table is missing,
 					// and only then is the table created.
 					new CQuerySelect( Connection )
-						.AddTable( "OLF_Transactions" )
+						.AddTable( CConstants.TableOlfTransactions )
 						.AddColumn( "1" )
 						.AddCondition( "1=0" )
 						.ExecuteNonQuery();
 				}
 				catch
 				{
-					new CQueryCreateTable( Connection, "OLF_Transactions" )
+					new CQueryCreateTable( Connection, CConstants.TableOlfTransactions )
 						.AddColumn( "tfId", DatabaseSyntax.AutoIncrement + " PRIMARY KEY NOT NULL" )
 						.AddColumn( "tfCompanyId", DatabaseSyntax.Int32 + " NOT NULL" )
 						.AddColumn( "tfDocumentNr", DatabaseSyntax.Int32 )
@@ -115,14 +115,14 @@ namespace GarveVik.Operations.Olf
 				try
 				{
 					new CQuerySelect( Connection )
-						.AddTable( "OLF_Inventory" )
+						.AddTable( CConstants.TableOlfInventory )
 						.AddColumn( "1" )
 						.AddCondition( "1=0" )
 						.ExecuteNonQuery();
 				}
 				catch
 				{
-					new CQueryCreateTable( Connection, "OLF_Inventory" )
+					new CQueryCreateTable( Connection, CConstants.TableOlfInventory )
 						.AddColumn( "tfId", DatabaseSyntax.AutoIncrement + " PRIMARY KEY NOT NULL" )
 						.AddColumn( "tfCompanyId", DatabaseSyntax.Int32 + " NOT NULL" )
 						.AddColumn( "tfArticleNr", DatabaseSyntax.String( 30 ) + " NOT NULL" )
@@ -655,7 +655,7 @@ namespace GarveVik.Operations.Olf
 			AveragePrice = 0;
 
 			var QueryGetArticleInfo = new CQuerySelect( Connection )
-				.AddTable( "OLF_Inventory" )
+				.AddTable( CConstants.TableOlfInventory )
 				.AddColumn( "tfAmount" )
 				.AddColumn( "tfAveragePrice" )
 				.AddCondition( "tfCompanyId = " + CompanyId )
@@ -699,7 +699,7 @@ namespace GarveVik.Operations.Olf
 				? new CQuerySelect( Transaction )
 				: new CQuerySelect( Connection );
 			QueryGetArticleInfo
-				.AddTable( "OLF_Inventory" )
+				.AddTable( CConstants.TableOlfInventory )
 				.AddColumn( "tfAmount" )
 				.AddColumn( "tfAveragePrice" )
 				.AddCondition( "tfCompanyId = " + CompanyId )
@@ -722,7 +722,7 @@ namespace GarveVik.Operations.Olf
 		private void AssertArticleExists( IDbTransaction Transaction, string ArticleNr )
 		{
 			var QueryExists = new CQuerySelect( Transaction )
-				.AddTable( "regArtiklar" )
+				.AddTable( CConstants.TableArticles )
 				.AddColumn( "COUNT(*)" )
 				.AddCondition( "tfFtgID = " + CompanyId )
 				.AddCondition( "tfID = '" + ArticleNr.Replace( "'", "''" ) + "'" );
@@ -752,7 +752,7 @@ namespace GarveVik.Operations.Olf
 			EType Type,
 			int? InventoryId )
 		{
-			var Query = new CQueryInsert( Transaction, "OLF_Transactions" );
+			var Query = new CQueryInsert( Transaction, CConstants.TableOlfTransactions );
 			Query.NamedParameters = false;
 			Query.AddValue( "tfCompanyId", CompanyId );
 			if ( DocumentNr >= 0 )
@@ -809,7 +809,7 @@ namespace GarveVik.Operations.Olf
 
 		private int AddOlfInventoryRow( IDbTransaction Transaction, DateTime DateTime, string ArticleNr, double Amount, decimal? AveragePrice )
 		{
-			var Query = new CQueryInsert( Transaction, "OLF_Inventory" );
+			var Query = new CQueryInsert( Transaction, CConstants.TableOlfInventory );
 			Query.NamedParameters = false;
 			Query.AddValue( "tfCompanyId", CompanyId );
 			Query.AddValue( "tfArticleNr", ArticleNr );
@@ -839,7 +839,7 @@ namespace GarveVik.Operations.Olf
 		{
 			var TransactionList = new List<COlfTransaction>();
 
-			var DeleteQuery = new CQueryDelete( Transaction, "OLF_Inventory" );
+			var DeleteQuery = new CQueryDelete( Transaction, CConstants.TableOlfInventory );
 			DeleteQuery.AddCondition( "tfCompanyId = " + CompanyId );
 			DeleteQuery.AddCondition( "tfArticleNr = '" + ArticleNr.Replace( "'", "''" ) + "'" );
 			// The cutoff is strict (tfDate >), so a snapshot at exactly DateTime survives. Callers
@@ -852,7 +852,7 @@ namespace GarveVik.Operations.Olf
 			DeleteQuery.ExecuteNonQuery();
 
 			var QueryGetLater = new CQuerySelect( Transaction );
-			QueryGetLater.AddTable( "OLF_Transactions" )
+			QueryGetLater.AddTable( CConstants.TableOlfTransactions )
 				.AddColumn( "tfId" )
 				.AddColumn( "tfAmount" )
 				.AddColumn( "tfPricePerArticle" )
@@ -934,7 +934,7 @@ namespace GarveVik.Operations.Olf
 				// Each transaction is relinked to its newly created snapshot, because the old
 				// snapshot it pointed to was deleted above. The foreign key set the reference to
 				// null on that delete.
-				var UpdateQuery = new CQueryUpdate( Transaction, "OLF_Transactions" );
+				var UpdateQuery = new CQueryUpdate( Transaction, CConstants.TableOlfTransactions );
 				UpdateQuery.NamedParameters = false;
 				UpdateQuery.AddValue( "tfInventoryId", InventoryId );
 				UpdateQuery.AddCondition( "tfId = " + Id );
@@ -948,7 +948,7 @@ namespace GarveVik.Operations.Olf
 
 		private void UpdateOlfArticle( IDbTransaction Transaction, string ArticleNr, double Amount, decimal AveragePrice )
 		{
-			var Query = new CQueryUpdate( Transaction, "regArtiklar" );
+			var Query = new CQueryUpdate( Transaction, CConstants.TableArticles );
 			Query.NamedParameters = false;
 			Query.AddValue( "tfLagersaldo", Amount );
 			Query.AddValue( "tfSnittInpris", AveragePrice );
@@ -959,7 +959,7 @@ namespace GarveVik.Operations.Olf
 
 		private void UpdateOlfArticleReservation( IDbTransaction Transaction, string ArticleNr, double RelativeAmount )
 		{
-			var Query = new CQueryUpdate( Transaction, "regArtiklar" );
+			var Query = new CQueryUpdate( Transaction, CConstants.TableArticles );
 			Query.NamedParameters = false;
 			// Relative update inside SQL, so the change is applied to the stored value at write
 			// time. The number is formatted with the fixed number format so that the decimal
@@ -975,7 +975,7 @@ namespace GarveVik.Operations.Olf
 			var Result = new List<string>();
 
 			var Query = new CQuerySelect( Transaction );
-			Query.AddTable( "regArtiklar" );
+			Query.AddTable( CConstants.TableArticles );
 			Query.AddColumn( "tfID" );
 			Query.AddCondition( "tfFtgID = " + CompanyId );
 
