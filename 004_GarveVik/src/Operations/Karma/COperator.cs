@@ -90,7 +90,7 @@ namespace GarveVik.Operations.Karma
                 throw new CError("Kunden saknar accepterat avtal!");
             }
 
-            string Name = ((Alvimex.Common.CCommon)Alvimex.CCommon.Instance).JoinNonEmpty(" ", Customer.FirstName, Customer.LastName);
+            string Name = Alvimex.CCommon.Instance.JoinNonEmpty(" ", Customer.FirstName, Customer.LastName);
 
             if (string.IsNullOrEmpty(Name)) throw new CError("Kunden saknar namn!");
 
