@@ -97,17 +97,17 @@ namespace GarveVik.Operations.BgMax
             string DefaultDirectory = (DefaultFileName != "") ? Path.GetDirectoryName(DefaultFileName) : "";
 
             //Ställ frågan via OpenFileDialog
-            OpenFileDialog d = new OpenFileDialog();
+            OpenFileDialog Dialog = new OpenFileDialog();
             if (DefaultFile != "")
             {
-                d.FileName = DefaultFile;
+                Dialog.FileName = DefaultFile;
             }
             if (DefaultDirectory != "")
             {
-                d.InitialDirectory = DefaultDirectory;
+                Dialog.InitialDirectory = DefaultDirectory;
             }
-            d.Filter = CConstants.Filter_BgMax_All;
-            if (d.ShowDialog() != DialogResult.OK)
+            Dialog.Filter = CConstants.Filter_BgMax_All;
+            if (Dialog.ShowDialog() != DialogResult.OK)
             {
                 //Cancell
                 return false;
@@ -115,9 +115,9 @@ namespace GarveVik.Operations.BgMax
 
             // The chosen path is saved before the import runs and is not inside the import
             // transaction, so it stays remembered even if the import fails.
-            SetDefaultFileName(Connection, d.FileName);
+            SetDefaultFileName(Connection, Dialog.FileName);
 
-            ImportBgMax(d.FileName, Connection);
+            ImportBgMax(Dialog.FileName, Connection);
             return true;
         }
 
