@@ -140,8 +140,8 @@ namespace GarveVik.Operations.Olf
 			{
 				// Adds the COLUMN keyword only for database back-ends whose syntax requires it
 				// after ADD.
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfType " + DatabaseSyntax.Int32 +
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfType " + DatabaseSyntax.Int32 +
 				                        " NOT NULL DEFAULT " + 0 ).ExecuteNonQuery();
 			}
 			catch
@@ -150,8 +150,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfReason " + DatabaseSyntax.String() )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfReason " + DatabaseSyntax.String() )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -160,10 +160,10 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
 				// The foreign key is added only if the column was added in this call. When the
 				// column already exists, the ADD throws and the constraint statement is skipped.
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfInventoryId " + DatabaseSyntax.Int32 )
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfInventoryId " + DatabaseSyntax.Int32 )
 					.ExecuteNonQuery();
 				new CQuery( Connection,
 					"ALTER TABLE OLF_Transactions ADD FOREIGN KEY (tfInventoryId) REFERENCES OLF_Inventory (tfId) ON UPDATE CASCADE ON DELETE SET NULL" )
@@ -175,8 +175,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfUserId " + DatabaseSyntax.String( 20 ) )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfUserId " + DatabaseSyntax.String( 20 ) )
 					.ExecuteNonQuery();
 				new CQuery( Connection,
 					"ALTER TABLE OLF_Transactions ADD FOREIGN KEY (tfUserId) REFERENCES regAnvandare (tfId) ON UPDATE CASCADE ON DELETE SET NULL" )
@@ -188,8 +188,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfOrderNr " + DatabaseSyntax.Int64 )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfOrderNr " + DatabaseSyntax.Int64 )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -198,8 +198,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfOrderTax " + DatabaseSyntax.Double )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfOrderTax " + DatabaseSyntax.Double )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -208,8 +208,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfOrderPrice " + DatabaseSyntax.Money )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfOrderPrice " + DatabaseSyntax.Money )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -218,8 +218,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfOrderDiscount " + DatabaseSyntax.Money )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfOrderDiscount " + DatabaseSyntax.Money )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -228,8 +228,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfOrderSum " + DatabaseSyntax.Money )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfOrderSum " + DatabaseSyntax.Money )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -888,17 +888,17 @@ namespace GarveVik.Operations.Olf
 				}
 			}
 
-			foreach ( var Transaction2 in TransactionList )
+			foreach ( var OlfTransaction in TransactionList )
 			{
 				var PreviousAmount = CurrentAmount;
 				var PreviousAveragePrice = CurrentAveragePrice;
 
-				var Id = Transaction2.Id;
-				var Amount = Transaction2.Amount;
-				var PricePerArticle = Transaction2.PricePerArticle;
-				var TransactionType = Transaction2.TransactionType;
-				var IsInventory = Transaction2.IsInventory;
-				var Date = Transaction2.Date;
+				var Id = OlfTransaction.Id;
+				var Amount = OlfTransaction.Amount;
+				var PricePerArticle = OlfTransaction.PricePerArticle;
+				var TransactionType = OlfTransaction.TransactionType;
+				var IsInventory = OlfTransaction.IsInventory;
+				var Date = OlfTransaction.Date;
 
 				switch ( TransactionType )
 				{
