@@ -340,11 +340,11 @@ namespace GarveVik.Operations.BgMax.Format
             int Hour = CConverter.Instance.StringToInt(String.Substring(8, 2), 0);
             int Minute = CConverter.Instance.StringToInt(String.Substring(10, 2), 0);
             int Second = CConverter.Instance.StringToInt(String.Substring(12, 2), 0);
-            // The six digits are microseconds despite the name. Dividing by 1000 gives
+            // The six digits are microseconds. Dividing by 1000 gives
             // milliseconds, e.g. 123456 becomes 123.
-            int NanoSeconds = CConverter.Instance.StringToInt(String.Substring(14, 6), 0);
+            int MicroSeconds = CConverter.Instance.StringToInt(String.Substring(14, 6), 0);
 
-            return new DateTime(Year, Month, Day, Hour, Minute, Second, NanoSeconds / 1000);
+            return new DateTime(Year, Month, Day, Hour, Minute, Second, MicroSeconds / 1000);
         }
     }
 }
