@@ -86,18 +86,18 @@ namespace GarveVik.Operations.Excel.Reports
                     for (var j = 0; j < dataColumnCount; j++)
                     {
                         var dataValue = dataRow.ItemArray[j];
-                        var cColumn = Columns[j];
-                        if (cColumn.Function != null)
+                        var column = Columns[j];
+                        if (column.Function != null)
                         {
                             // The raw value is stored first so Function can read it from the array
                             // along with earlier columns of the same row; columns to the right are
                             // not filled yet.
                             DataArray[i, j] = dataValue;
-                            DataArray[i, j] = BuildValue(cColumn.Function(DataArray, i, j), cColumn.DecimalCount);
+                            DataArray[i, j] = BuildValue(column.Function(DataArray, i, j), column.DecimalCount);
                         }
                         else
                         {
-                            DataArray[i, j] = BuildValue(dataValue, cColumn.DecimalCount);
+                            DataArray[i, j] = BuildValue(dataValue, column.DecimalCount);
                         }
                     }
                 }
@@ -142,9 +142,9 @@ namespace GarveVik.Operations.Excel.Reports
                 // with one row there is nothing to fill.
                 if (UseTemplate && dataRowCount > 1)
                 {
-                    var topLeft = Worksheet.get_Range(Worksheet.Cells[RowOffset + SumRow + 2, 1], Worksheet.Cells[RowOffset + SumRow + 2, ColumnOffset + dataColumnCount]);
-                    var bottomRight = Worksheet.get_Range(Worksheet.Cells[RowOffset + SumRow + 2, 1], Worksheet.Cells[RowOffset + SumRow + dataRowCount + 1, ColumnOffset + dataColumnCount]);
-                    topLeft.AutoFill(bottomRight, XlAutoFillType.xlFillFormats);
+                    var firstRowRange = Worksheet.get_Range(Worksheet.Cells[RowOffset + SumRow + 2, 1], Worksheet.Cells[RowOffset + SumRow + 2, ColumnOffset + dataColumnCount]);
+                    var fillRange = Worksheet.get_Range(Worksheet.Cells[RowOffset + SumRow + 2, 1], Worksheet.Cells[RowOffset + SumRow + dataRowCount + 1, ColumnOffset + dataColumnCount]);
+                    firstRowRange.AutoFill(fillRange, XlAutoFillType.xlFillFormats);
                 }
 
                 if (_AutoFit)
@@ -163,11 +163,11 @@ namespace GarveVik.Operations.Excel.Reports
                     // counts from the end of the data. With offset -2, RowOffset 0, no sum row and
                     // 10 rows the row is 1 + 0 + 0 + 10 + 2 = 13, which is two rows past the last
                     // data row, 11.
-                    var RowOffset_ = 1 + (_FilterRowOffset >= 0 ? _FilterRowOffset : RowOffset + SumRow + dataRowCount - _FilterRowOffset);
+                    var FilterRow = 1 + (_FilterRowOffset >= 0 ? _FilterRowOffset : RowOffset + SumRow + dataRowCount - _FilterRowOffset);
                     // With ColumnOffset 0, 9 columns and offset -2 the column is 1 + 0 + 9 + 2 - 1
                     // = 11, two columns past the last data column, 9.
-                    var ColumnOffset_ = 1 + (_FilterColumnOffset >= 0 ? _FilterColumnOffset : ColumnOffset + dataColumnCount - _FilterColumnOffset - 1);
-                    Filter.Display(Worksheet, RowOffset_, ColumnOffset_);
+                    var FilterColumn = 1 + (_FilterColumnOffset >= 0 ? _FilterColumnOffset : ColumnOffset + dataColumnCount - _FilterColumnOffset - 1);
+                    Filter.Display(Worksheet, FilterRow, FilterColumn);
                 }
             }
 
