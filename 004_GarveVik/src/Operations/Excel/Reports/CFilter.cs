@@ -36,7 +36,7 @@ namespace GarveVik.Operations.Excel.Reports
         public void Display(Worksheet Worksheet, int Row, int Column)
         {
             
-            string[,] c =
+            string[,] FilterCells =
             {
                 {"Art nr:", BuildFilter(ArticleNr, null)},
                 {"Fr.o.m. datum:", BuildFilter(FromDate)},
@@ -46,7 +46,7 @@ namespace GarveVik.Operations.Excel.Reports
 
             // Three rows by two columns, matching the label/value array above.
             Range FilterRange = Worksheet.get_Range(Worksheet.Cells[Row, Column], Worksheet.Cells[Row + 3 - 1, Column + 2 - 1]);
-            FilterRange.Value = c;
+            FilterRange.Value = FilterCells;
             FilterRange.BorderAround(XlLineStyle.xlContinuous, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, Type.Missing);
 
             // Steps by two, so only the label column (offset 0) is made bold.
@@ -58,9 +58,9 @@ namespace GarveVik.Operations.Excel.Reports
 
             for (int i = 0; i < 2; i++)
             {
-                Range r;
-                r = Worksheet.Columns[Column + i, Type.Missing] as Range;
-                r.AutoFit();
+                Range ColumnRange;
+                ColumnRange = Worksheet.Columns[Column + i, Type.Missing] as Range;
+                ColumnRange.AutoFit();
             }
 
         }
