@@ -50,7 +50,7 @@ namespace GarveVik.Operations.Camera
 							string dayTxt = day.GetAttribute("date");
 							// A day's first slot starts at midnight; each later slot starts where
 							// the previous one ended.
-							DateTime? firstFromDate = CConverter.Instance.StringToDateTime(String.Format("{0} 00:00", dayTxt));
+							DateTime? fromDate = CConverter.Instance.StringToDateTime(String.Format("{0} 00:00", dayTxt));
 							foreach (XmlElement time in day.SelectNodes("./cntgroup"))
 							{
 								string timeTxt = time.GetAttribute("time");
@@ -67,8 +67,8 @@ namespace GarveVik.Operations.Camera
 								{
 									toDate = toDate.Value.AddDays(1);
 								}
-								items.Add(new CResultItem(inCountInt, outCountInt, firstFromDate.Value, toDate.Value));
-								firstFromDate = toDate;
+								items.Add(new CResultItem(inCountInt, outCountInt, fromDate.Value, toDate.Value));
+								fromDate = toDate;
 							}
 						}
 					}
@@ -83,11 +83,11 @@ namespace GarveVik.Operations.Camera
 		/// </summary>
 		private string SafeDate(string DateString)
 		{
-			DateTime? trimmed = CConverter.Instance.StringToDateTime(DateString);
-			if (!trimmed.HasValue)
+			DateTime? date = CConverter.Instance.StringToDateTime(DateString);
+			if (!date.HasValue)
 				return "";
 
-			return trimmed.Value.ToString("yyyyMMdd");
+			return date.Value.ToString("yyyyMMdd");
 		}
 
 		/// <summary>
