@@ -46,7 +46,7 @@ namespace GarveVik.Operations.Email
         private int[] SendEmailMessages(int? MaxMessagesPerSession)
         {
 
-            int LastMessageIndex = 0;
+            int NextMessageIndex = 0;
             List<int> FailedIds = new List<int>();
 
             // Errors describe only the latest send; earlier results are dropped.
@@ -58,12 +58,12 @@ namespace GarveVik.Operations.Email
                 MaxMessagesPerSession = null;
             }
 
-            while (LastMessageIndex < EmailMessages.Count)
+            while (NextMessageIndex < EmailMessages.Count)
             {
 
                 // End of this session's slice. Example: 7 messages, limit 3 gives slices [0,3),
                 // [3,6), [6,7).
-                int MaxMessageIndex = MaxMessagesPerSession.HasValue ? System.Math.Min(EmailMessages.Count, LastMessageIndex + MaxMessagesPerSession.Value) : EmailMessages.Count;
+                int MaxMessageIndex = MaxMessagesPerSession.HasValue ? System.Math.Min(EmailMessages.Count, NextMessageIndex + MaxMessagesPerSession.Value) : EmailMessages.Count;
 
                 // A new client per session, so each session uses the settings current at that
                 // moment.
@@ -83,7 +83,7 @@ namespace GarveVik.Operations.Email
 
                 // One message failing does not stop the others; the error is recorded and the loop
                 // goes on.
-                for (int i = LastMessageIndex; i < MaxMessageIndex; i++)
+                for (int i = NextMessageIndex; i < MaxMessageIndex; i++)
                 {
 
                     try
@@ -103,7 +103,7 @@ namespace GarveVik.Operations.Email
                 // Ends this session, so the next slice opens a session of its own.
                 smtpClient.Dispose();
 
-                LastMessageIndex = MaxMessageIndex;
+                NextMessageIndex = MaxMessageIndex;
             }
 
             // Messages stay in the list after sending, so a second send resends all of them.
