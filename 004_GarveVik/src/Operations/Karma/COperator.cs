@@ -177,11 +177,11 @@ namespace GarveVik.Operations.Karma
                 !string.IsNullOrEmpty(AgreementFileUserName) && 
                 !string.IsNullOrEmpty(AgreementFilePassword)
             ) {
-                using (var Logical = new External.UNCAccessWithCredentials()) {
-                    if (Logical.NetUseWithCredentials(AgreementFilePath, AgreementFileUserName, AgreementFileDomain, AgreementFilePassword)) {
+                using (var Share = new External.UNCAccessWithCredentials()) {
+                    if (Share.NetUseWithCredentials(AgreementFilePath, AgreementFileUserName, AgreementFileDomain, AgreementFilePassword)) {
                         Action();
                     } else {
-                        throw new CError(string.Format("Kunde inte komma åt avtalsmappen (fel #{0})!", Logical.LastError));
+                        throw new CError(string.Format("Kunde inte komma åt avtalsmappen (fel #{0})!", Share.LastError));
                     }
                 }
             } else {
