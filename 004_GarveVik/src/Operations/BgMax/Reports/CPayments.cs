@@ -121,7 +121,7 @@ namespace GarveVik.Operations.BgMax.Reports
                     {
                         CPaymentImporter.CNotFoundPaymentInfo Info = PaymentImporter.NotFoundPaymentInfo[Nr];
 
-                        String Separation = BuildSeparation(Info.Payment.Address, Info.Payment.ZipCode, Info.Payment.City, Info.Payment.Country, Info.Payment.CountryCode);
+                        String Address = BuildAddress(Info.Payment.Address, Info.Payment.ZipCode, Info.Payment.City, Info.Payment.Country, Info.Payment.CountryCode);
 
                         // Sum holds the amount without its sign; a withdrawal is shown and
                         // totalled as negative. For example, 100 paid in plus 30 withdrawn gives a
@@ -137,8 +137,8 @@ namespace GarveVik.Operations.BgMax.Reports
                         if (Info.Payment.Name2 != "")
                             AddRow(new CRowText(new SText(Info.Payment.Name2, 0.5, BodyFont)));
 
-                        if (Separation != "")
-                            AddRow(new CRowText(new SText(Separation, 0.5, BodyFont)));
+                        if (Address != "")
+                            AddRow(new CRowText(new SText(Address, 0.5, BodyFont)));
 
                         if (Info.Payment.Info != "")
                             AddRow(new CRowText(new SText(Info.Payment.Info, 0.5, BodyFont)));
@@ -198,7 +198,7 @@ namespace GarveVik.Operations.BgMax.Reports
         /// Joins the non-empty parts with ", ". For example, "Storgatan 1", "", "Ort" gives
         /// "Storgatan 1, Ort".
         /// </summary>
-        private String BuildSeparation(String Part1, String Part2, String Part3, String Part4, String Part5)
+        private String BuildAddress(String Part1, String Part2, String Part3, String Part4, String Part5)
         {
             String Result = "";
 
