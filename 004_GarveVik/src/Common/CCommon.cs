@@ -319,13 +319,13 @@ namespace GarveVik.Common
 			Query.AddCondition("tfUser = '(default)'");
 			Query.Limit = 1;
 
-			object o = Query.ExecuteScalar();
-			if(o == null)
+			object Value = Query.ExecuteScalar();
+			if(Value == null)
 				return DefaultValue;
 
 			// The cast throws if tfValue is not a string; a database NULL is not null here, so the
 			// result depends on what ExecuteScalar returns for it.
-			return (string)o;
+			return (string)Value;
 		}
 
 		public string GetSetting(IDbTransaction Transaction, string Name, int CompanyId, int Section, string DefaultValue)
@@ -340,11 +340,11 @@ namespace GarveVik.Common
 			Query.AddCondition("tfUser = '(default)'");
 			Query.Limit = 1;
 
-			object o = Query.ExecuteScalar();
-			if(o == null)
+			object Value = Query.ExecuteScalar();
+			if(Value == null)
 				return DefaultValue;
 
-			return (string)o;
+			return (string)Value;
 		}
 
 		public void SetSetting(IDbConnection Connection, string Name, int CompanyId, int Section, string Value)
