@@ -1012,13 +1012,13 @@ namespace GarveVik.Operations.Olf
 			{
 				// A missing or negative lot price falls back to the last average, so such an
 				// addition leaves the average as it was.
-				var ThisAveragePrice = NullIfNegative( PricePerArticle ) ?? LastAveragePrice;
+				var LotPrice = NullIfNegative( PricePerArticle ) ?? LastAveragePrice;
 
 				if ( LastAmount > 0 )
 				{
 					// Weighted average of the old stock and the incoming lot, e.g. 10 units at
 					// 5.00 plus 30 at 7.00 over 40 units gives (50 + 210) / 40 = 6.50.
-					NewAveragePrice = ( (decimal)LastAmount * LastAveragePrice + (decimal)Amount * ThisAveragePrice ) /
+					NewAveragePrice = ( (decimal)LastAmount * LastAveragePrice + (decimal)Amount * LotPrice ) /
 					                  (decimal)NewAmount;
 				}
 				else
@@ -1026,7 +1026,7 @@ namespace GarveVik.Operations.Olf
 					// When the previous stock was zero or negative, the old average carries no
 					// weight and the lot price becomes the new average, e.g. -5 units followed by
 					// +10 at 4.00 gives 5 units at 4.00.
-					NewAveragePrice = ThisAveragePrice;
+					NewAveragePrice = LotPrice;
 				}
 			}
 			else
