@@ -90,7 +90,7 @@ namespace GarveVik.Operations.Karma
                 throw new CError("Kunden saknar accepterat avtal!");
             }
 
-            string Name = ((Alvimex.Common.CCommon)Alvimex.CCommon.Instance).JoinNonEmpty(" ", Customer.FirstName, Customer.LastName);
+            string Name = Alvimex.CCommon.Instance.JoinNonEmpty(" ", Customer.FirstName, Customer.LastName);
 
             if (string.IsNullOrEmpty(Name)) throw new CError("Kunden saknar namn!");
 
@@ -177,11 +177,11 @@ namespace GarveVik.Operations.Karma
                 !string.IsNullOrEmpty(AgreementFileUserName) && 
                 !string.IsNullOrEmpty(AgreementFilePassword)
             ) {
-                using (var Logical = new External.UNCAccessWithCredentials()) {
-                    if (Logical.NetUseWithCredentials(AgreementFilePath, AgreementFileUserName, AgreementFileDomain, AgreementFilePassword)) {
+                using (var Share = new External.UNCAccessWithCredentials()) {
+                    if (Share.NetUseWithCredentials(AgreementFilePath, AgreementFileUserName, AgreementFileDomain, AgreementFilePassword)) {
                         Action();
                     } else {
-                        throw new CError(string.Format("Kunde inte komma åt avtalsmappen (fel #{0})!", Logical.LastError));
+                        throw new CError(string.Format("Kunde inte komma åt avtalsmappen (fel #{0})!", Share.LastError));
                     }
                 }
             } else {

@@ -86,14 +86,14 @@ namespace GarveVik.Operations.Olf
 					// A probe select that returns no rows. It throws only if the table is missing,
 					// and only then is the table created.
 					new CQuerySelect( Connection )
-						.AddTable( "OLF_Transactions" )
+						.AddTable( CConstants.TableOlfTransactions )
 						.AddColumn( "1" )
 						.AddCondition( "1=0" )
 						.ExecuteNonQuery();
 				}
 				catch
 				{
-					new CQueryCreateTable( Connection, "OLF_Transactions" )
+					new CQueryCreateTable( Connection, CConstants.TableOlfTransactions )
 						.AddColumn( "tfId", DatabaseSyntax.AutoIncrement + " PRIMARY KEY NOT NULL" )
 						.AddColumn( "tfCompanyId", DatabaseSyntax.Int32 + " NOT NULL" )
 						.AddColumn( "tfDocumentNr", DatabaseSyntax.Int32 )
@@ -115,14 +115,14 @@ namespace GarveVik.Operations.Olf
 				try
 				{
 					new CQuerySelect( Connection )
-						.AddTable( "OLF_Inventory" )
+						.AddTable( CConstants.TableOlfInventory )
 						.AddColumn( "1" )
 						.AddCondition( "1=0" )
 						.ExecuteNonQuery();
 				}
 				catch
 				{
-					new CQueryCreateTable( Connection, "OLF_Inventory" )
+					new CQueryCreateTable( Connection, CConstants.TableOlfInventory )
 						.AddColumn( "tfId", DatabaseSyntax.AutoIncrement + " PRIMARY KEY NOT NULL" )
 						.AddColumn( "tfCompanyId", DatabaseSyntax.Int32 + " NOT NULL" )
 						.AddColumn( "tfArticleNr", DatabaseSyntax.String( 30 ) + " NOT NULL" )
@@ -140,8 +140,8 @@ namespace GarveVik.Operations.Olf
 			{
 				// Adds the COLUMN keyword only for database back-ends whose syntax requires it
 				// after ADD.
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfType " + DatabaseSyntax.Int32 +
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfType " + DatabaseSyntax.Int32 +
 				                        " NOT NULL DEFAULT " + 0 ).ExecuteNonQuery();
 			}
 			catch
@@ -150,8 +150,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfReason " + DatabaseSyntax.String() )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfReason " + DatabaseSyntax.String() )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -160,10 +160,10 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
 				// The foreign key is added only if the column was added in this call. When the
 				// column already exists, the ADD throws and the constraint statement is skipped.
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfInventoryId " + DatabaseSyntax.Int32 )
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfInventoryId " + DatabaseSyntax.Int32 )
 					.ExecuteNonQuery();
 				new CQuery( Connection,
 					"ALTER TABLE OLF_Transactions ADD FOREIGN KEY (tfInventoryId) REFERENCES OLF_Inventory (tfId) ON UPDATE CASCADE ON DELETE SET NULL" )
@@ -175,8 +175,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfUserId " + DatabaseSyntax.String( 20 ) )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfUserId " + DatabaseSyntax.String( 20 ) )
 					.ExecuteNonQuery();
 				new CQuery( Connection,
 					"ALTER TABLE OLF_Transactions ADD FOREIGN KEY (tfUserId) REFERENCES regAnvandare (tfId) ON UPDATE CASCADE ON DELETE SET NULL" )
@@ -188,8 +188,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfOrderNr " + DatabaseSyntax.Int64 )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfOrderNr " + DatabaseSyntax.Int64 )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -198,8 +198,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfOrderTax " + DatabaseSyntax.Double )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfOrderTax " + DatabaseSyntax.Double )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -208,8 +208,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfOrderPrice " + DatabaseSyntax.Money )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfOrderPrice " + DatabaseSyntax.Money )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -218,8 +218,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfOrderDiscount " + DatabaseSyntax.Money )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfOrderDiscount " + DatabaseSyntax.Money )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -228,8 +228,8 @@ namespace GarveVik.Operations.Olf
 
 			try
 			{
-				var Switch = DatabaseSyntax.Switch( "COLUMN ", "" );
-				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + Switch + "tfOrderSum " + DatabaseSyntax.Money )
+				var ColumnKeyword = DatabaseSyntax.Switch( "COLUMN ", "" );
+				new CQuery( Connection, "ALTER TABLE OLF_Transactions ADD " + ColumnKeyword + "tfOrderSum " + DatabaseSyntax.Money )
 					.ExecuteNonQuery();
 			}
 			catch
@@ -655,7 +655,7 @@ namespace GarveVik.Operations.Olf
 			AveragePrice = 0;
 
 			var QueryGetArticleInfo = new CQuerySelect( Connection )
-				.AddTable( "OLF_Inventory" )
+				.AddTable( CConstants.TableOlfInventory )
 				.AddColumn( "tfAmount" )
 				.AddColumn( "tfAveragePrice" )
 				.AddCondition( "tfCompanyId = " + CompanyId )
@@ -699,7 +699,7 @@ namespace GarveVik.Operations.Olf
 				? new CQuerySelect( Transaction )
 				: new CQuerySelect( Connection );
 			QueryGetArticleInfo
-				.AddTable( "OLF_Inventory" )
+				.AddTable( CConstants.TableOlfInventory )
 				.AddColumn( "tfAmount" )
 				.AddColumn( "tfAveragePrice" )
 				.AddCondition( "tfCompanyId = " + CompanyId )
@@ -722,7 +722,7 @@ namespace GarveVik.Operations.Olf
 		private void AssertArticleExists( IDbTransaction Transaction, string ArticleNr )
 		{
 			var QueryExists = new CQuerySelect( Transaction )
-				.AddTable( "regArtiklar" )
+				.AddTable( CConstants.TableArticles )
 				.AddColumn( "COUNT(*)" )
 				.AddCondition( "tfFtgID = " + CompanyId )
 				.AddCondition( "tfID = '" + ArticleNr.Replace( "'", "''" ) + "'" );
@@ -752,7 +752,7 @@ namespace GarveVik.Operations.Olf
 			EType Type,
 			int? InventoryId )
 		{
-			var Query = new CQueryInsert( Transaction, "OLF_Transactions" );
+			var Query = new CQueryInsert( Transaction, CConstants.TableOlfTransactions );
 			Query.NamedParameters = false;
 			Query.AddValue( "tfCompanyId", CompanyId );
 			if ( DocumentNr >= 0 )
@@ -809,7 +809,7 @@ namespace GarveVik.Operations.Olf
 
 		private int AddOlfInventoryRow( IDbTransaction Transaction, DateTime DateTime, string ArticleNr, double Amount, decimal? AveragePrice )
 		{
-			var Query = new CQueryInsert( Transaction, "OLF_Inventory" );
+			var Query = new CQueryInsert( Transaction, CConstants.TableOlfInventory );
 			Query.NamedParameters = false;
 			Query.AddValue( "tfCompanyId", CompanyId );
 			Query.AddValue( "tfArticleNr", ArticleNr );
@@ -839,7 +839,7 @@ namespace GarveVik.Operations.Olf
 		{
 			var TransactionList = new List<COlfTransaction>();
 
-			var DeleteQuery = new CQueryDelete( Transaction, "OLF_Inventory" );
+			var DeleteQuery = new CQueryDelete( Transaction, CConstants.TableOlfInventory );
 			DeleteQuery.AddCondition( "tfCompanyId = " + CompanyId );
 			DeleteQuery.AddCondition( "tfArticleNr = '" + ArticleNr.Replace( "'", "''" ) + "'" );
 			// The cutoff is strict (tfDate >), so a snapshot at exactly DateTime survives. Callers
@@ -852,7 +852,7 @@ namespace GarveVik.Operations.Olf
 			DeleteQuery.ExecuteNonQuery();
 
 			var QueryGetLater = new CQuerySelect( Transaction );
-			QueryGetLater.AddTable( "OLF_Transactions" )
+			QueryGetLater.AddTable( CConstants.TableOlfTransactions )
 				.AddColumn( "tfId" )
 				.AddColumn( "tfAmount" )
 				.AddColumn( "tfPricePerArticle" )
@@ -888,17 +888,17 @@ namespace GarveVik.Operations.Olf
 				}
 			}
 
-			foreach ( var Transaction2 in TransactionList )
+			foreach ( var OlfTransaction in TransactionList )
 			{
 				var PreviousAmount = CurrentAmount;
 				var PreviousAveragePrice = CurrentAveragePrice;
 
-				var Id = Transaction2.Id;
-				var Amount = Transaction2.Amount;
-				var PricePerArticle = Transaction2.PricePerArticle;
-				var TransactionType = Transaction2.TransactionType;
-				var IsInventory = Transaction2.IsInventory;
-				var Date = Transaction2.Date;
+				var Id = OlfTransaction.Id;
+				var Amount = OlfTransaction.Amount;
+				var PricePerArticle = OlfTransaction.PricePerArticle;
+				var TransactionType = OlfTransaction.TransactionType;
+				var IsInventory = OlfTransaction.IsInventory;
+				var Date = OlfTransaction.Date;
 
 				switch ( TransactionType )
 				{
@@ -934,7 +934,7 @@ namespace GarveVik.Operations.Olf
 				// Each transaction is relinked to its newly created snapshot, because the old
 				// snapshot it pointed to was deleted above. The foreign key set the reference to
 				// null on that delete.
-				var UpdateQuery = new CQueryUpdate( Transaction, "OLF_Transactions" );
+				var UpdateQuery = new CQueryUpdate( Transaction, CConstants.TableOlfTransactions );
 				UpdateQuery.NamedParameters = false;
 				UpdateQuery.AddValue( "tfInventoryId", InventoryId );
 				UpdateQuery.AddCondition( "tfId = " + Id );
@@ -948,7 +948,7 @@ namespace GarveVik.Operations.Olf
 
 		private void UpdateOlfArticle( IDbTransaction Transaction, string ArticleNr, double Amount, decimal AveragePrice )
 		{
-			var Query = new CQueryUpdate( Transaction, "regArtiklar" );
+			var Query = new CQueryUpdate( Transaction, CConstants.TableArticles );
 			Query.NamedParameters = false;
 			Query.AddValue( "tfLagersaldo", Amount );
 			Query.AddValue( "tfSnittInpris", AveragePrice );
@@ -959,7 +959,7 @@ namespace GarveVik.Operations.Olf
 
 		private void UpdateOlfArticleReservation( IDbTransaction Transaction, string ArticleNr, double RelativeAmount )
 		{
-			var Query = new CQueryUpdate( Transaction, "regArtiklar" );
+			var Query = new CQueryUpdate( Transaction, CConstants.TableArticles );
 			Query.NamedParameters = false;
 			// Relative update inside SQL, so the change is applied to the stored value at write
 			// time. The number is formatted with the fixed number format so that the decimal
@@ -975,7 +975,7 @@ namespace GarveVik.Operations.Olf
 			var Result = new List<string>();
 
 			var Query = new CQuerySelect( Transaction );
-			Query.AddTable( "regArtiklar" );
+			Query.AddTable( CConstants.TableArticles );
 			Query.AddColumn( "tfID" );
 			Query.AddCondition( "tfFtgID = " + CompanyId );
 
@@ -1012,13 +1012,13 @@ namespace GarveVik.Operations.Olf
 			{
 				// A missing or negative lot price falls back to the last average, so such an
 				// addition leaves the average as it was.
-				var ThisAveragePrice = NullIfNegative( PricePerArticle ) ?? LastAveragePrice;
+				var LotPrice = NullIfNegative( PricePerArticle ) ?? LastAveragePrice;
 
 				if ( LastAmount > 0 )
 				{
 					// Weighted average of the old stock and the incoming lot, e.g. 10 units at
 					// 5.00 plus 30 at 7.00 over 40 units gives (50 + 210) / 40 = 6.50.
-					NewAveragePrice = ( (decimal)LastAmount * LastAveragePrice + (decimal)Amount * ThisAveragePrice ) /
+					NewAveragePrice = ( (decimal)LastAmount * LastAveragePrice + (decimal)Amount * LotPrice ) /
 					                  (decimal)NewAmount;
 				}
 				else
@@ -1026,7 +1026,7 @@ namespace GarveVik.Operations.Olf
 					// When the previous stock was zero or negative, the old average carries no
 					// weight and the lot price becomes the new average, e.g. -5 units followed by
 					// +10 at 4.00 gives 5 units at 4.00.
-					NewAveragePrice = ThisAveragePrice;
+					NewAveragePrice = LotPrice;
 				}
 			}
 			else
