@@ -130,9 +130,9 @@ namespace BELRATIA.Data
 			Query.AddCondition(InternalTable.BuildCondition((T)this));
 			// Counting before writing is two separate statements, so another writer can change the
 			// row between them. A null or unconvertible count becomes 0 and leads to an insert.
-			int z = CConverter.Instance.ObjectToInt(Query.ExecuteScalar(), 0);
+			int Count = CConverter.Instance.ObjectToInt(Query.ExecuteScalar(), 0);
 
-			if (z > 0)
+			if (Count > 0)
 				return Update(Connection);
 			else
 				return Insert(Connection);
@@ -145,10 +145,10 @@ namespace BELRATIA.Data
 			Query.AddTable(InternalTable.Name);
 			Query.AddColumn("COUNT(*)");
 			Query.AddCondition(CustomCondition);
-			int z = CConverter.Instance.ObjectToInt(Query.ExecuteScalar(), 0);
+			int Count = CConverter.Instance.ObjectToInt(Query.ExecuteScalar(), 0);
 
 			// The custom condition is passed on to the update, but an insert ignores it.
-			if (z > 0)
+			if (Count > 0)
 				return Update(Connection, CustomCondition);
 			else
 				return Insert(Connection);
