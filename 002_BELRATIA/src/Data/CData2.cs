@@ -24,13 +24,13 @@ namespace BELRATIA.Data
       // A missing or unconvertible Id becomes -1, the same value a new record starts with.
       Id = CConverter.Instance.ObjectToInt(Reader [$"{FieldPrefix}Id"], -1);
 
-      foreach (var i in Fields)
+      foreach (var Field in Fields)
       {
-        string FieldName = $"{FieldPrefix}{i.Name}";
+        string FieldName = $"{FieldPrefix}{Field.Name}";
 
         // Column values are assigned as read, so each column type must match its field type or
         // SetValue throws; a NULL column gives null (a value type's default).
-        if (i.Name != "Id") i.SetValue(this, Reader [FieldName] is System.DBNull ? null : Reader [FieldName]);
+        if (Field.Name != "Id") Field.SetValue(this, Reader [FieldName] is System.DBNull ? null : Reader [FieldName]);
       }
     }
 
@@ -39,12 +39,12 @@ namespace BELRATIA.Data
       string FieldPrefix = Table.FieldPrefix;
       FieldInfo[] Fields = typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance);
 
-      foreach (var i in Fields)
+      foreach (var Field in Fields)
       {
-        string FieldName = $"{FieldPrefix}{i.Name}";
+        string FieldName = $"{FieldPrefix}{Field.Name}";
 
         // Id is never written, so inserts and updates leave the key to the database.
-        if (i.Name != "Id") Query.AddValueAsObject(FieldName, i.GetValue(this));
+        if (Field.Name != "Id") Query.AddValueAsObject(FieldName, Field.GetValue(this));
       }
     }
   }
