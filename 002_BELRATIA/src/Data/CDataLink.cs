@@ -78,25 +78,25 @@ namespace BELRATIA.Data
 						// Splits only at the first "=", so a value may itself contain "=". Keys
 						// are lower-cased and values trimmed.
 						string[] Variable = Field.Split( VariableSeparators, 2, StringSplitOptions.None);
-						string Variable1 = (Variable.Length > 0 ? Variable[0].Trim().ToLower() : "");
-						string Variable2 = (Variable.Length > 1 ? Variable[1].Trim() : "");
+						string Key = (Variable.Length > 0 ? Variable[0].Trim().ToLower() : "");
+						string Value = (Variable.Length > 1 ? Variable[1].Trim() : "");
 
-						if (Variable1 != "")
+						if (Key != "")
 						{
-							switch (Variable1)
+							switch (Key)
 							{
-								case "provider": _Provider = Variable2; break;
-								case "integrated security": _IntegratedSecurity = Variable2; break;
-								case "persist security info": _PersistSecurityInfo = Variable2; break;
-								case "data source": _DataSource = Variable2; break;
-								case "initial catalog": _InitialCatalog = Variable2; break;
-								case "user id": _UserName = Variable2; break;
-								case "password": _Password = Variable2; break;
+								case "provider": _Provider = Value; break;
+								case "integrated security": _IntegratedSecurity = Value; break;
+								case "persist security info": _PersistSecurityInfo = Value; break;
+								case "data source": _DataSource = Value; break;
+								case "initial catalog": _InitialCatalog = Value; break;
+								case "user id": _UserName = Value; break;
+								case "password": _Password = Value; break;
 							}
 
 							// Every key is stored, known or not; a later duplicate overwrites an
 							// earlier one.
-							_Fields[ Variable1 ] = Variable2;
+							_Fields[ Key ] = Value;
 						}
 					}
 				}
