@@ -43,13 +43,13 @@ namespace BELRATIA.Data
 			// Splits on '\n' only; Trim removes any trailing '\r'.
 			foreach (string Line in String.Split('\n'))
 			{
-				string Line2 = Line.Trim();
+				string TrimmedLine = Line.Trim();
 
 				// Unlike CDataLink, blank lines are not skipped here; they give no fields and are
 				// dropped.
-				if (!Line2.StartsWith("[") && !Line2.StartsWith(";"))
+				if (!TrimmedLine.StartsWith("[") && !TrimmedLine.StartsWith(";"))
 				{
-					string[] Fields = Line2.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+					string[] Fields = TrimmedLine.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
 					foreach (string Field in Fields)
 					{
