@@ -44,13 +44,13 @@ namespace BELRATIA.Data.Condition
 
     public void AddCondition(object Condition)
     {
-      string Condition2 = Condition != null ? Condition.ToString() : "";
+      string ConditionText = Condition != null ? Condition.ToString() : "";
 
-      if (Condition2 != "")
+      if (ConditionText != "")
       {
         if (Count > 0) ConditionString += " AND ";
 
-        ConditionString += Condition2;
+        ConditionString += ConditionText;
         Count += 1;
       }
     }
@@ -86,13 +86,13 @@ namespace BELRATIA.Data.Condition
 
     public void AddCondition(object Condition)
     {
-      string Condition2 = Condition != null ? Condition.ToString() : "";
+      string ConditionText = Condition != null ? Condition.ToString() : "";
 
-      if (Condition2 != "")
+      if (ConditionText != "")
       {
         if (Count > 0) ConditionString += " OR ";
 
-        ConditionString += Condition2;
+        ConditionString += ConditionText;
         Count += 1;
       }
     }
