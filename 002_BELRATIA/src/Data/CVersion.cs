@@ -416,24 +416,24 @@ namespace BELRATIA.Data
         /// </summary>
         private string DateCondition(string Field, DateTime Date, string Operator1, string Operator2)
         {
-            CConditionOr CondidionOrg = new CConditionOr();
+            CConditionOr ConditionOr = new CConditionOr();
 
             CConditionAnd ConditionAnd1 = new CConditionAnd();
             ConditionAnd1.AddCondition("YEAR(" + Field + ") " + Operator1 + " " + Date.Year);
-            CondidionOrg.AddCondition(ConditionAnd1);
+            ConditionOr.AddCondition(ConditionAnd1);
 
             CConditionAnd ConditionAnd2 = new CConditionAnd();
             ConditionAnd2.AddCondition("YEAR(" + Field + ") = " + Date.Year);
             ConditionAnd2.AddCondition("MONTH(" + Field + ") " + Operator1 + " " + Date.Month);
-            CondidionOrg.AddCondition(ConditionAnd2);
+            ConditionOr.AddCondition(ConditionAnd2);
 
             CConditionAnd ConditionAnd3 = new CConditionAnd();
             ConditionAnd3.AddCondition("YEAR(" + Field + ") = " + Date.Year);
             ConditionAnd3.AddCondition("MONTH(" + Field + ") = " + Date.Month);
             ConditionAnd3.AddCondition("DAY(" + Field + ") " + Operator2 + " " + Date.Day);
-            CondidionOrg.AddCondition(ConditionAnd3);
+            ConditionOr.AddCondition(ConditionAnd3);
 
-            return CondidionOrg.ToString();
+            return ConditionOr.ToString();
         }
 
         public string IIF(string Condition, string TrueValue, string FalseValue)
