@@ -40,15 +40,13 @@ namespace BELRATIA.Data2.Connections
         public IDbTransaction CreateTransaction(string ConnectionString)
         {
             IDbConnection Connection = this.CreateConnection(ConnectionString);
-            IDbTransaction Transaction = Connection.BeginTransaction();
-            return Transaction;
+            return Connection.BeginTransaction();
         }
 
         public IDbTransaction CreateTransaction(string ConnectionString, IsolationLevel IsolationLevel)
         {
             IDbConnection Connection = this.CreateConnection(ConnectionString);
-            IDbTransaction Transaction = Connection.BeginTransaction(IsolationLevel);
-            return Transaction;
+            return Connection.BeginTransaction(IsolationLevel);
         }
     }
 }
