@@ -133,12 +133,10 @@ namespace BELRATIA.Settings
 				Command.CommandText = "SELECT TOP 1 [" + ValueFieldName + "] FROM " + TableName + " WHERE [" + NameFieldName + "] = @Name;";
 				AddParameter(Command, "@Name", Name);
 
-				object ObjResult = Command.ExecuteScalar();
+				object Result = Command.ExecuteScalar();
 				// Only a missing row falls back to the default; a row whose value is database NULL
 				// returns DBNull, whose ToString is the empty string.
-				string StrResult = ObjResult != null ? ObjResult.ToString() : DefaultValue;
-
-				return StrResult;
+				return Result != null ? Result.ToString() : DefaultValue;
 			}
 		}
 		/// <summary>
