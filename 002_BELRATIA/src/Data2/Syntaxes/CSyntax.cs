@@ -21,7 +21,7 @@ namespace BELRATIA.Data2.Syntaxes
 			Result.AddCondition ("YEAR(" + Field + ") = " + Date.Year);
 			Result.AddCondition ("MONTH(" + Field + ") = " + Date.Month);
 			Result.AddCondition ("DAY(" + Field + ") = " + Date.Day);
-			return (string)Result;
+			return Result;
 		}
 
 		public virtual string DateGreaterThan(string Field, DateTime Date)
@@ -55,12 +55,12 @@ namespace BELRATIA.Data2.Syntaxes
 
 			var Condition1 = new Conditions.CAnd ();
 			Condition1.AddCondition ("YEAR(" + Field + ") " + Operator1 + " " + Date.Year);
-			Result.AddCondition ((string)Condition1);
+			Result.AddCondition (Condition1);
 
 			var Condition2 = new Conditions.CAnd ();
 			Condition2.AddCondition ("YEAR(" + Field + ") = " + Date.Year);
 			Condition2.AddCondition ("MONTH(" + Field + ") " + Operator1 + " " + Date.Month);
-			Result.AddCondition ((string)Condition2);
+			Result.AddCondition (Condition2);
 
 			// Only this last branch uses Operator2, so the inclusive or exclusive choice decides
 			// whether the given day itself matches.
@@ -68,9 +68,9 @@ namespace BELRATIA.Data2.Syntaxes
 			Condition3.AddCondition ("YEAR(" + Field + ") = " + Date.Year);
 			Condition3.AddCondition ("MONTH(" + Field + ") = " + Date.Month);
 			Condition3.AddCondition ("DAY(" + Field + ") " + Operator2 + " " + Date.Day);
-			Result.AddCondition ((string)Condition3);
+			Result.AddCondition (Condition3);
 
-			return (string)Result;
+			return Result;
 		}
 
 		/// <summary>
