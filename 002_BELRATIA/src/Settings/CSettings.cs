@@ -182,11 +182,11 @@ namespace BELRATIA.Settings
 			{
 				string Name = Setting.Name ?? FieldInfo.Name;
 				System.Type Type = FieldInfo.FieldType;
-				object Object = FieldInfo.GetValue(this);
-				string DefaultValue = ValueToString(Object, Type);
-				string String = LoadSetting(Name, DefaultValue);
+				object CurrentValue = FieldInfo.GetValue(this);
+				string DefaultValue = ValueToString(CurrentValue, Type);
+				string StoredText = LoadSetting(Name, DefaultValue);
 				// A stored value that fails to parse leaves the member's current value.
-				object Value = StringToValue(String, Type, Object);
+				object Value = StringToValue(StoredText, Type, CurrentValue);
 				FieldInfo.SetValue(this, Value);
 			};
 			Action<PropertyInfo, CSettingAttribute> PropertyAction = (PropertyInfo, Setting) =>
@@ -196,11 +196,11 @@ namespace BELRATIA.Settings
 				// Only properties with both a getter and a setter can be settings; a read-only or
 				// write-only property with the attribute throws here or at SetValue, and that
 				// exception is not caught.
-				object Object = PropertyInfo.GetValue(this, null);
-				string DefaultValue = ValueToString(Object, Type);
-				string String = LoadSetting(Name, DefaultValue);
+				object CurrentValue = PropertyInfo.GetValue(this, null);
+				string DefaultValue = ValueToString(CurrentValue, Type);
+				string StoredText = LoadSetting(Name, DefaultValue);
 				// As with fields, an unparseable string leaves the property's current value.
-				object Value = StringToValue(String, Type, Object);
+				object Value = StringToValue(StoredText, Type, CurrentValue);
 				PropertyInfo.SetValue(this, Value, null);
 			};
 			
@@ -215,17 +215,17 @@ namespace BELRATIA.Settings
 			{
 				string Name = Setting.Name ?? FieldInfo.Name;
 				System.Type Type = FieldInfo.FieldType;
-				object Object = FieldInfo.GetValue(this);
-				string String = ValueToString(Object, Type);
-				SaveSetting(Name, String);
+				object Value = FieldInfo.GetValue(this);
+				string Text = ValueToString(Value, Type);
+				SaveSetting(Name, Text);
 			};
 			Action<PropertyInfo, CSettingAttribute> PropertyAction = (PropertyInfo, Setting) =>
 			{
 				string Name = Setting.Name ?? PropertyInfo.Name;
 				System.Type Type = PropertyInfo.PropertyType;
-				object Object = PropertyInfo.GetValue(this, null);
-				string String = ValueToString(Object, Type);
-				SaveSetting(Name, String);
+				object Value = PropertyInfo.GetValue(this, null);
+				string Text = ValueToString(Value, Type);
+				SaveSetting(Name, Text);
 			};
 			
 			ForEachSetting(FieldAction, PropertyAction);
