@@ -291,7 +291,7 @@ namespace BELRATIA.Debug
       {
         if (PreAction != null) PreAction(List);
 
-        foreach (T i in List) Action(i);
+        foreach (T Item in List) Action(Item);
 
         if (PostAction != null) PostAction(List);
       }
